@@ -1,8 +1,9 @@
 #!/usr/bin/env bash
-# Builds both programs and the tests, then runs every test with xunit.console under Mono (and Xvfb for the forms).
+# Builds both programs and the tests, starts Firebird (the tests create their own database), then runs every test with xunit.console under Mono (and Xvfb for the forms).
 set -eu
 cd "$(dirname "$0")"
-dotnet build TALVAVEL1.sln -c Release -nologo -v q
+dotnet build TALVAVEL1.sln -c Release -nologo -v q -clp:ErrorsOnly
+002_JalvaTorTALVAVEL1certificate/firebird-setup.sh
 export MONO_IOMAP=all
 xvfb-run -a -s "-screen 0 1280x1024x24" \
   mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \

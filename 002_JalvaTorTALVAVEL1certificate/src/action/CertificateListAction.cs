@@ -12,7 +12,6 @@ using JalvaTor.Framework.exception;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.service;
-using JalvaTor.Framework.service.UpdateService;
 using JalvaTor.Framework.util;
 using JalvaTor.Framework.util.enumeration;
 using JalvaTor.TALVAVEL1_certificate.manager;

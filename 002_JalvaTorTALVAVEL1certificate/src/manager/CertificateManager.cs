@@ -17,6 +17,7 @@ using JalvaTor.Framework.model;
 using JalvaTor.Framework.service;
 using JalvaTor.Framework.util;
 using JalvaTor.Framework.util.enumeration;
+using Expression = JalvaTor.Framework.util.Expression;
 using JalvaTor.TALVAVEL1_certificate.models;
 using JalvaTor.TALVAVEL1_certificate.util;
 using JalvaTor.TALVAVEL1_certificate.util.exception;
@@ -455,7 +456,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             
             certificate.Status = (int)CertificateStatus.ACTIVE;
             certificate.Created = DateTime.Now;
-            certificate.IssueExpert = expert;
+            certificate.IssuedExpert = expert;
 
             return updateModel(certificate);
 
@@ -875,7 +876,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         /// </summary>
         public bool IsExistsUnsync(Arm arm)
         {
-            var count = (int?)SessionManager.GetSession().CreateSQLQuery("select count(c.id) from certificate as c where c.sync=0 and c.arm = ? and c.status <> 12")
+            var count = (long?)SessionManager.GetSession().CreateSQLQuery("select count(c.id) from certificate as c where c.sync=0 and c.arm = ? and c.status <> 12")
                 .SetParameter(0, arm.Id).UniqueResult();
             return count != null && count.GetValueOrDefault() > 0;
         }
@@ -888,7 +889,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         {
             try
             {
-                var count = (int?)SessionManager.GetSession().CreateSQLQuery("select count(c.id) from certificate as c where c.sync=0 and c.arm = ? and c.status <> 12" +
+                var count = (long?)SessionManager.GetSession().CreateSQLQuery("select count(c.id) from certificate as c where c.sync=0 and c.arm = ? and c.status <> 12" +
                     "  and c.id not in (" + string.Join(",", ids.Select(x => x.ToString(CultureInfo.InvariantCulture)).ToArray()) + ")")
                     .SetParameter(0, arm.Id).UniqueResult();
                 return count != null && count.GetValueOrDefault() > 0;
@@ -903,8 +904,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         public int? GetUnsyncCount(Arm arm)
         {
             var count = SessionManager.GetSession().CreateSQLQuery("select count(*) from certificate as c where c.sync=0 and c.arm = ? and c.status <> 12")
-                .SetParameter(0, arm.Id).UniqueResult<int?>();
-            return count;
+                .SetParameter(0, arm.Id).UniqueResult<long?>();
+            return (int?)count;
         }
 
         public StringBuilder GetUnsyncCertificatesToString(Arm arm)
@@ -1245,7 +1246,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             // GetListByCreationDate query.
             certificate.Status = (int)CertificateStatus.PREISSUED;
             certificate.Created = DateTime.Now;
-            certificate.IssueExpert = expert;
+            certificate.IssuedExpert = expert;
 
             return updateModel(certificate);
 

@@ -2,7 +2,6 @@ using JalvaTor.Framework.manager;
 using System;
 using JalvaTor.TALVAVEL1_certificate.models;
 using NHibernate;
-using JalvaTor.Framework.models;
 namespace JalvaTor.TALVAVEL1_certificate.manager
 {
     public class CertificateSearchManager : OrmModelManager<CertificateSearch>, ICertificateSearchManager

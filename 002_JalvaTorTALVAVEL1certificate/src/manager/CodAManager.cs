@@ -9,7 +9,7 @@ using JalvaTor.TALVAVEL1_certificate.util.xml;
 using JalvaTor.TALVAVEL1_certificate.models;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.util;
-using JalvaTor.Framework.util.xml.PojoClasses;
+using static JalvaTor.Framework.util.xml.PojoClasses;
 
 namespace JalvaTor.TALVAVEL1_certificate.manager
 {

@@ -9,7 +9,7 @@ using NHibernate;
 using JalvaTor.Framework.exception;
 using JalvaTor.Framework.util.xml;
 using JalvaTor.Framework.settings;
-using JalvaTor.Framework.util.xml.PojoClasses;
+using static JalvaTor.Framework.util.xml.PojoClasses;
 using JalvaTor.Framework.model;
 
 namespace JalvaTor.TALVAVEL1_certificate.manager

@@ -4,7 +4,7 @@ using System.Text;
 using JalvaTor.Framework.manager;
 using JalvaTor.TALVAVEL1_certificate.models;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using JalvaTor.Framework.exception;
 using log4net;
 using System.Collections;

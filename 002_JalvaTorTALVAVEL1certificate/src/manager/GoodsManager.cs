@@ -2,7 +2,7 @@ using System;
 using JalvaTor.Framework.manager;
 using JalvaTor.TALVAVEL1_certificate.models;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using JalvaTor.Framework.exception;
 using log4net;
 using JalvaTor.TALVAVEL1_certificate.util.xml;

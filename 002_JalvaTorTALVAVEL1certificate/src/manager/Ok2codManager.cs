@@ -7,7 +7,7 @@ using JalvaTor.Framework.events;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.util;
-using JalvaTor.Framework.util.xml.PojoClasses;
+using static JalvaTor.Framework.util.xml.PojoClasses;
 using JalvaTor.TALVAVEL1_certificate.models;
 using JalvaTor.TALVAVEL1_certificate.util.xml;
 using System.Diagnostics;

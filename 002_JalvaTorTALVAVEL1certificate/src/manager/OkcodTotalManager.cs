@@ -81,7 +81,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
 
                 query.SetParameter(0, code);
 
-                int? count = query.UniqueResult<int?>();
+                long? count = query.UniqueResult<long?>();
                 // A null count compares as false. Any query error is also reported as "not found".
                 return count > 0;
             }

@@ -7,7 +7,7 @@ using JalvaTor.Framework.util;
 using JalvaTor.Framework.util.enumeration;
 using JalvaTor.TALVAVEL1_certificate.models;
 using JalvaTor.Framework.events;
-using JalvaTor.Framework.util.xml.PojoClasses;
+using static JalvaTor.Framework.util.xml.PojoClasses;
 using System.IO;
 using JalvaTor.TALVAVEL1_certificate.util.xml;
 using JalvaTor.Framework.model;

@@ -9,7 +9,7 @@ using System.Text;
 using System.Security.Cryptography.X509Certificates;
 using log4net;
 using JalvaTor.Framework.exception;
-using JalvaTor.Framework.util.xml.PojoClasses;
+using static JalvaTor.Framework.util.xml.PojoClasses;
 using JalvaTor.Framework.util.enumeration;
 using Ionic.Zip;
 using JalvaTor.Framework.util;
@@ -23,7 +23,7 @@ using JalvaTor.TALVAVEL1_certificate.util.enumeration;
 using JalvaTor.TALVAVEL1_certificate.util.xml;
 using JalvaTor.TALVAVEL1_certificate.manager;
 using JalvaTor.Framework.util.attribute;
-using JalvaTor.Framework.events.InternetSyncEventArgs;
+using static JalvaTor.Framework.events.InternetSyncEventArgs;
 using System.Linq;
 
 namespace JalvaTor.TALVAVEL1_certificate.manager

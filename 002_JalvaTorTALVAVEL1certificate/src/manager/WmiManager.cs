@@ -8,7 +8,7 @@ using JalvaTor.Framework.exception;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.util;
 using JalvaTor.Framework.util.enumeration;
-using JalvaTor.Framework.util.xml.PojoClasses;
+using static JalvaTor.Framework.util.xml.PojoClasses;
 using JalvaTor.TALVAVEL1_certificate.models;
 using JalvaTor.TALVAVEL1_certificate.util.exception;
 using JalvaTor.TALVAVEL1_certificate.util.xml;

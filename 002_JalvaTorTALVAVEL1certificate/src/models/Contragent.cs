@@ -18,7 +18,7 @@ namespace JalvaTor.TALVAVEL1_certificate.models
         private uint type;
 
         [Id(0, Name = "Id", TypeType = typeof(int), Column = "ID")]
-        [Generator(1, Class = "increment")]
+        [Generator(1, Class = "sequence"), Param(2, Name = "sequence", Content = "GEN_CONTRAGENT_ID")]
         public virtual int Id
         {
             get { return id; }

@@ -4,7 +4,6 @@ using NHibernate.Mapping.Attributes;
 using JalvaTor.Framework.util.attribute;
 using JalvaTor.Framework.util.enumeration;
 using JalvaTor.TALVAVEL1_certificate.manager;
-using JalvaTor.Framework.Export.Annotation;
 
 namespace JalvaTor.TALVAVEL1_certificate.models
 {

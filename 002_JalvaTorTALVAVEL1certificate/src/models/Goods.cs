@@ -42,7 +42,7 @@ namespace JalvaTor.TALVAVEL1_certificate.models
         }
 
         [Id(0, Name = "Id", TypeType = typeof(int), Column = "ID")]
-        [Generator(1, Class = "increment")]
+        [Generator(1, Class = "sequence"), Param(2, Name = "sequence", Content = "GEN_GOODS_ID")]
         public virtual int Id
         {
             get { return id; }

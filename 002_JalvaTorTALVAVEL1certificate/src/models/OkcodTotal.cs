@@ -1,6 +1,5 @@
 using NHibernate.Mapping.Attributes;
 using System;
-using JalvaTor.Framework.Export.Annotation;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.util.attribute;
 using JalvaTor.Framework.util.enumeration;

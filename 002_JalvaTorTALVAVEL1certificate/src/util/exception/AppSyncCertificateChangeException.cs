@@ -4,7 +4,7 @@ using System.Text;
 
 using JalvaTor.Framework.exception;
 using JalvaTor.Framework.model;
-using JalvaTor.Framework.util.xml.PojoClasses;
+using static JalvaTor.Framework.util.xml.PojoClasses;
 
 namespace JalvaTor.TALVAVEL1_certificate.util.exception
 {

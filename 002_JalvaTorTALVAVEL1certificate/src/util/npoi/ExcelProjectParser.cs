@@ -11,7 +11,6 @@ using NPOI.SS.UserModel;
 using JalvaTor.TALVAVEL1_certificate.models;
 using NPOI.XSSF.UserModel;
 using JalvaTor.Framework.util;
-using JalvaTor.Framework.log;
 using JalvaTor.TALVAVEL1_certificate.action;
 using JalvaTor.TALVAVEL1_certificate.manager;
 namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
@@ -58,7 +57,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
                     if (DateTime.TryParse(sVailidTill, out validTill)) {
                         // Moved to the end of the day, so the certificate stays valid for the
                         // whole last date.
-                        certificate.ValidTill = DateUtil.EndOfDay(validTill);
+                        certificate.ValidTill = Framework.util.DateUtil.EndOfDay(validTill);
                     } else {
                         importResult.addResultRecord(12, 3, "Не возможно распознать значение поля графы №5, дату действителен до", null, sVailidTill);
                     }

@@ -111,25 +111,25 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml
                 {
                     if (count!=null)
                     {
-                        // Each row is [status, count]. Both cells are unboxed as int, so any other
-                        // boxed type throws. Statuses other than 7 to 11 are ignored and their
+                        // Each row is [status, count]: the status is unboxed as int and the count
+                        // (BIGINT in Firebird 3) as long. Statuses other than 7 to 11 are ignored and their
                         // fields stay 0.
                         switch ((int)count[0])
                         {
                             case 7:
-                                stat7 = (int)count[1];
+                                stat7 = (long)count[1];
                                 break;
                             case 8:
-                                stat8 = (int)count[1];
+                                stat8 = (long)count[1];
                                 break;
                             case 9:
-                                stat9 = (int)count[1];
+                                stat9 = (long)count[1];
                                 break;
                             case 10:
-                                stat10 = (int)count[1];
+                                stat10 = (long)count[1];
                                 break;
                             case 11:
-                                stat11 = (int)count[1];
+                                stat11 = (long)count[1];
                                 break;
                         }
                     }

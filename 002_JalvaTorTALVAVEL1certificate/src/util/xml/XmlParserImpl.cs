@@ -3,7 +3,7 @@ using System.Xml;
 using JalvaTor.Framework.exception;
 using JalvaTor.Framework.util;
 using JalvaTor.Framework.util.xml;
-using JalvaTor.Framework.util.xml.PojoClasses;
+using static JalvaTor.Framework.util.xml.PojoClasses;
 
 namespace JalvaTor.TALVAVEL1_certificate.util.xml
 {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
-using JalvaTor.Framework.events.InternetSyncEventArgs;
+using static JalvaTor.Framework.events.InternetSyncEventArgs;
 using JalvaTor.Framework.exception;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;

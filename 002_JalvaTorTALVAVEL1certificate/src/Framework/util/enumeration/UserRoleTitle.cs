@@ -1,0 +1,11 @@
+namespace JalvaTor.Framework.util.enumeration
+{
+	/// <summary>
+	/// Роли пользователя.
+	/// </summary>
+	public enum UserRoleTitle
+	{
+		Administrator,
+		Expert
+	}
+}

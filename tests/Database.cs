@@ -1,0 +1,54 @@
+using System;
+using System.Configuration;
+using System.IO;
+using FirebirdSql.Data.FirebirdClient;
+using FirebirdSql.Data.Isql;
+using JalvaTor.Framework.manager;
+using JalvaTor.Framework.model;
+using JalvaTor.Framework.service;
+using JalvaTor.TALVAVEL1_certificate.models;
+using Xunit;
+
+namespace JalvaTor.Tests
+{
+	/// <summary>A fresh database from Data/schema.sql, once per run; the program's session manager points at it.</summary>
+	public class Database
+	{
+		public Database()
+		{
+			string cs = ConfigurationManager.ConnectionStrings["TALVAVEL1db"].ConnectionString;
+			FbConnection.ClearAllPools();
+			FbConnection.CreateDatabase(cs, 16384, true, true);
+			using (var connection = new FbConnection(cs))
+			{
+				connection.Open();
+				var script = new FbScript(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "schema.sql")));
+				script.Parse();
+				var batch = new FbBatchExecution(connection);
+				batch.AppendSqlStatements(script);
+				batch.Execute(true);
+			}
+			GlobalContextService.SetAssembly(typeof(Certificate).Assembly);
+		}
+
+		/// <summary>A new workstation of a new chamber, made current, with the seed user current.</summary>
+		public static Arm NewArm(int belmevelIdx)
+		{
+			var session = NHibernateSessionManager.Instance.GetSession();
+			var belmevel = new Belmevel { Idx = belmevelIdx, Title = "ТПП " + belmevelIdx };
+			var arm = new Arm { Idx = 1, Belmevel = belmevel, Version = "1.0" };
+			using (var tx = session.BeginTransaction())
+			{
+				session.Save(belmevel);
+				session.Save(arm);
+				tx.Commit();
+			}
+			GlobalContextService.SetCurrentArm(arm);
+			GlobalContextService.SetCurrentUser(UserProfileManager.Instance.findModelById(1));
+			return arm;
+		}
+	}
+
+	[CollectionDefinition("db")]
+	public class DatabaseCollection : ICollectionFixture<Database> { }
+}
