@@ -172,6 +172,33 @@ namespace JalvaTor.Tests
 		}
 
 		[Fact]
+		public void ReferenceListsAddFindAndClear()
+		{
+			var fcod = new CodFListAction();
+			Assert.Equal("reference_element_added", Assert.Throws<AppAddNewReferenceElement>(() => fcod.InsertNew("П", 3)).Message);
+			Assert.Equal("reference_element_added", Assert.Throws<AppAddNewReferenceElement>(() => fcod.InsertNew("Знак", 2)).Message);
+			fcod.getExpression("Type").ExpValue = 3u;
+			fcod.find();
+			Assert.Equal(new[] { "П" }, fcod.List.Select(f => f.Code));
+			fcod.Clear();
+			fcod.find();
+			Assert.Empty(fcod.List);
+
+			CodAManager.Instance.createModel(new Acod { Code = "RU", Titlep = "Российская Федерация" });
+			Assert.Equal("RU", new CodAListAction().GetCodeByTitle("Российская Федерация", "Titlep"));
+			Assert.Single(CodAManager.Instance.GetAcodByTitleMask("%федерац%", "Titlep"));
+			Assert.Null(CodAManager.Instance.GetAcodByCode("NN"));
+
+			OkeicodManager.Instance.createModel(new Okeicod { Code = "796", LocalSymbol = "ШТ" });
+			Assert.Equal("796", OkeicodManager.Instance.FindByLocaleSymbol("шт").Code);
+			Assert.Null(OkeicodManager.Instance.FindByCode("797"));
+
+			var ecod = new CodEListAction();
+			Assert.Equal("reference_element_added", Assert.Throws<AppAddNewReferenceElement>(() => ecod.InsertNew("Коробка")).Message);
+			Assert.Equal("reference_element_exists", Assert.Throws<AppAddNewReferenceElement>(() => ecod.InsertNew("Коробка")).Message);
+		}
+
+		[Fact]
 		public void GoodsListIsRebuiltFromIssuedCertificates()
 		{
 			Arm arm = Database.NewArm(106);
