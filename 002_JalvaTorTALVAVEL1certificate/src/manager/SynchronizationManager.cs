@@ -19,7 +19,6 @@ using JalvaTor.Framework.model;
 using JalvaTor.TALVAVEL1_certificate.models;
 using JalvaTor.TALVAVEL1_certificate.util;
 using JalvaTor.TALVAVEL1_certificate.util.exception;
-using JalvaTor.TALVAVEL1_certificate.util.enumeration;
 using JalvaTor.TALVAVEL1_certificate.util.xml;
 using JalvaTor.TALVAVEL1_certificate.manager;
 using JalvaTor.Framework.util.attribute;

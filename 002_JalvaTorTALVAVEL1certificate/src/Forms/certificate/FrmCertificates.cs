@@ -25,16 +25,12 @@ using JalvaTor.TALVAVEL1_certificate.util.exception;
 using JalvaTor.TALVAVEL1_certificate.Forms.actionForm;
 using JalvaTor.TALVAVEL1_certificate.Forms.editor;
 using JalvaTor.TALVAVEL1_certificate.Forms.events;
-using JalvaTor.TALVAVEL1_certificate.excel;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using JalvaTor.TALVAVEL1_certificate.exchange;
-using JalvaTor.TALVAVEL1_certificate.settings;
 using JalvaTor.TALVAVEL1_certificate.models;
 using System.Diagnostics;
 
 using JalvaTor.Framework.exception;
-using JalvaTor.Framework.model.helper;
 using JalvaTor.Framework.service;
 
 using JalvaTor.TALVAVEL1_certificate.action;

@@ -11,7 +11,6 @@ using JalvaTor.TALVAVEL1_certificate.util;
 using JalvaTor.TALVAVEL1_certificate.util.exception;
 using JalvaTor.TALVAVEL1_certificate.Forms.reference;
 using JalvaTor.TALVAVEL1_certificate.command;
-using JalvaTor.TALVAVEL1_certificate.model.criterias;
 using System.Globalization;
 using System.Threading;
 using JalvaTor.TALVAVEL1_certificate.Forms.editor;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using JalvaTor.Framework.certificate.controls;
 
 namespace JalvaTor.TALVAVEL1_certificate.Forms.controls {
     /// <summary>

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using JalvaTor.TALVAVEL1_certificate.action;
 using JalvaTor.TALVAVEL1_certificate.models;
-using JalvaTor.TALVAVEL1_certificate.exception.database;
 using JalvaTor.TALVAVEL1_certificate.Forms.events;
 
 namespace JalvaTor.TALVAVEL1_certificate.Forms.reference

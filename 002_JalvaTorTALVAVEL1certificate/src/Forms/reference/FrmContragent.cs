@@ -5,9 +5,7 @@ using System.Resources;
 using System.Threading;
 
 using JalvaTor.TALVAVEL1_certificate.action;
-using JalvaTor.TALVAVEL1_certificate.exception;
 using JalvaTor.TALVAVEL1_certificate.models;
-using JalvaTor.TALVAVEL1_certificate.exception.database;
 
 namespace JalvaTor.TALVAVEL1_certificate.Forms.reference
 {

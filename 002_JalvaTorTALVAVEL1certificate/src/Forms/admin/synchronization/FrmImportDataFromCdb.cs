@@ -8,11 +8,8 @@ using System.Windows.Forms;
 using JalvaTor.Framework.exception;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.service;
-using JalvaTor.TALVAVEL1_certificate.defines;
-using JalvaTor.TALVAVEL1_certificate.defines.message;
 using JalvaTor.TALVAVEL1_certificate.Forms.events;
 using JalvaTor.TALVAVEL1_certificate.Forms.messages;
-using JalvaTor.TALVAVEL1_certificate.helpers.I18n;
 using JalvaTor.TALVAVEL1_certificate.manager;
 using JalvaTor.TALVAVEL1_certificate.models;
 
