@@ -42,6 +42,8 @@ namespace JalvaTor.TALVAVEL1_certificate
 		[STAThread]
 		private static void Main()
 		{
+			// журнал настраивается из секции log4net файла конфигурации программы
+			log4net.Config.XmlConfigurator.Configure();
 			try
 			{
 				// The named Global mutex allows one running copy per machine across all sessions.

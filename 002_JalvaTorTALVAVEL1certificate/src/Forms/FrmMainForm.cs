@@ -140,6 +140,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
             {
                 ErrorMessage.ShowAndLog("message_error", "error_current_armundefined");
                 Application.Exit();
+                return;
             }
 
             UserProfile user = GlobalContextService.GetCurrentUser();
@@ -147,6 +148,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
             {
                 ErrorMessage.ShowAndLog("message_error", "error_current_userundefined");
                 Application.Exit();
+                return;
             }
             InitMainMenu(user);
             InitNavigationPanel(user);
@@ -320,7 +322,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
             }
             // The version check runs only when the key has not expired; the expired branch returns
             // before this line.
-            bwCheckVersion.RunWorkerAsync();
+            if (!bwCheckVersion.IsBusy) bwCheckVersion.RunWorkerAsync();
         }
 
         private void menuContragents_Click(object sender, EventArgs e)
@@ -353,7 +355,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
             }
             catch
             {
-                MessageBox.Show(this, "message_error_fillcontragents", "message_error", MessageBoxButtons.OK);
+                MessageBox.Show(this, localRm.GetString("message_error_fillcontragents"), localRm.GetString("message_error"), MessageBoxButtons.OK);
             }
         }
 
@@ -575,7 +577,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
             }
             catch
             {
-                MessageBox.Show(this, "message_error_fillgoods", "message_error", MessageBoxButtons.OK);
+                MessageBox.Show(this, localRm.GetString("message_error_fillgoods"), localRm.GetString("message_error"), MessageBoxButtons.OK);
             }
         }
 
@@ -899,11 +901,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
             }
             catch (AppException ex)
             {
-                MessageBox.Show(this, ex.Message, "message_error", MessageBoxButtons.OK);
+                MessageBox.Show(this, ex.Message, localRm.GetString("message_error"), MessageBoxButtons.OK);
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, ex.Message, "message_error", MessageBoxButtons.OK);
+                MessageBox.Show(this, ex.Message, localRm.GetString("message_error"), MessageBoxButtons.OK);
             }
 
             FrmCertificates form = (FrmCertificates)GetMdiChildForm(typeof(FrmCertificates));
@@ -1231,7 +1233,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
                 }
                 catch (Exception ex)
                 {
-                    ErrorMessage.ShowAndLog("error_load_xsd", ex);
+                    ErrorMessage.ShowAndLog("error_decrypt_file", ex);
                 }
             }
         }

@@ -234,12 +234,13 @@ namespace JalvaTor.TALVAVEL1_certificate.action
                 newCertificate.ValidTill = null;
             }
 
-            // Format3 and Format6 copies are moved to Format13 and Format14, since
-            // ValidateBeforeIssue refuses to issue those two formats from a project. The Ok code
-            // and title of each row are cleared so they must be chosen again under the new format.
+            // Format3 and Format6 copies are moved to their successors Format14 and Format15 (the
+            // same goods under ПП 1875), since ValidateBeforeIssue refuses to issue those two
+            // formats from a project. The Ok code and title of each row are cleared so they must be
+            // chosen again under the new format.
             if (templateCertificate.CertificateFormatType == CertificateFormat.Format3 || templateCertificate.CertificateFormatType == CertificateFormat.Format6)
             {
-                newCertificate.CertificateFormat = (templateCertificate.CertificateFormatType == CertificateFormat.Format3) ? (byte)CertificateFormat.Format13 : (byte)CertificateFormat.Format14;
+                newCertificate.CertificateFormat = (templateCertificate.CertificateFormatType == CertificateFormat.Format3) ? (byte)CertificateFormat.Format14 : (byte)CertificateFormat.Format15;
                 foreach (CertificateItem item in newCertificate.Items)
                 {
                     item.Okcode = null;

@@ -511,7 +511,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
 
             if (!string.IsNullOrEmpty(source.HasDuplicate))
             {
-                throw new AppException(string.Format("error_certificate_already_have_duplicate", source.HasDuplicate));
+                throw new AppException(string.Format(GlobalContextService.GetGlobalResourseManager().GetString("error_certificate_already_have_duplicate"), source.HasDuplicate));
             }
 
             Certificate duplicate = source.Clone();
@@ -597,10 +597,10 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
 
         /// <summary>
         /// Matches as a prefix: "ABC" also finds "ABC1". Certificates in EXPIRED_CORRECTED do not
-        /// block the number. A new certificate fails on any match. An existing one fails only on
-        /// more than one match, because it finds itself.
+        /// block the number. A new certificate fails on any match. An existing one (id) fails on a
+        /// match other than itself.
         /// </summary>
-        public bool CheckUniqueReferenceNo(string referenceNo, string belmevelNr, bool isNew)
+        public bool CheckUniqueReferenceNo(string referenceNo, string belmevelNr, bool isNew, int id = 0)
         {
             StringBuilder sb = new StringBuilder(referenceNo.Trim());
             sb.Append("%");
@@ -618,7 +618,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 }
             }
 
-            if (!isNew && retList != null && retList.Count > 1)
+            if (!isNew && retList != null && retList.Any(c => c.Id != id))
             {
                 return false;
             }
@@ -629,7 +629,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         /// Same rule as CheckUniqueReferenceNo, but with an exact match, and it is not limited to
         /// one arm.
         /// </summary>
-        public bool CheckUniqueBlankNo(int blankNo, bool isNew)
+        public bool CheckUniqueBlankNo(int blankNo, bool isNew, int id = 0)
         {
             ICollection<Expression> expressionsCert = new List<Expression>();
             expressionsCert.Add(new Expression(Condition.EQUAL, "BlankNo", false, false, null, blankNo));
@@ -643,7 +643,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 }
             }
 
-            if (!isNew && retList != null && retList.Count > 1)
+            if (!isNew && retList != null && retList.Any(c => c.Id != id))
             {
                 return false;
             }
@@ -887,6 +887,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         /// </summary>
         public bool IsExistsUnsync(Arm arm, IList<int> ids)
         {
+            if (ids.Count == 0)
+                return IsExistsUnsync(arm);
             try
             {
                 var count = (long?)SessionManager.GetSession().CreateSQLQuery("select count(c.id) from certificate as c where c.sync=0 and c.arm = ? and c.status <> 12" +
@@ -991,11 +993,11 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             {
                 throw new AppValidateException("error_certificate_validate_createdLessThenDeclaration");
             }
-            if (!CheckUniqueBlankNo(model.BlankNo, isNew))
+            if (!CheckUniqueBlankNo(model.BlankNo, isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_blankNo_exsist");
             }
-            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew))
+            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_referenceNo_exsist");
             }
@@ -1034,11 +1036,11 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             {
                 throw new AppValidateException("error_certificate_validate_validtilldatelessnow");
             }
-            if (!CheckUniqueBlankNo(model.BlankNo, isNew))
+            if (!CheckUniqueBlankNo(model.BlankNo, isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_blankNo_exsist");
             }
-            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew))
+            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_referenceNo_exsist");
             }
@@ -1075,11 +1077,11 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             {
                 throw new AppValidateException("error_certificate_validate_validtilldatelessnow");
             }
-            if (!CheckUniqueBlankNo(model.BlankNo, isNew))
+            if (!CheckUniqueBlankNo(model.BlankNo, isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_blankNo_exsist");
             }
-            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew))
+            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_referenceNo_exsist");
             }
@@ -1097,7 +1099,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 CodAManager mgr = new CodAManager();
                 Acod acod = mgr.GetAcodByCode("NN");
 
-                if (acod.Titlep.Equals(certificate.MadeIn) && !DateUtilImpl.DateDateLessThan31122016(certificate.Issued))
+                if (acod != null && acod.Titlep != null && acod.Titlep.Equals(certificate.MadeIn) && !DateUtilImpl.DateDateLessThan31122016(certificate.Issued))
                 {
                     throw new AppValidateException("Сертификат не может быть выдан, т.к. для заданной страны в поле графы №13 срок выдачи сертификатов ограничен до 31.12.2016");
                 }
@@ -1135,7 +1137,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
 
             // Formats 4 and 9 apply the same limit for that country, but to ValidTill instead of
             // Issued.
-            if (acod.Titlep.Equals(certificate.MadeIn) && !DateUtilImpl.DateDateLessThan31122016(certificate.ValidTill))
+            if (acod != null && acod.Titlep != null && acod.Titlep.Equals(certificate.MadeIn) && !DateUtilImpl.DateDateLessThan31122016(certificate.ValidTill))
             {
                 throw new AppValidateException("Сертификат не может быть предварительно выдан, т.к. для заданной страны в поле графы №13 срок выдачи сертификатов ограничен до 31.12.2016");
             }
@@ -1270,11 +1272,11 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             {
                 throw new AppValidateException("error_certificate_validate_createdLessThenDeclaration");
             }
-            if (!CheckUniqueBlankNo(model.BlankNo, isNew))
+            if (!CheckUniqueBlankNo(model.BlankNo, isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_blankNo_exsist");
             }
-            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew))
+            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_referenceNo_exsist");
             }
@@ -1311,7 +1313,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             CodAManager mgr = new CodAManager();
             Acod acod = mgr.GetAcodByCode("NN");
 
-            if (acod.Titlep.Equals(certificate.MadeIn) && !DateUtilImpl.DateDateLessThan31122016(certificate.ValidTill))
+            if (acod != null && acod.Titlep != null && acod.Titlep.Equals(certificate.MadeIn) && !DateUtilImpl.DateDateLessThan31122016(certificate.ValidTill))
             {
                 throw new AppValidateException("Сертификат не может быть предварительно выдан, т.к. для заданной страны в поле графы №13 срок выдачи сертификатов ограничен до 31.12.2016");
             }
@@ -1349,11 +1351,11 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             {
                 throw new AppValidateException("error_certificate_validate_validtilldatelessnow");
             }
-            if (!CheckUniqueBlankNo(model.BlankNo, isNew))
+            if (!CheckUniqueBlankNo(model.BlankNo, isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_blankNo_exsist");
             }
-            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew))
+            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_referenceNo_exsist");
             }
@@ -1390,11 +1392,11 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             {
                 throw new AppValidateException("error_certificate_validate_validtilldatelessnow");
             }
-            if (!CheckUniqueBlankNo(model.BlankNo, isNew))
+            if (!CheckUniqueBlankNo(model.BlankNo, isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_blankNo_exsist");
             }
-            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew))
+            if (!CheckUniqueReferenceNo(model.ReferenceNo, model.Arm.Belmevel.Idx.ToString("000"), isNew, model.Id))
             {
                 throw new AppValidateException("error_certificate_validate_referenceNo_exsist");
             }
@@ -1641,6 +1643,30 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                     expr.Add(Restrictions.IsNotNull("ContractSigned"));
                 }
             }
+            // The other filters FrmSearch sets, as the plain list query applies them.
+            if (expressions["IssuedFrom"] != null && expressions["IssuedFrom"].ExpValue != null)
+            {
+                expr.Add(Restrictions.Ge("Issued", expressions["IssuedFrom"].ExpValue));
+            }
+            if (expressions["IssuedTo"] != null && expressions["IssuedTo"].ExpValue != null)
+            {
+                expr.Add(Restrictions.Le("Issued", expressions["IssuedTo"].ExpValue));
+            }
+            if (expressions["SupportInfo"] != null && expressions["SupportInfo"].ExpValue != null)
+            {
+                expr.Add(Restrictions.InsensitiveLike("SupportInfo", "%" + expressions["SupportInfo"].ExpValue + "%"));
+            }
+            if (expressions["IssuedExpert"] != null && expressions["IssuedExpert"].ExpValue != null)
+            {
+                expr.Add(Restrictions.Eq("IssuedExpert", expressions["IssuedExpert"].ExpValue));
+            }
+            if (expressions["CertificateItem.Criteria"] != null && expressions["CertificateItem.Criteria"].ExpValue != null)
+            {
+                // Certificates with a row whose origin criterion contains the text.
+                expr.Add(Subqueries.PropertyIn("Id", DetachedCriteria.For<Certificate>().CreateAlias("Items", "Items")
+                    .Add(Restrictions.InsensitiveLike("Items.Origin", "%" + expressions["CertificateItem.Criteria"].ExpValue + "%"))
+                    .SetProjection(Projections.Id())));
+            }
             return expr;
         }
 
@@ -1710,7 +1736,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         {
             if (!certificate.CertificateFormatType.Equals(CertificateFormat.Format14))
             {
-                throw new AppValidateException("error_certificate_validate_notformat3");
+                throw new AppValidateException("error_certificate_validate_notformat14");
             }
             if (DateUtil.BeginOfDay(DateTime.Now).CompareTo(certificate.ValidTill) > 0)
             {

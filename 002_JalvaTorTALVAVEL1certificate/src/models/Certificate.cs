@@ -195,6 +195,22 @@ namespace JalvaTor.TALVAVEL1_certificate.models
         [OneToMany(2, ClassType = typeof(CertificateItem))]
         public virtual IList<CertificateItem> Items { get; set; }
 
+        /// <summary>Товарные позиции в XML (элементы CERTIFICATE_ITEM); не хранится, это Items.</summary>
+        [XmlElement("CERTIFICATE_ITEM")]
+        public virtual CertificateItem[] ItemArray
+        {
+            get { return Items.ToArray(); }
+            set
+            {
+                Items = value.ToList();
+                for (int idx = 0; idx < Items.Count; idx++)
+                {
+                    Items[idx].Certificate = this;
+                    Items[idx].Idx = idx;
+                }
+            }
+        }
+
         [XmlIgnore]
         public virtual CertificateType CertificateType { get; set; }
 

@@ -127,6 +127,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             {
                 JalvaTor.TALVAVEL1_certificate.Forms.messages.ErrorMessage.ShowAndLog("message_error", "error_current_armundefined");
                 Application.Exit();
+                return;
             }
 
             var user = GlobalContextService.GetCurrentUser();
@@ -173,7 +174,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                 pagerStrategy = new PagerStrategy(scroller.SelectPos, (int)Math.Round((float)(scroller.AllRowCount / (float)scroller.RowCount)), 3, 3, 3);
             }
 
-            bsCertificateItems.DataSource = currentAction.getModel().Items;
+            bsCertificateItems.DataSource = currentAction.getModel()?.Items;
 
             // InitMainGrid must run before LoadSettings, and LoadSettings before
             // InitColumnVisible. Otherwise the chooser would show designer order instead of the
@@ -338,6 +339,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             this.dgvCertificates.Columns["ColumnHasDuplicate"].DataPropertyName = "HasDuplicate";
             this.dgvCertificates.Columns["ColumnDuplicateFor"].DataPropertyName = "DuplicateFor";
             this.dgvCertificates.Columns["ColumnComment"].DataPropertyName = "Comment";
+            this.dgvCertificates.Columns["ColumnModifierExpert"].DataPropertyName = "ModifierExpert";
+            this.dgvCertificates.Columns["ColumnSupportInfo"].DataPropertyName = "SupportInfo";
             this.dgvCertificates.Columns["ColumnContractSigned"].DataPropertyName = "IsContractSigned";
             this.dgvCertificates.Columns["ColumnContractSigned"].Tag = "ContractSigned";
 
@@ -403,7 +406,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
         public void RefreshGrid()
         {
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
-            bsCertificateItems.DataSource = currentAction.getModel().Items;
+            bsCertificateItems.DataSource = currentAction.getModel()?.Items;
             dgvCertificateItem.Refresh();
         }
 
@@ -532,6 +535,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                     ((FrmMainForm)this.MdiParent).btnEdit.Enabled = false;
                     this.btnEditWe.Enabled = false;
                     btnIssued.Enabled = false;
+                    btnPreissued.Enabled = false;
                     btnDuplicate.Enabled = false;
                     btnCorrupt.Enabled = false;
                     btnDelete.Enabled = false;
@@ -541,6 +545,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                     ((FrmMainForm)this.MdiParent).btnEdit.Enabled = false;
                     this.btnEditWe.Enabled = false;
                     btnIssued.Enabled = false;
+                    btnPreissued.Enabled = false;
                     btnDuplicate.Enabled = false;
                     btnCorrupt.Enabled = true;
                     btnDelete.Enabled = false;
@@ -783,7 +788,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
 
         void contextMenuissueToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            BeforeChangeStatus();
+            if (BeforeChangeStatus() == System.Windows.Forms.DialogResult.OK)
+            {
+                ((FrmMainForm)this.MdiParent).OpenSyncForm(0);
+                return;
+            }
 
             if (this.dgvCertificates.CurrentRow == null || this.dgvCertificates.CurrentRow.Index < 0 || this.dgvCertificates.CurrentRow.Cells["ColumnId"].Value == null)
             {
@@ -915,18 +924,18 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             catch(ReferenceNrGenerateException ex)
             {
-                MessageBox.Show(ex.Message, "message_warning", MessageBoxButtons.OK);
+                ErrorMessage.Show("message_warning", ex.Message);
                 return;
             }
             catch (AppException ex)
             {
-                MessageBox.Show(ex.Message, "message_error", MessageBoxButtons.OK);
+                ErrorMessage.Show("message_error", ex.Message);
                 return;
             }
             catch (Exception ex)
             {
                 log.Error("error_check_free_referenceNr", ex);
-                MessageBox.Show("system_error", "message_error", MessageBoxButtons.OK);
+                ErrorMessage.Show("message_error", "system_error");
                 return;
             }
 
@@ -950,13 +959,13 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             catch (AppException ex)
             {
                 log.Error(ex);
-                MessageBox.Show(ex.Message, "message_error", MessageBoxButtons.OK);
+                ErrorMessage.Show("message_error", ex.Message);
                 return;
             }
             catch (Exception ex)
             {
                 log.Error("error_certificate_duplicate_operation", ex);
-                MessageBox.Show("error_certificate_duplicate_operation", "message_error", MessageBoxButtons.OK);
+                ErrorMessage.Show("message_error", "error_certificate_duplicate_operation");
                 return;
             }
         }
@@ -1052,12 +1061,12 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             catch (AppException ex)
             {
                 log.Error(ex);
-                MessageBox.Show(ex.Message, "message_error", MessageBoxButtons.OK);
+                ErrorMessage.Show("message_error", ex.Message);
             }
             catch (Exception ex)
             {
                 log.Error("error_certificate_delete_operation", ex);
-                MessageBox.Show("error_certificate_delete_operation", "message_error", MessageBoxButtons.OK);
+                ErrorMessage.Show("message_error", "error_certificate_delete_operation");
             }
             // The list is reloaded whether or not the delete succeeded.
             this.OnCertificateChanged(this, new EventArgs());
@@ -1112,10 +1121,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                 dataBand1.DataSource = fastReport.GetDataSource("Item");
 
                 var formSettings = GlobalContextService.GetCurrentUser().UserSettings.GetFormSettings("FrmPrintCertificate");
-                // The offsets come from the print form's saved settings. A missing field counts as
-                // 0.
-                float printLeftMargin = formSettings.GetFieldValue("tbLeftMargin") == null ? 0 : float.Parse(formSettings.GetFieldValue("tbLeftMargin"));
-                float printTopMargin = formSettings.GetFieldValue("tbTopMargin") == null ? 0 : float.Parse(formSettings.GetFieldValue("tbTopMargin"));
+                // The offsets come from the print form's saved settings. Missing settings or a
+                // missing field count as 0.
+                float printLeftMargin = formSettings == null || formSettings.GetFieldValue("tbLeftMargin") == null ? 0 : float.Parse(formSettings.GetFieldValue("tbLeftMargin"));
+                float printTopMargin = formSettings == null || formSettings.GetFieldValue("tbTopMargin") == null ? 0 : float.Parse(formSettings.GetFieldValue("tbTopMargin"));
 
                 FastReport.ReportPage reportPage = (FastReport.ReportPage)fastReport.FindObject("Page1");
                 // Adding to the left margin and taking the same from the right shifts the content
@@ -1653,7 +1662,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             // Called when FrmSearch raises FindCertificates after the user searches.
             currentAction.find();
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
-            bsCertificateItems.DataSource = currentAction.getModel().Items;
+            bsCertificateItems.DataSource = currentAction.getModel()?.Items;
             dgvCertificateItem.Refresh();
         }
 
@@ -1796,13 +1805,12 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
         }
 
         /// <summary>
-        /// Reloads the default list and selects the first row. This expects at least one row; on an
-        /// empty list the cell indexer throws.
+        /// Reloads the default list and selects the first row, if there is one.
         /// </summary>
         public void OnCertificateChanged(object sender, EventArgs e)
         {
             GetAllCertificateList();
-            dgvCertificates.CurrentCell = dgvCertificates[firstVisibleColumn, 0];
+            GoToCurrentRow(null);
         }
 
         /// <summary>
@@ -2373,19 +2381,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                     sheet.GetRow(9).GetCell(2).SetCellValue(searchResult.ResultCount);
 
                     // Builds the period text from the search bounds. With both bounds it reads "…
-                    // с A по B". With only the start it reads "… с A". With neither it is the
-                    // label followed by a space.
+                    // с A по B". With only the start it reads "… с A", with only the end
+                    // "… по B". With neither it is the label followed by a space.
                     string issuedPeriod = "Период выдачи" + (searchResult.IssuedFrom.HasValue ? " с " + searchResult.IssuedFrom.Value.ToString("dd.MM.yyyy") : "") + " " + (searchResult.IssuedTo.HasValue ? " по " + searchResult.IssuedTo.Value.ToString("dd.MM.yyyy") : "");
-
-                    // When only the end bound is set, the text falls back to the bare label and
-                    // the end date is not shown.
-                    if (!searchResult.IssuedFrom.HasValue)
-                    {
-                        if (searchResult.IssuedTo.HasValue)
-                        {
-                            issuedPeriod = "Период выдачи";
-                        }
-                    }
 
                     sheet.GetRow(12).GetCell(1).SetCellValue(issuedPeriod);
                     sheet.GetRow(13).GetCell(1).SetCellValue("Номер сертификата: " + searchResult.ReferenceNo);
@@ -2555,7 +2553,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
         {
             currentAction.UnsyncCertificates();
             this.bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
-            bsCertificateItems.DataSource = currentAction.getModel().Items;
+            bsCertificateItems.DataSource = currentAction.getModel()?.Items;
             dgvCertificateItem.Refresh();
             this.btnReturnToList.Visible = true;
         }
@@ -2841,10 +2839,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                 {
                     this.Recipient = expressions["Recipient"].ExpValue as string;
                 }
-                if (expressions.ContainsKey("IssueExperts"))
+                if (expressions.ContainsKey("Expert"))
                 {
-                    // The expert filter is read from the "IssueExperts" key.
-                    this.Expert = expressions["IssueExperts"].ExpValue as string;
+                    // The expert filter is read from the "Expert" key that FrmSearch writes.
+                    this.Expert = expressions["Expert"].ExpValue as string;
                 }
                 if (expressions.ContainsKey("Status"))
                 {

@@ -296,6 +296,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             Binding tbOkeiFontBinding = new Binding("Font", this.bsCertificate, "FSize10", false, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged);
             tbOkeiFontBinding.Format += new ConvertEventHandler(FontFormat);
             tbOkeiFontBinding.Parse += new ConvertEventHandler(FontSizeParse);
+            this.tbOkei.DataBindings.Add(tbOkeiFontBinding);
             this.tbOkei.DataBindings.Add("Text", this.bsCertificateItem, "Okeititle", false, System.Windows.Forms.DataSourceUpdateMode.OnValidation);
 
             this.tbInn.DataBindings.Add("Text", this.bsCertificateItem, "Inn", false, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged);

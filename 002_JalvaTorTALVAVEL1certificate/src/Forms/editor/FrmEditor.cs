@@ -602,11 +602,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
 
         private void AddCertificateItem()
         {
-            CertificateItem item = ((Certificate)bsCertificate.DataSource).AddCertificateItem();
+            // The new item is last in the certificate, so the last page is shown with it.
+            ((Certificate)bsCertificate.DataSource).AddCertificateItem();
             CreatePagerCertificateItems();
-            CertificateItemString cis = new CertificateItemString(this, item, currentCertificate);
-            itemStrings.Add(cis);
-            RenderedItemsTable();
+            pagerCertificateItems.LastPage();
+            UpdateCertificateItemPageLayer();
         }
 
         /// <summary>
@@ -736,7 +736,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
                 mi_choose_recipient.Visible = false;
                 mi_add_recipient.Visible = false;
                 mi_choose_servicemark.Visible = true;
-                mi_servicemark_addString.Visible = true;
+                mi_servicemark_addString.Visible = currentCertificate.CertificateFormatType.IsFormatForProducer();
             }
             else
             {
@@ -913,7 +913,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
 
         public void OnAddCertificateItemString(object sender, EventArgs e)
         {
-            if (itemStrings.Count < ITEM_LIMIT)
+            if (currentCertificate.Items.Count < ITEM_LIMIT)
             {
                 AddCertificateItem();
                 tlpMain.Refresh();
@@ -926,7 +926,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
 
         public void OnInsertCertificateItemString(object sender, EventArgs e)
         {
-            if (itemStrings.Count < ITEM_LIMIT)
+            if (currentCertificate.Items.Count < ITEM_LIMIT)
             {
                 InsertCertificateItem(sender as CertificateItemString);
             }
@@ -1205,7 +1205,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
 
         /// <summary>
         /// The valid-till date is appended as a new line in dd.MM.yyyy form. This item is shown
-        /// only for the service mark box.
+        /// only for the service mark box of producer formats, the only ones with a valid-till date.
         /// </summary>
         private void mi_servicemark_addString_Click(object sender, EventArgs e)
         {
@@ -1460,8 +1460,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
         private void UpdateCertificateItemList(Pager pager)
         {
             // The row list is replaced and holds only the rows of the page shown. The fill-up and
-            // fill-down handlers, ValidateCertificateItemStrings and the row count checks all see
-            // only this page.
+            // fill-down handlers and ValidateCertificateItemStrings see only this page.
             itemStrings = new List<CertificateItemString>();
             int i = 0;
             foreach (CertificateItem item in GetCertificateItems(pager))

@@ -227,7 +227,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.reference
             // Finds the first row, in grid order, whose value in the saved column contains the
             // text, ignoring case.
             DataGridViewRow searchedRow = this.dgvFcod.Rows.Cast<DataGridViewRow>()
-                .Where(r => ((string)r.Cells[selectedColumn].Value).ToLower().Contains(this.tbFilter.Text.Trim().ToLower())).FirstOrDefault();
+                .Where(r => r.Cells[selectedColumn].Value != null && ((string)r.Cells[selectedColumn].Value).ToLower().Contains(this.tbFilter.Text.Trim().ToLower())).FirstOrDefault();
 
             if (searchedRow != null)
             {

@@ -48,6 +48,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.reference
         public FrmContragent(Contragent contragent, uint type)
             : this(contragent)
         {
+            // A new row takes the type of the list it is added to.
+            if (contragent != null && contragent.Id <= 0)
+                contragent.Type = type;
             this.InitForm();
         }
 
@@ -69,26 +72,24 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.reference
             
             this.bsContragent.DataSource = this.currentModel;
 
-            this.tbInfo1.DataBindings.Add(new Binding("Text", this.bsContragent, "Info1"));
-            this.tbInfo2.DataBindings.Add(new Binding("Text", this.bsContragent, "Info2"));
+            this.tbInfo1.DataBindings.Add(new Binding("Text", this.bsContragent, "Title"));
         }
 
         #endregion
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // Info1 is required; text made only of whitespace counts as empty.
+            // Title is required; text made only of whitespace counts as empty.
             if (String.IsNullOrEmpty(this.tbInfo1.Text.Trim()))
             {
-                MessageBox.Show("warning.contragentinfo.isempty", "message.warning", MessageBoxButtons.OK);
+                MessageBox.Show(localRm.GetString("warning.contragentinfo.isempty"), localRm.GetString("message.warning"), MessageBoxButtons.OK);
                 return;
             }
 
-            // List change notices are held off while both boxes write back to the model, then
+            // List change notices are held off while the box writes back to the model, then
             // turned on again.
             this.bsContragent.RaiseListChangedEvents = false;
             this.tbInfo1.DataBindings[0].WriteValue();
-            this.tbInfo2.DataBindings[0].WriteValue();
 
             this.bsContragent.RaiseListChangedEvents = true;
 

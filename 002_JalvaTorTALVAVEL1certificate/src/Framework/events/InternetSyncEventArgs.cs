@@ -24,5 +24,47 @@ namespace JalvaTor.Framework.events
 
 			public FileVersion FileVersion { get; private set; }
 		}
+
+		/// <summary>
+		/// Получен ответ шага (тело ответа целиком в памяти).
+		/// </summary>
+		public class ContentEventArgs : EventArgs
+		{
+			public ContentEventArgs(Stream content)
+			{
+				Content = content;
+			}
+
+			public Stream Content { get; private set; }
+		}
+
+		/// <summary>
+		/// Получен ответ hello.
+		/// </summary>
+		public class HelloResponseEventArgs : EventArgs
+		{
+			public HelloResponseEventArgs(HelloResponseInfo response)
+			{
+				Response = response;
+			}
+
+			public HelloResponseInfo Response { get; private set; }
+		}
+
+		/// <summary>
+		/// Получен установщик программы: содержимое и имя файла на сервере.
+		/// </summary>
+		public class ProgramUpdateFileRecieveEventArgs : EventArgs
+		{
+			public ProgramUpdateFileRecieveEventArgs(Stream content, string fileName)
+			{
+				Content = content;
+				FileName = fileName;
+			}
+
+			public Stream Content { get; private set; }
+
+			public string FileName { get; private set; }
+		}
 	}
 }

@@ -33,5 +33,24 @@ namespace JalvaTor.Framework.manager
 				.SetParameter("settings", arm.Settings).SetParameter("id", arm.Id).ExecuteUpdate();
 			SessionManager.CommitTransaction();
 		}
+
+		/// <summary>Версия файла рабочего места по имени файла; null, если её нет.</summary>
+		public ArmFileVersion GetArmFileVersion(Arm arm, string fileName)
+		{
+			return ArmFileVersionManager.Instance.GetArmFileVersion(arm, fileName);
+		}
+
+		/// <summary>Версии файлов в рабочем месте (в памяти) приводятся к версиям в базе.</summary>
+		public void FixArmFileVersion(Arm arm)
+		{
+			foreach (ArmFileVersion armFileVersion in arm.ArmFileVersion)
+			{
+				ArmFileVersion stored = GetArmFileVersion(arm, armFileVersion.FileName);
+				if (stored != null)
+				{
+					armFileVersion.Version = stored.Version;
+				}
+			}
+		}
 	}
 }

@@ -37,6 +37,18 @@ namespace JalvaTor.Framework.settings
 			return field == null ? null : field.Value;
 		}
 
+		/// <summary>Задаёт значение поля, добавляя поле, если его нет.</summary>
+		public void SetFieldValue(string fieldName, string value)
+		{
+			FieldValue field = Fields.Find(f => f.Name == fieldName);
+			if (field == null)
+			{
+				field = new FieldValue { Name = fieldName };
+				Fields.Add(field);
+			}
+			field.Value = value;
+		}
+
 		/// <summary>Null, если настроек таблицы нет.</summary>
 		public GridSettings GetGridSettings(string gridName)
 		{

@@ -233,7 +233,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization
                 Path.GetDirectoryName(Application.ExecutablePath) + "\\Updater.exe"
             );
             processStartInfo.Arguments = "\"" + programUpdateFilePath + "\" \""
-                + System.Diagnostics.Process.GetCurrentProcess().Id + "\"";
+                + System.Diagnostics.Process.GetCurrentProcess().ProcessName + "\"";
             processStartInfo.UseShellExecute = true;
             processStartInfo.Verb = "runas";
 
@@ -420,8 +420,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization
         private void RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             btnStart.Enabled = true;
-            btnFromCdb.Enabled = true;
-            btnInFile.Enabled = true;
+            InitForm();
         }
 
         protected override void Dispose(bool disposing)
