@@ -91,6 +91,7 @@ namespace JalvaTor.Tests
 			Assert.Equal(1, manager.GetUnsyncCount(arm));
 			Assert.Equal(new[] { issued.Id }, manager.GetUnsyncCertificates(arm).Select(c => c.Id));
 			Assert.False(manager.IsExistsUnsync(arm, new List<int> { issued.Id }));
+			Assert.True(manager.IsExistsUnsync(arm, new List<int>()));
 
 			manager.UpdateSyncCertificate(issued);
 			Assert.False(manager.IsExistsUnsync(arm));
@@ -140,6 +141,34 @@ namespace JalvaTor.Tests
 			action.getExpression("CertificateItem.Title").ExpValue = new List<string> { "мебель" };
 			action.find();
 			Assert.Equal(new[] { 4 }, action.List.Select(c => c.BlankNo));
+			action.getExpression("IssuedFrom").ExpValue = DateTime.Today.AddDays(1);
+			action.find();
+			Assert.Empty(action.List);
+		}
+
+		[Fact]
+		public void ASavedCertificateMayNotTakeAnotherOnesNumbers()
+		{
+			Arm arm = Database.NewArm(108);
+			Certificate first = NewCertificate(arm, "6108108001", 12);
+			Certificate second = NewCertificate(arm, "6108108002", 12);
+			var manager = CertificateManager.Instance;
+			Assert.True(manager.CheckUniqueBlankNo(first.BlankNo, false, first.Id));
+			Assert.False(manager.CheckUniqueBlankNo(second.BlankNo, false, first.Id));
+			Assert.False(manager.CheckUniqueReferenceNo(second.ReferenceNo, "108", false, first.Id));
+		}
+
+		[Fact]
+		public void TemplatesOfOldMedicalFormatsBecomeTheirPp1875Successors()
+		{
+			Arm arm = Database.NewArm(109);
+			var action = new CertificateListAction();
+			foreach (var pair in new[] { (CertificateFormat.Format3, CertificateFormat.Format14), (CertificateFormat.Format6, CertificateFormat.Format15) })
+			{
+				var old = new Certificate(pair.Item1) { Arm = arm, ReferenceNo = DateTime.Now.Year % 10 + "10900000" + (int)pair.Item1, BlankNo = 9000 + (int)pair.Item1, Status = 8, Issued = DateTime.Today, Declaration = DateTime.Today };
+				old = CertificateManager.Instance.createModel(old);
+				Assert.Equal(pair.Item2, action.GetNewModelByTemplate(old.Id, "RU").CertificateFormatType);
+			}
 		}
 
 		[Fact]

@@ -175,15 +175,15 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
 
         /// <summary>
         /// The isNew flag tells the check whether the certificate being saved is new or already
-        /// exists.
+        /// exists; an existing one passes its id, so that it does not clash with itself.
         /// </summary>
-        bool CheckUniqueBlankNo(int blankNo, bool isNew);
+        bool CheckUniqueBlankNo(int blankNo, bool isNew, int id = 0);
 
         /// <summary>
         /// Uniqueness is checked on the reference number together with belmevelNr, not on the reference
         /// number alone.
         /// </summary>
-        bool CheckUniqueReferenceNo(string referenceNo, string belmevelNr, bool isNew);
+        bool CheckUniqueReferenceNo(string referenceNo, string belmevelNr, bool isNew, int id = 0);
 
         /// <summary>
         /// Each row is an untyped object array, so callers must know the column order to read it.

@@ -27,6 +27,7 @@ using JalvaTor.TALVAVEL1_certificate.Forms.editor;
 using JalvaTor.TALVAVEL1_certificate.Forms.events;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using BorderStyle = System.Windows.Forms.BorderStyle;
 using JalvaTor.TALVAVEL1_certificate.models;
 using System.Diagnostics;
 

@@ -71,6 +71,24 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
 
             // размер минимальной высоты элемента
             DEFAULT_MIN_HEIGHT = this.MinimumSize.Height ;
+
+            // Mono never raises RichTextBox.ContentsResized, so the row follows its content from
+            // TextChanged and from a new width (wrapping), with the measured content height. Like
+            // ContentsResized, this starts once the box has its window, when it is laid out.
+            foreach (RichTextBox box in new RichTextBox[] { tbTitle, tbPackageCount, tbCriteria })
+            {
+                box.TextChanged += richTextBox_TextChanged;
+                box.ClientSizeChanged += richTextBox_TextChanged;
+                box.HandleCreated += richTextBox_TextChanged;
+            }
+        }
+
+        private void richTextBox_TextChanged(object sender, EventArgs e)
+        {
+            RichTextBox box = (RichTextBox)sender;
+            if (!box.IsHandleCreated)
+                return;
+            richTextBox_ContentsResized(box, new ContentsResizedEventArgs(new Rectangle(0, 0, box.Width, MacroStringUtils.GetRichTextBoxHeight(box))));
         }
 
         /// <summary>
@@ -169,7 +187,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
 
         /// <summary>
         /// Turns a stored size string into a Font. The family always comes from owner's font; only
-        /// the size comes from the certificate.
+        /// the size comes from the certificate. Mono formats a binding as soon as it is added, before
+        /// the owner is set; the row's own (inherited) font gives the family then.
         /// </summary>
         private void FontFormat(Object sender, ConvertEventArgs cevent)
         {
@@ -180,13 +199,13 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             // An empty or null stored size means DEFAULT_FONT_SIZE (10).
             if (String.IsNullOrEmpty((String)cevent.Value))
             {
-                cevent.Value = new Font(owner.Font.FontFamily, DEFAULT_FONT_SIZE);
+                cevent.Value = new Font((owner != null ? owner.Font : Font).FontFamily, DEFAULT_FONT_SIZE);
                 return;
             }
 
             // Parsed in the thread culture set in the constructor. A non-numeric value throws
             // FormatException.
-            cevent.Value = new Font(owner.Font.FontFamily, float.Parse((String)cevent.Value));
+            cevent.Value = new Font((owner != null ? owner.Font : Font).FontFamily, float.Parse((String)cevent.Value));
         }
 
         private void FontSizeParse(Object sender, ConvertEventArgs cevent)
@@ -388,9 +407,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             // 60.
             int textBoxHeight = Math.Max(Math.Max(pckgCount, title), Math.Max(origin, DEFAULT_MIN_HEIGHT));
 
-            this.Height = textBoxHeight;
             // нужно для того чтобы не было бесконечной рекурсии
-            this.MinimumSize = new System.Drawing.Size(0, Math.Max(this.Height, DEFAULT_MIN_HEIGHT));
+            // The minimum goes first: a Height below the old minimum would be clamped to it, and
+            // the row could never shrink.
+            this.MinimumSize = new System.Drawing.Size(0, Math.Max(textBoxHeight, DEFAULT_MIN_HEIGHT));
+            this.Height = textBoxHeight;
         }
 
         private void MaximizeCtrl(int newSize, RichTextBox sender)

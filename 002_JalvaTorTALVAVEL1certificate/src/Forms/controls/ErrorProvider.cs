@@ -7,12 +7,16 @@ using System.Windows.Forms;
 namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
 {
     /// <summary>
-    /// ErrorProvider, который помнит отмеченные поля (HasErrors, IsErrorControl, ClearErrors) и,
-    /// кроме значка, подсвечивает поле заданным цветом (SetErrorBackColor). Одно поле могут
-    /// отмечать несколько провайдеров (ошибка и предупреждение): исходный цвет поля
-    /// возвращается, когда его не отмечает ни один.
+    /// Провайдер ошибок формы: помнит отмеченные поля (HasErrors, IsErrorControl, ClearErrors),
+    /// подсвечивает отмеченное поле цветом и показывает текст ошибки во всплывающей подсказке.
+    /// Значок System.Windows.Forms.ErrorProvider не используется: под Mono он добавляется в
+    /// Controls родителя и сдвигает ячейки TableLayoutPanel.
+    /// Цвет поля задаёт SetErrorBackColor; поле без своего цвета получает последний заданный
+    /// этому провайдеру цвет, а если цветов не задано — розовый. Одно поле могут отмечать
+    /// несколько провайдеров (ошибка и предупреждение): исходный цвет возвращается, когда
+    /// поле не отмечает ни один.
     /// </summary>
-    public class ErrorProvider : System.Windows.Forms.ErrorProvider, ISupportInitialize
+    public class ErrorProvider : Component, ISupportInitialize
     {
         private class Mark
         {
@@ -24,23 +28,36 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
 
         private readonly Dictionary<Control, Color> errorBackColors = new Dictionary<Control, Color>();
         private readonly Dictionary<Control, string> errors = new Dictionary<Control, string>();
+        private readonly ToolTip toolTip = new ToolTip();
+        private Color backColor = Color.FromArgb(255, 192, 192);
 
         public ErrorProvider(IContainer container)
-            : base(container)
+        {
+            container.Add(this);
+        }
+
+        public ContainerControl ContainerControl { get; set; }
+
+        void ISupportInitialize.BeginInit()
+        {
+        }
+
+        void ISupportInitialize.EndInit()
         {
         }
 
         public void SetErrorBackColor(Control control, Color color)
         {
             errorBackColors[control] = color;
+            backColor = color;
         }
 
         /// <summary>
         /// null или "" снимает отметку с поля.
         /// </summary>
-        public new void SetError(Control control, string value)
+        public void SetError(Control control, string value)
         {
-            base.SetError(control, value ?? "");
+            toolTip.SetToolTip(control, value);
             if (string.IsNullOrEmpty(value))
             {
                 if (errors.Remove(control))
@@ -68,29 +85,39 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             foreach (Control control in new List<Control>(errors.Keys))
                 SetError(control, null);
-            Clear();
+        }
+
+        private Color GetErrorBackColor(Control control)
+        {
+            Color color;
+            return errorBackColors.TryGetValue(control, out color) ? color : backColor;
         }
 
         private void MarkBack(Control control)
         {
-            if (!errorBackColors.ContainsKey(control))
-                return;
             Mark mark = marks.GetOrCreateValue(control);
             if (mark.Providers.Count == 0)
                 mark.OriginalBackColor = control.BackColor;
             mark.Providers.Add(this);
-            control.BackColor = errorBackColors[control];
+            control.BackColor = GetErrorBackColor(control);
         }
 
         private void Unmark(Control control)
         {
             Mark mark;
-            if (!errorBackColors.ContainsKey(control) || !marks.TryGetValue(control, out mark))
+            if (!marks.TryGetValue(control, out mark))
                 return;
             mark.Providers.Remove(this);
             control.BackColor = mark.Providers.Count == 0
                 ? mark.OriginalBackColor
-                : mark.Providers[mark.Providers.Count - 1].errorBackColors[control];
+                : mark.Providers[mark.Providers.Count - 1].GetErrorBackColor(control);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                toolTip.Dispose();
+            base.Dispose(disposing);
         }
     }
 }

@@ -153,16 +153,17 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         /// <summary>
         /// Turns the stored size string into a Font in the page's font family, and an empty size
         /// gives DEFAULT_FONT_SIZE. The string is parsed with the thread culture, the same one
-        /// FontSizeParse writes with.
+        /// FontSizeParse writes with. Before owner is set (Mono formats a binding as soon as it is
+        /// added) the string's own inherited font gives the family.
         /// </summary>
         private void FontFormat( object sender, ConvertEventArgs cevent ){
             if( cevent.DesiredType != typeof( System.Drawing.Font ) )
                 return;
 
             if (string.IsNullOrEmpty((string)cevent.Value))
-                cevent.Value = new System.Drawing.Font( owner.Font.FontFamily, DEFAULT_FONT_SIZE );
+                cevent.Value = new System.Drawing.Font( (owner != null ? owner.Font : Font).FontFamily, DEFAULT_FONT_SIZE );
             else
-                cevent.Value = new System.Drawing.Font( owner.Font.FontFamily, float.Parse((string)cevent.Value));
+                cevent.Value = new System.Drawing.Font( (owner != null ? owner.Font : Font).FontFamily, float.Parse((string)cevent.Value));
         }
 
         /// <summary>

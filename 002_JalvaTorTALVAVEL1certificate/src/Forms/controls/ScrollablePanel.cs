@@ -61,7 +61,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         protected override void OnScroll(ScrollEventArgs se)
         {
             base.OnScroll(se);
-            ScrollEventHandler handler = se.ScrollOrientation == ScrollOrientation.HorizontalScroll ? ScrollHorizontal : ScrollVertical;
+            // Mono не заполняет ScrollOrientation (всегда HorizontalScroll); без горизонтальной
+            // полосы прокрутка может быть только вертикальной.
+            bool vertical = se.ScrollOrientation == ScrollOrientation.VerticalScroll || !HorizontalScroll.Visible;
+            ScrollEventHandler handler = vertical ? ScrollVertical : ScrollHorizontal;
             if (handler != null)
                 handler(this, se);
         }

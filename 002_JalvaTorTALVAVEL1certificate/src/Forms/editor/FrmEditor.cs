@@ -238,11 +238,13 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
             grafa12FontBinding.Parse += FontSizeParse;
             lbBelmevelInfo.DataBindings.Add(grafa12FontBinding);
 
-            dtIssued.DataBindings.Add("Text", bsCertificate, "Issued", false, DataSourceUpdateMode.OnValidation);
+            // The date pickers' Text is bound as a short date ("d"): Mono parses a picker's Text
+            // exactly in its own short format, so a full date-and-time string would throw.
+            dtIssued.DataBindings.Add("Text", bsCertificate, "Issued", true, DataSourceUpdateMode.OnValidation, null, "d");
 
             tbMadeIn.DataBindings.Add("Text", bsCertificate, "MadeIn", false, DataSourceUpdateMode.OnPropertyChanged);
             tbDeclaratorFio.DataBindings.Add("Text", bsCertificate, "DeclaratorFio", false, DataSourceUpdateMode.OnValidation);
-            dtDeclarationDate.DataBindings.Add("Text", bsCertificate, "Declaration", false, DataSourceUpdateMode.OnPropertyChanged);
+            dtDeclarationDate.DataBindings.Add("Text", bsCertificate, "Declaration", true, DataSourceUpdateMode.OnPropertyChanged, null, "d");
 
             // Each Insert(0, ...) puts its item at the top, so the items end up in reverse order,
             // above the designer's items. Their visibility is chosen per source control in
@@ -1722,9 +1724,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
             tlpTable_1.Controls.Clear();
             tlpTable_1.RowCount = itemStrings.Count;
             tlpTable_1.RowStyles.Clear();
-            tlpTable_1.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             for (int i = 0; i < itemStrings.Count; i++)
             {
+                // Every row gets its AutoSize style: Mono gives the free height of the table
+                // (MinimumSize 480) to rows without a style, which pulls the rows apart.
+                tlpTable_1.RowStyles.Add(new RowStyle(SizeType.AutoSize));
                 tlpTable_1.Controls.Add(itemStrings[i], 0, i);
                 itemStrings[i].Dock = DockStyle.Top;
                 itemStrings[i].Width = tlpTable_1.Width;

@@ -16,31 +16,31 @@ using log4net;
 using static JalvaTor.Framework.events.InternetSyncEventArgs;
 using static JalvaTor.Framework.util.xml.PojoClasses;
 
+// Обмен с сервером палаты (центральной базой) - HTTP.
+// Первый запрос идёт на http://sadr:sport файла регистрации, следующие - на точки доступа из ответа hello, по очереди:
+// при WebException - следующая точка, после последней (или на hello) - AppSyncConnectionException.
+// К каждому адресу добавляется ?tppn=<номер палаты>&arm=<номер рабочего места> (UrlConstructor); сертификат
+// безопасности из хранилища пользователя, если он там есть, прикладывается к запросу (для точек доступа https).
+// Ответы - XML в UTF-8 (кроме файлов), даты - yyyy-MM-ddTHH:mm:ss:
+//   GET  /hello                  <hello><cdb url="точка доступа"/>... <msg>сообщение</msg>... [<icod>base64 нового файла регистрации</icod>]</hello>
+//   GET  <точка>/<тип АРМ>/version   (GetArmTypeStr, GetVersionSuffix)
+//                                <versions>[<program name version url/>] <file name version url/>...</versions>
+//                                версия файла - целое число, версия программы - вида 1.2; program - только если есть установщик
+//   GET  <url файла>             содержимое: схема *.xsd, справочник *.cod, установщик программы
+//   POST <точка>/save            тело - пакет сертификатов (GetCertBody, схема certificatePackage.xsd); ответ
+//                                <save status statusText><certificate blankNr status/>...
+//                                  [<changes date><change id oldBlankNo oldReferenceNo oldStatus newBlankNo newReferenceNo newStatus/>...</changes>]</save>
+//                                status пакета и сертификата: 0 - сохранён, 1 - заменил прежний, больше 1 - отвергнут
+//                                (statusText - причина); changes - изменения центральной базы новее lastKnownChange пакета
+//   GET  <точка>/restore         zip с одним пакетом сертификатов, которые сервер хранит для рабочего места
+//   GET  <точка>/sim?number=<номер>  <simProject><row .../></simProject> (схема simProject.xsd)
+//                                или журнал ошибок <errorJournal><error>текст</error>...</errorJournal>
 namespace JalvaTor.Framework.manager
 {
 	/// <summary>
-	/// Синхронизация рабочего места с сервером палаты (центральной базой).
-	///
-	/// Обмен - HTTP. Первый запрос идёт на http://sadr:sport файла регистрации, следующие - на точки доступа
-	/// из ответа hello (по очереди: при WebException - следующая, после последней - AppSyncConnectionException).
-	/// К каждому адресу добавляется ?tppn=номер палаты&amp;arm=номер рабочего места (UrlConstructor);
-	/// сертификат безопасности из хранилища пользователя, если он есть, прикладывается к запросу.
-	/// Ответы - XML в UTF-8 (кроме файлов):
-	///   GET  /hello                      &lt;hello&gt;&lt;cdb url="точка доступа"/&gt;… &lt;msg&gt;сообщение&lt;/msg&gt;… [&lt;icod&gt;base64 файла регистрации&lt;/icod&gt;]&lt;/hello&gt;
-	///   GET  точка/тип АРМ/version       &lt;versions&gt;[&lt;program name version url/&gt;] &lt;file name version url/&gt;…&lt;/versions&gt;
-	///                                    (тип АРМ - GetArmTypeStr, version - GetVersionSuffix; версия файла - целое,
-	///                                    версия программы - "1.2")
-	///   GET  url файла                   содержимое: схема *.xsd, справочник *.cod, установщик программы
-	///   POST точка/save                  тело - пакет сертификатов (GetCertBody); ответ
-	///                                    &lt;save status statusText&gt;&lt;certificate blankNr status/&gt;…
-	///                                    [&lt;changes date&gt;&lt;change id oldBlankNo oldReferenceNo oldStatus newBlankNo newReferenceNo newStatus/&gt;…&lt;/changes&gt;]&lt;/save&gt;
-	///   GET  точка/restore               zip с одним пакетом сертификатов, которые сервер хранит для рабочего места
-	///   GET  точка/sim?number=номер      &lt;simProject&gt;&lt;row …/&gt;&lt;/simProject&gt; - проект сертификата из SIM (схема simProject.xsd)
-	/// Ответ-журнал ошибок: &lt;errorJournal&gt;&lt;error&gt;текст&lt;/error&gt;…&lt;/errorJournal&gt; (ErrorSimHandler).
-	/// Даты - в виде yyyy-MM-ddTHH:mm:ss.
-	///
+	/// Синхронизация рабочего места с сервером палаты (протокол - в начале файла).
 	/// DoSync: hello, версии, все схемы XSD (в базу, зашифрованными), справочники новее версий рабочего места
-	/// (GetReferenceUpdater → UpdateReference менеджера), пакет несинхронизированных сертификатов и ответ по ним,
+	/// (GetReferenceUpdater - UpdateReference менеджера), пакет несинхронизированных сертификатов и ответ по ним,
 	/// изменения центральной базы, установщик программы, если его версия новее.
 	/// DoRestore: hello и restore в файл (OnAfterRestoreStepExecute). DoSimProject: hello и проект из SIM.
 	/// </summary>
