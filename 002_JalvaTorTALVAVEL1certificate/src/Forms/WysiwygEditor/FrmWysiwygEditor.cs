@@ -193,9 +193,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
                 return;
             }
 
-            // NEW and MOVE save through the action. EDIT writes nothing here. DUPLICATE creates a
-            // copy and refreshes it in the list form.
-            if ((uint)this.Tag == (uint)FormMode.FORM_MODE_NEW || (uint)this.Tag == (uint)FormMode.FORM_MODE_MOVE)
+            // The rows are bound to sub-items: they are collapsed into the goods (and the pages
+            // rebuilt on them) before saving. NEW, EDIT and MOVE save through the action.
+            // DUPLICATE creates a copy and refreshes it in the list form.
+            ReloadDocument();
+            if ((uint)this.Tag == (uint)FormMode.FORM_MODE_NEW || (uint)this.Tag == (uint)FormMode.FORM_MODE_EDIT || (uint)this.Tag == (uint)FormMode.FORM_MODE_MOVE)
             {
                 try
                 {
@@ -216,10 +218,6 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
                     ErrorMessage.ShowAndLog("error_certificate_save_newcertificate", ex);
                     return;
                 }
-            }
-            else if ((uint)this.Tag == (uint)FormMode.FORM_MODE_EDIT)
-            {
-                // Nothing
             }
             else if ((uint)this.Tag == (uint)FormMode.FORM_MODE_DUPLICATE)
             {
@@ -395,7 +393,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
         /// </summary>
         internal void AfterDeleteGood()
         {
-            for (int i = 0; i < pages.Count; i++)
+            for (int i = pages.Count - 1; i >= 0; i--)
             {
                 if (pages[i].GetType() != typeof(Page1) && pages[i].msList.Count == 0)
                 {
@@ -809,7 +807,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
             })
                 .Where(e => ((CertificateItem)e.mstring.bsCertificateItem.DataSource).Parent.Equals(parentItem))
                 .Select(e => e.mstring);
-            if (result == null || result.Count() < 0) return null;
+            if (result == null || result.Count() <= 0) return null;
 
             return result.ToArray()[0];
         }

@@ -205,8 +205,15 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
         protected void Page_Load(object sender, EventArgs e)
         {
             // MoveWindow resizes the native window outside WinForms, so UpdateBounds must follow
-            // to sync Bounds. RelocatePage then sets the real position.
-            MoveWindow(this.Handle, owner.ClientRectangle.X + space_between_pages, owner.ClientRectangle.Y + space_between_pages, page_width_px, page_height_px, true);
+            // to sync Bounds. RelocatePage then sets the real position. Under Mono user32 has no
+            // MoveWindow; the size set by Page1/Page2 stands there.
+            try
+            {
+                MoveWindow(this.Handle, owner.ClientRectangle.X + space_between_pages, owner.ClientRectangle.Y + space_between_pages, page_width_px, page_height_px, true);
+            }
+            catch (TypeLoadException)
+            {
+            }
             this.UpdateBounds();
 
             RelocatePage(0);
@@ -529,7 +536,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
         }
 
         /// <summary>
-        /// Looks only on this page. The model sub-item is deleted only when its row is found.
+        /// Looks only on this page and removes only the row: the sub-item moves on to the next
+        /// page and stays in the model.
         /// </summary>
         private void DeleteMacroString(CertificateItem subItem)
         {
@@ -537,8 +545,6 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
 
             if (mstring == null)
                 return;
-
-            this.owner.currentAction.DeleteSubItem(subItem);
 
             this.msList.Remove(mstring);
             mstring.Dispose();
