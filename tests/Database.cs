@@ -6,7 +6,12 @@ using FirebirdSql.Data.Isql;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.service;
+using System.Globalization;
+using JalvaTor.Framework.settings;
+using JalvaTor.TALVAVEL1_certificate;
 using JalvaTor.TALVAVEL1_certificate.models;
+using JalvaTor.TALVAVEL1_certificate.util;
+using JalvaTor.TALVAVEL1_certificate.util.xml;
 using Xunit;
 
 namespace JalvaTor.Tests
@@ -28,7 +33,11 @@ namespace JalvaTor.Tests
 				batch.AppendSqlStatements(script);
 				batch.Execute(true);
 			}
+			// What Program.Main and FrmStarter set up before any form opens.
 			GlobalContextService.SetAssembly(typeof(Certificate).Assembly);
+			Program.appSettings = AppSettings.Instance;
+			GlobalContextService.SetGlobalResourseManager(new GlobalResourceManager(new CultureInfo(AppSettings.Instance.Culture)));
+			XmlParser.Init();
 		}
 
 		/// <summary>A new workstation of a new chamber, made current, with the seed user current.</summary>

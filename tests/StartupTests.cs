@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using JalvaTor.Framework.manager;
+using JalvaTor.Framework.model;
+using JalvaTor.Framework.service;
+using JalvaTor.TALVAVEL1_certificate.Forms;
+using JalvaTor.TALVAVEL1_certificate.Forms.admin;
+using JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization;
+using Xunit;
+
+namespace JalvaTor.Tests
+{
+	/// <summary>Start-up: login on a workstation, the main window, its permissions and the settings.</summary>
+	[Collection("db")]
+	public class StartupTests
+	{
+		static readonly string SampleIcod = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "registration", "i.cod"));
+
+		[Fact]
+		public void LoginRefusesAWrongPasswordThenOpensTheMainWindowWithSynchronizationInMode1()
+		{
+			Arm arm = FrmStarter.RegisterArm(SampleIcod);
+			Assert.True(arm.ArmIcod.IcodInfo.keyExpiration < DateTime.Today);
+			var starter = new FrmStarter();
+			Arm chosen = null;
+			starter.SetCurrentArm += (s, e) => { chosen = e.ChoosenModel; GlobalContextService.SetCurrentArm(e.ChoosenModel); };
+			starter.Show();
+			Ui.Pump();
+			Ui.Get<ComboBox>(starter, "cbArm").SelectedItem = Ui.Get<ComboBox>(starter, "cbArm").Items.Cast<Arm>().Single(a => a.Id == arm.Id);
+			Ui.Get<TextBox>(starter, "tbLogin").Text = "admin";
+			Ui.Get<TextBox>(starter, "tbPassword").Text = "wrong";
+
+			var dialogs = Ui.AnswerDialogs(() => Ui.Click(starter, "btnOk_Click"));
+			Assert.Contains(dialogs, d => d.Contains("Неверный логин или пароль"));
+			Assert.Null(chosen);
+
+			Ui.Get<TextBox>(starter, "tbPassword").Text = "admin";
+			dialogs = Ui.AnswerDialogs(() => { Ui.Click(starter, "btnOk_Click"); Ui.Pump(); });
+			Assert.Equal(arm.Id, chosen.Id);
+			Assert.Equal("admin", GlobalContextService.GetCurrentUser().Login);
+			Assert.Contains(dialogs, d => d.StartsWith("FrmSettings"));
+			FrmMainForm main = Application.OpenForms.OfType<FrmMainForm>().Single();
+			Assert.Contains(main.MdiChildren, f => f is FrmSynchronization);
+			main.Dispose();
+			starter.Dispose();
+		}
+
+		[Fact]
+		public void MenuItemsFollowTheUsersPermissions()
+		{
+			Database.NewArm(201);
+			var user = new UserProfile { Login = "clerk", Password = "x", Roles = "", Permissions = "frm_certificates,frm_search" };
+			UserProfileManager.Instance.createModel(user);
+			GlobalContextService.SetCurrentUser(user);
+			var main = new FrmMainForm();
+			Assert.False(Ui.Get<ToolStripMenuItem>(main, "menuUsersToolStripMenuItem").Enabled);
+			Assert.False(Ui.Get<ToolStripMenuItem>(main, "menuSyncToolStripMenuItem").Enabled);
+			Assert.True(Ui.Get<ToolStripMenuItem>(main, "menuSearchToolStripMenuItem").Enabled);
+			Assert.False(Ui.Get<Button>(main, "btnEdit").Enabled);
+			Assert.True(Ui.Get<Button>(main, "btnSearch").Enabled);
+			main.Dispose();
+		}
+
+		[Fact]
+		public void SettingsAreSavedPerWorkstationAndReadBack()
+		{
+			Arm arm = Database.NewArm(202);
+			var settings = new FrmSettings();
+			bool itemCountChanged = false;
+			settings.ItemCountChange += (s, e) => itemCountChanged = true;
+			settings.Show();
+			Ui.Pump();
+			Ui.Get<TextBox>(settings, "tbArchiveFilePath").Text = "/tmp/archives";
+			Ui.Get<NumericUpDown>(settings, "nudReferenceNrEnd").Value = 900;
+			Ui.Get<NumericUpDown>(settings, "nudItemCountOnPage").Value = 50;
+			Ui.Click(settings, "btnSave_Click");
+
+			Assert.True(itemCountChanged);
+			var reread = new Arm { Id = arm.Id };
+			ArmManager.Instance.LoadArmSettings(reread);
+			Assert.Equal("/tmp/archives", reread.ArmSettings.GetString("ArchiveFilePath"));
+			Assert.Equal(900, reread.ArmSettings.GetInt("ReferenceNrEnd"));
+			Assert.Equal(DateTime.Now.Year, reread.ArmSettings.GetInt("RangeModifyYear"));
+			var user = new UserProfile { Id = GlobalContextService.GetCurrentUser().Id };
+			UserProfileManager.Instance.LoadUserSettings(user);
+			Assert.Equal(50, user.UserSettings.ItemCountOnPage);
+		}
+	}
+}

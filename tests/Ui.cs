@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace JalvaTor.Tests
+{
+	/// <summary>Runs program code that opens modal dialogs: each dialog's texts are recorded and it is closed.</summary>
+	public static class Ui
+	{
+		public static List<string> AnswerDialogs(Action action, DialogResult answer = DialogResult.OK)
+		{
+			var seen = new List<string>();
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+				{
+					seen.Add(form.GetType().Name + ": " + Texts(form));
+					form.DialogResult = answer;
+				}
+			};
+			timer.Start();
+			try { action(); }
+			finally { timer.Stop(); timer.Dispose(); }
+			return seen;
+		}
+
+		/// <summary>Lets the form's queued events (Load, Shown, timers) run.</summary>
+		public static void Pump(int times = 20)
+		{
+			for (int i = 0; i < times; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+		}
+
+		/// <summary>A private field of a form (its controls are private fields).</summary>
+		public static T Get<T>(object owner, string field)
+		{
+			return (T)owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
+		}
+
+		/// <summary>Calls a form's event handler, as a click on its control does.</summary>
+		public static void Click(object owner, string handler)
+		{
+			owner.GetType().GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
+				.Invoke(owner, new object[] { owner, EventArgs.Empty });
+		}
+
+		static string Texts(Control control)
+		{
+			return string.Join(" | ", new[] { control.Text }.Concat(control.Controls.Cast<Control>().Select(Texts)).Where(t => !string.IsNullOrEmpty(t)));
+		}
+	}
+}
