@@ -4,7 +4,8 @@ set -eu
 cd "$(dirname "$0")"
 dotnet build TALVAVEL1.sln -c Release -nologo -v q -clp:ErrorsOnly
 002_JalvaTorTALVAVEL1certificate/firebird-setup.sh
+# The runner runs from the tests' output folder: the program reads Templates\ and Data\ beside the running exe.
+out=tests/bin/Release/net48
+cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* "$out/"
 export MONO_IOMAP=all
-xvfb-run -a -s "-screen 0 1280x1024x24" \
-  mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-  tests/bin/Release/net48/TALVAVEL1.Tests.dll -parallel none
+xvfb-run -a -s "-screen 0 1280x1024x24" mono "$out/xunit.console.exe" "$out/TALVAVEL1.Tests.dll" -parallel none "$@"

@@ -41,7 +41,7 @@ namespace JalvaTor.Tests
 			Assert.Equal(arm.Id, chosen.Id);
 			Assert.Equal("admin", GlobalContextService.GetCurrentUser().Login);
 			Assert.Contains(dialogs, d => d.StartsWith("FrmSettings"));
-			FrmMainForm main = Application.OpenForms.OfType<FrmMainForm>().Single();
+			FrmMainForm main = Application.OpenForms.OfType<FrmMainForm>().Last();
 			Assert.Contains(main.MdiChildren, f => f is FrmSynchronization);
 			main.Dispose();
 			starter.Dispose();

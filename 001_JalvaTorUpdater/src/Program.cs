@@ -44,7 +44,8 @@ namespace JalvaTor.Updater
 
             foreach (var process in processList)
             {
-                comparableName = process.ProcessName;
+                // A process that exits while the list is walked has no name any more; it is skipped.
+                try { comparableName = process.ProcessName; } catch (InvalidOperationException) { continue; }
                 comparableName = comparableName.ToLower();
                 // Matching ignores case. ProcessName has no ".exe" extension, so the name passed
                 // in must not have one either.

@@ -3,6 +3,7 @@
 // the prepared pages they lay out.
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.Xml;
 using FastReport.Data;
@@ -104,15 +105,21 @@ namespace FastReport
 			FontSize = fontSize;
 		}
 
-		/// <summary>Draws the lines; the graphics' world units must be millimetres.</summary>
+		/// <summary>
+		/// Draws the lines as filled outlines; the graphics' world units must be millimetres.
+		/// Mono's printer graphics places DrawString text in points while shapes go in hundredths
+		/// of an inch, so text outlines keep both at the same place.
+		/// </summary>
 		public void Draw(Graphics graphics)
 		{
-			using (Font font = new Font(ReportFont.Default.Family, FontSize, FontStyle.Regular, GraphicsUnit.World))
+			graphics.SmoothingMode = SmoothingMode.AntiAlias;
+			using (GraphicsPath path = new GraphicsPath())
 			{
 				foreach (PreparedLine line in Lines)
 				{
-					graphics.DrawString(line.Text, font, Brushes.Black, line.X, line.Y, StringFormat.GenericTypographic);
+					path.AddString(line.Text, ReportFont.Default.Family, (int)FontStyle.Regular, FontSize, new PointF(line.X, line.Y), StringFormat.GenericTypographic);
 				}
+				graphics.FillPath(Brushes.Black, path);
 			}
 		}
 	}

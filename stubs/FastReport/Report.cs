@@ -12,6 +12,9 @@ using FastReport.Data;
 using FastReport.Export;
 using FastReport.Preview;
 
+// The tests read the prepared lines that a preview shows.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("TALVAVEL1.Tests")]
+
 namespace FastReport
 {
 	public class Report : IDisposable

@@ -1076,7 +1076,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
                     }
                 }
                 // тип программы, код ТПП, код АРМа
-                CreateArchive(archiveDir, Program.appSettings.AppType.ToString() + "_" + currentArm.Belmevel.Idx.ToString("000") + "_" + currentArm.Idx.ToString("00") + ".zip");
+                ArchiveManager.Instance.CreateArchive(archiveDir, Program.appSettings.AppType);
             }
             catch (AppException ex)
             {
@@ -1148,6 +1148,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
         /// </summary>
         private void syncWorker_DoWork(object sender, DoWorkEventArgs e)
         {
+            // The worker thread's session from an earlier run would return its cached, stale certificates.
+            NHibernateSessionManager.Instance.CloseSession();
             if (CertificateManager.Instance.IsExistsUnsync(currentArm))
             {
                 SynchronizationManager syncMgr = new SynchronizationManager(currentArm);

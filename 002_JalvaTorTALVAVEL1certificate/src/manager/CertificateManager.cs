@@ -525,7 +525,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             duplicate.DuplicateFor = source.ReferenceNo;
             duplicate.Status = (int)CertificateStatus.DUPLICATE;
             duplicate.Issued = DateTime.Now;
-            duplicate.Declaration = DateTime.Now;
+            duplicate.Declaration = duplicate.Issued;
 
             return duplicate;
 

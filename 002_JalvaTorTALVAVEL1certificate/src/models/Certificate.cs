@@ -202,7 +202,7 @@ namespace JalvaTor.TALVAVEL1_certificate.models
             get { return Items.ToArray(); }
             set
             {
-                Items = value.ToList();
+                Items = (value ?? new CertificateItem[0]).ToList();
                 for (int idx = 0; idx < Items.Count; idx++)
                 {
                     Items[idx].Certificate = this;

@@ -168,9 +168,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
         {
             // The action's model must be set first; its BlankNo is read later for LastBlankNr.
             this.currentAction.setModel(currentCertificate);
-            // Form.Validate commits the focused control's pending value before the pages are
-            // checked.
-            Validate();
+            // ValidateChildren commits the pending values of the rows before the pages are
+            // checked (Form.Validate, for the focused control, does nothing under Mono).
+            ValidateChildren();
 
             try
             {

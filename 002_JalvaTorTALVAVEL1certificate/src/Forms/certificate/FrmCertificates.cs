@@ -406,6 +406,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
         /// </summary>
         public void RefreshGrid()
         {
+            // Each new list is bound from its first row: under Mono a current row past the end of
+            // the new list makes the grid throw.
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
             bsCertificateItems.DataSource = currentAction.getModel()?.Items;
             dgvCertificateItem.Refresh();
@@ -463,6 +466,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
 
             this.currentAction.setModel(selectCertificate.First());
+            bsCertificateItems.Position = 0;
             bsCertificateItems.DataSource = selectCertificate.First().Items;
 
             SetToolBar(currentAction.getModel());
@@ -1002,6 +1006,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             PrevSelectPos = currentAction.getScroller().SelectPos;
             currentAction.getScroller().SelectPos = 1;
 
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
             GoToCurrentRow(originalCertificate);
 
@@ -1036,6 +1041,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             PrevSelectPos = currentAction.getScroller().SelectPos;
             currentAction.getScroller().SelectPos = 1;
 
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
             GoToCurrentRow(hasDuplicateCertificate);
 
@@ -1234,6 +1240,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             //Выделяет цветом статус
             this.dgvCertificates.Rows[e.RowIndex].Cells[firstVisibleColumn].Style.BackColor = ExtentionCertificateStatus.GetColor(((JalvaTor.TALVAVEL1_certificate.models.Certificate)this.dgvCertificates.Rows[e.RowIndex].DataBoundItem).CertificateStatus);
+            // The cell being painted takes the colour at once (Mono does not repaint after the style change).
+            if (e.ColumnIndex == this.dgvCertificates.Columns[firstVisibleColumn].Index) e.CellStyle.BackColor = this.dgvCertificates.Rows[e.RowIndex].Cells[firstVisibleColumn].Style.BackColor;
 
             if (String.IsNullOrEmpty(prevVisibleColumn) || prevVisibleColumn.Equals(firstVisibleColumn))
             {
@@ -1546,7 +1554,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             linkItem.Dock = DockStyle.Fill;
             linkItem.Font = new System.Drawing.Font(linkItem.Font.FontFamily, 10, System.Drawing.FontStyle.Bold);
             linkItem.LinkColor = Color.Black;
-            linkItem.TextAlign = ContentAlignment.MiddleCenter;
+            linkItem.TextAlign = Type.GetType("Mono.Runtime") == null ? ContentAlignment.MiddleCenter : ContentAlignment.MiddleLeft; // Mono clips a centred link
             linkItem.LinkBehavior = LinkBehavior.NeverUnderline;
             linkItem.Tag = pageNumber + 1;
 
@@ -1580,6 +1588,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             int numberPage = (int)((LinkLabel)sender).Tag;
 
             currentAction.setPage(numberPage);
+            this.bsCertificates.Position = 0;
             this.bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
         }
 
@@ -1598,6 +1607,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
              // SelectPos is kept alongside the action's own paging so it can be saved and restored
              // by the goto and return handlers.
              currentAction.getScroller().SelectPos = 1;
+             this.bsCertificates.Position = 0;
              this.bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
          }
 
@@ -1605,6 +1615,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
          {
              currentAction.prev();
              currentAction.getScroller().SelectPos -= 1;
+             this.bsCertificates.Position = 0;
              this.bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
          }
 
@@ -1612,6 +1623,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
          {
              currentAction.next();
              currentAction.getScroller().SelectPos += 1;
+             this.bsCertificates.Position = 0;
              this.bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
          }
 
@@ -1621,6 +1633,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
              // The last page is the row count divided by page size, rounded up. 95 rows at 20 per
              // page gives 4.75, so page 5; 100 rows gives exactly 5.
              currentAction.getScroller().SelectPos = (int)Math.Ceiling((float)currentAction.getScroller().AllRowCount / currentAction.getScroller().RowCount);
+             this.bsCertificates.Position = 0;
              this.bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
          }
 
@@ -1640,6 +1653,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             currentAction.find();
             currentAction.getScroller().SelectPos = 1;
+            this.bsCertificates.Position = 0;
             this.bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
         }
 
@@ -1651,6 +1665,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
         {
             currentAction.defaultFind();
             currentAction.getScroller().SelectPos = PrevSelectPos;
+            this.bsCertificates.Position = 0;
             this.bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
             this.btnReturnToList.Visible = false;
             this.btnUnsyncList.Visible = CertificateManager.Instance.IsExistsUnsync(currentArm);
@@ -1662,6 +1677,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
         {
             // Called when FrmSearch raises FindCertificates after the user searches.
             currentAction.find();
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
             bsCertificateItems.DataSource = currentAction.getModel()?.Items;
             dgvCertificateItem.Refresh();
@@ -2553,6 +2569,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
         private void btnUnsyncList_Click(object sender, EventArgs e)
         {
             currentAction.UnsyncCertificates();
+            this.bsCertificates.Position = 0;
             this.bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
             bsCertificateItems.DataSource = currentAction.getModel()?.Items;
             dgvCertificateItem.Refresh();

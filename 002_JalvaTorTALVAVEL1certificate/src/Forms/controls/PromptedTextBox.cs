@@ -36,6 +36,16 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             set { promptForeColor = value; Invalidate(); }
         }
 
+        /// <summary>
+        /// Mono's TextBox shows its own Undo/Cut/Copy menu instead of ContextMenuStrip until
+        /// ContextMenu has been set; setting it to null lets the strip show.
+        /// </summary>
+        protected override void OnContextMenuStripChanged(EventArgs e)
+        {
+            base.OnContextMenuStripChanged(e);
+            ContextMenu = null;
+        }
+
         protected override void OnEnter(EventArgs e)
         {
             base.OnEnter(e);

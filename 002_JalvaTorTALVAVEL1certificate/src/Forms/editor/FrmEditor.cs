@@ -65,6 +65,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
             // culture. float.Parse and ToString for font sizes also follow it.
             SetCultureInfo(Program.appSettings.Culture);
             InitializeComponent();
+            // Mono's TextBox shows its own menu instead of ContextMenuStrip until ContextMenu is set.
+            tbMadeIn.ContextMenu = tbDeclaratorFio.ContextMenu = tbExpert.ContextMenu = null;
             this.localRm = new System.Resources.ResourceManager(typeof(FrmEditor));
             previewControl1.ToolbarVisible = false;
         }
@@ -101,6 +103,22 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
             CultureInfo ci = new CultureInfo(culture);
             Thread.CurrentThread.CurrentCulture = ci;
             Thread.CurrentThread.CurrentUICulture = ci;
+        }
+
+        /// <summary>
+        /// Mono's ContainerControl.Validate does nothing (it prints "not yet implemented"). Focus
+        /// goes out to tabControl1 and back instead, which validates the focused field and the
+        /// panels around it as Validate does on .NET: the field's pending binding is written and
+        /// panel1_Validating joins the reference number.
+        /// </summary>
+        private new bool Validate()
+        {
+            Control active = ActiveControl;
+            while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null)
+                active = ((ContainerControl)active).ActiveControl;
+            tabControl1.Focus();
+            if (active != null) active.Focus();
+            return true;
         }
 
         private void InitFrom(uint formMode)

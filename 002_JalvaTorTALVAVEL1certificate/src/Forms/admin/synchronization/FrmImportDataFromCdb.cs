@@ -169,6 +169,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization {
         private void OnRestoreFromCbdFinished(object sender,RestoreFromCbdFinishedEventArgs e)
         {
             OnImoportFromCbdFinished(e.Certificates);
+            // btnStart_Click выключил форму, а под Mono выключенная форма не закрывается (и окно-владелец остаётся выключенным)
+            Enabled = true;
             Close();
             Dispose(true);
         }

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using FastReport;
+using FastReport.Preview;
+using JalvaTor.Framework.manager;
+using JalvaTor.Framework.model;
+using JalvaTor.Framework.service;
+using JalvaTor.Framework.util.enumeration;
+using JalvaTor.TALVAVEL1_certificate.Forms;
+using JalvaTor.TALVAVEL1_certificate.Forms.certificate;
+using JalvaTor.TALVAVEL1_certificate.Forms.editor;
+using JalvaTor.TALVAVEL1_certificate.manager;
+using JalvaTor.TALVAVEL1_certificate.models;
+using JalvaTor.TALVAVEL1_certificate.util;
+using Xunit;
+
+namespace JalvaTor.Tests
+{
+	/// <summary>Preview, print and PDF of a certificate from the list, the editor and the main window.</summary>
+	[Collection("db")]
+	public class PrintTests
+	{
+		/// <summary>A valid certificate of a new workstation (chamber idx), with one item.</summary>
+		static Certificate NewCertificate(int idx, string title)
+		{
+			Arm arm = Database.NewArm(idx);
+			var c = new Certificate(CertificateFormat.Format5)
+			{
+				Arm = arm, ReferenceNo = "6" + idx + "000001", BlankNo = 8000000 + idx, Status = (int)CertificateStatus.PROJECT,
+				Issued = DateTime.Today, Declaration = DateTime.Today, Sender = "ООО Экспортер " + idx, Recipient = "Импортер " + idx,
+				MadeIn = "Российская Федерация", DeclaratorFio = "Петров П. П.", Expert = "admin"
+			};
+			CertificateItem item = c.AddCertificateItem();
+			item.Title = title;
+			item.Idx = 1;
+			item.Quantity = "12";
+			return CertificateManager.Instance.createModel(c);
+		}
+
+		static readonly string SampleIcod = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "registration", "i.cod"));
+
+		/// <summary>The main window as after login (the sample's expired key, first-start settings closed), then its certificate list, newest first.</summary>
+		static FrmCertificates OpenList(FrmMainForm main)
+		{
+			GlobalContextService.GetCurrentArm().Icod = File.ReadAllBytes(SampleIcod);
+			Ui.AnswerDialogs(() => { main.Show(); Ui.Pump(); });
+			Ui.Click(main, "btnList_Click");
+			Ui.Pump();
+			return main.MdiChildren.OfType<FrmCertificates>().Single();
+		}
+
+		/// <summary>Runs a job that opens modal windows, closes each and returns the lines a preview among them showed.</summary>
+		static List<PreparedLine> Previewed(Action job)
+		{
+			var lines = new List<PreparedLine>();
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+				{
+					foreach (PreviewControl preview in form.Controls.OfType<PreviewControl>())
+						lines.AddRange(Ui.Get<List<PreparedPage>>(preview, "pages").SelectMany(p => p.Lines));
+					form.DialogResult = DialogResult.Cancel;
+				}
+			};
+			timer.Start();
+			try { job(); }
+			finally { timer.Stop(); timer.Dispose(); }
+			return lines;
+		}
+
+		[Fact]
+		public void ViewFromTheListShowsThatCertificatesValues()
+		{
+			Certificate c = NewCertificate(801, "Стол дубовый");
+			using (var main = new FrmMainForm())
+			{
+				FrmCertificates list = OpenList(main);
+				List<string> shown = Previewed(() => list.btnViewWe_Click(list, EventArgs.Empty)).Select(l => l.Text).ToList();
+				Assert.Contains("ReferenceNo: " + c.ReferenceNo, shown);
+				Assert.Contains("Sender: ООО Экспортер 801", shown);
+				Assert.Contains("Title: Стол дубовый", shown);
+			}
+		}
+
+		[Fact]
+		public void EditorPreviewTabShowsTheValuesBeingEdited()
+		{
+			Certificate c = NewCertificate(802, "Шкаф");
+			using (var main = new FrmMainForm())
+			{
+				FrmCertificates list = OpenList(main);
+				var editor = new FrmEditor(CertificateFormMode.EDIT, CertificateManager.Instance.findModelById(c.Id), list);
+				editor.Show();
+				Ui.Pump();
+				Ui.Get<RichTextBox>(editor, "tbSender").Text = "ООО Новый экспортер";
+				Ui.Get<RichTextBox>(editor, "tbSender").DataBindings["Text"].WriteValue();
+				Ui.Get<TabControl>(editor, "tabControl1").SelectedIndex = 1;
+				Ui.Pump();
+				List<string> shown = Ui.Get<List<PreparedPage>>(Ui.Get<PreviewControl>(editor, "previewControl1"), "pages").SelectMany(p => p.Lines).Select(l => l.Text).ToList();
+				Assert.Contains("ReferenceNo: " + c.ReferenceNo, shown);
+				Assert.Contains("Sender: ООО Новый экспортер", shown);
+				Assert.Contains("Title: Шкаф", shown);
+				editor.Dispose();
+			}
+		}
+
+		[Fact]
+		public void IssueOffersToPrintThatCertificateOnItsBlank()
+		{
+			Certificate c = NewCertificate(803, "Кресло");
+			using (var main = new FrmMainForm())
+			{
+				FrmCertificates list = OpenList(main);
+				List<string> dialogs = Ui.AnswerDialogs(() => Ui.Click(list, "contextMenuissueToolStripMenuItem_Click"));
+				// Confirmed, then asked whether to print (the box's text is drawn, not a control), then the print form.
+				Assert.Equal(new[] { "ActionForm", "MessageBoxForm", "FrmPrintCertificate" }, dialogs.Select(d => d.Split(':')[0]));
+				Assert.Contains("Сертификат № " + c.ReferenceNo + ", бланк № " + c.GetBlankNo(), dialogs[2]);
+			}
+		}
+
+		[Fact]
+		public void MainWindowPrintButtonOpensThePrintFormOfTheCurrentCertificate()
+		{
+			Certificate c = NewCertificate(804, "Диван");
+			using (var main = new FrmMainForm())
+			{
+				OpenList(main);
+				List<string> dialogs = Ui.AnswerDialogs(() => Ui.Click(main, "btnPrint_Click"), DialogResult.Cancel);
+				Assert.Contains(dialogs, d => d.StartsWith("FrmPrintCertificate") && d.Contains("Сертификат № " + c.ReferenceNo + ", бланк № " + c.GetBlankNo()));
+			}
+		}
+
+		[Fact]
+		public void ExportWritesTheCertificateToReferenceNoPdfInTheChosenFolder()
+		{
+			Certificate c = NewCertificate(805, "Комод");
+			string pdf = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, c.ReferenceNo + ".pdf");
+			File.Delete(pdf);
+			using (var main = new FrmMainForm())
+			{
+				FrmCertificates list = OpenList(main);
+				// The folder dialog is answered OK: it keeps the folder it starts in, the program's own.
+				Ui.AnswerDialogs(() => Ui.Click(list, "toPdfToolStripMenuItem_Click"));
+			}
+			string text = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
+			Assert.Contains("ReferenceNo: " + c.ReferenceNo, text);
+			Assert.Contains("Recipient: Импортер 805", text);
+			Assert.Contains("Title: Комод", text);
+		}
+
+		[Fact]
+		public void MarginsKeptByThePrintFormShiftThePreview()
+		{
+			Certificate c = NewCertificate(806, "Тумба");
+			var print = new FrmPrintCertificate(c, GlobalContextService.GetCurrentUser());
+			Ui.Get<TextBox>(print, "tbLeftMargin").Text = "7";
+			Ui.Get<TextBox>(print, "tbTopMargin").Text = "4";
+			// Without a printer the print itself fails; the margins are kept before it.
+			Ui.AnswerDialogs(() => Ui.Click(print, "btnPrint_Click"));
+			print.Dispose();
+
+			// The main window reloads the user's settings from the database.
+			using (var main = new FrmMainForm())
+			{
+				FrmCertificates list = OpenList(main);
+				PreparedLine first = Previewed(() => list.btnViewWe_Click(list, EventArgs.Empty)).First();
+				Assert.Equal(10 + 7, first.X);
+				Assert.Equal(10 + 4, first.Y);
+			}
+		}
+	}
+}
