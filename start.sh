@@ -12,6 +12,9 @@ $prog/firebird-setup.sh "$exe_dir"
 mkdir -p "$exe_dir/Data"
 [ -f "$exe_dir/Data/i.cod" ] || cp stubs/registration/i.cod "$exe_dir/Data/i.cod"
 cd "$exe_dir"
+# One copy only: under Mono the program's named mutex does not reach other processes, so a lock file stands in.
+exec 9>.running
+flock -n 9 || { echo "Приложение уже запущено."; exit 1; }
 export MONO_IOMAP=all
 if [ -n "${DISPLAY:-}" ]; then
   exec mono TALVAVEL1.exe

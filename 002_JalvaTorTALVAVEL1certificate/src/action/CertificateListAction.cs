@@ -490,6 +490,7 @@ namespace JalvaTor.TALVAVEL1_certificate.action
             if (login == null)
                 throw new AppException("error_current_userundefined");
 
+            certificate.Arm = arm;
             certificate.CertificateType = type;
             certificate.BlankNo = blankNo;
             certificate.ReferenceNo = refNo;

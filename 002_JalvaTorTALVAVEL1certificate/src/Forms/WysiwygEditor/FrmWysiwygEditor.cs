@@ -274,11 +274,19 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
         /// </summary>
         internal Page2 AddNewPage()
         {
+            // Mono gives the keyboard focus to a form being shown, even one that is not top level:
+            // the field being typed in, whose text flows onto the new page, takes it back.
+            Control typing = ActiveControl;
+            while (typing is ContainerControl && ((ContainerControl)typing).ActiveControl != null)
+                typing = ((ContainerControl)typing).ActiveControl;
+
             Page2 page2 = new Page2((uint)Tag, currentCertificate, pages.Count, this);
             page2.TopLevel = false;
             pages.Add(page2);
             mainPanel.Controls.Add(page2);
             page2.Show();
+            if (typing != null)
+                typing.Focus();
             return page2;
         }
 

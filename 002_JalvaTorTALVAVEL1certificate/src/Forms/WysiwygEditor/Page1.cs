@@ -14,6 +14,14 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
     public partial class Page1 : Page
     {
         public Page1(uint formMode, Certificate certificate, int pageNr, FrmWysiwygEditor owner)
+            : this(formMode, certificate, pageNr, owner, true)
+        {
+        }
+
+        /// <summary>
+        /// withGrafa12 = false - лист без графы 12 (Page2).
+        /// </summary>
+        protected Page1(uint formMode, Certificate certificate, int pageNr, FrmWysiwygEditor owner, bool withGrafa12)
             : base(certificate, pageNr, owner)
         {
             InitializeComponent();
@@ -22,7 +30,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
             this.Tag = formMode;
             this.Size = new Size(page_width_px, page_height_px);
             tlpHeader.Height = Convert.ToInt32(table_header_height_inch * newGraphics.DpiY);
-            pnlGrafa12.Height = Convert.ToInt32(grafa12_height_inch * newGraphics.DpiY);
+            pnlGrafa12.Visible = withGrafa12;
+            pnlGrafa12.Height = withGrafa12 ? Convert.ToInt32(grafa12_height_inch * newGraphics.DpiY) : 0;
             table_height_px = page_height_px - page_padding_top_px - page_padding_bottom_px - tlpHeader.Height - pnlGrafa12.Height;
 
             this.Load += Page_Load;

@@ -892,7 +892,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             // Only text on the clipboard is pasted. Rich boxes take it as Unicode text, and the
             // result is written to the item at once.
-            if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
+            if (Clipboard.GetDataObject() != null && Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
             {
                 object sourceCtrl = ((sender as ToolStripMenuItem).Owner as ContextMenuStrip).SourceControl;
                 if (sourceCtrl is TextBoxBase)

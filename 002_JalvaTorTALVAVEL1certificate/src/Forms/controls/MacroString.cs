@@ -40,6 +40,23 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             tbPackageCount.MouseWheel += new MouseEventHandler(richTextBox_MouseWheel);
             tbTitle.MouseWheel += new MouseEventHandler(richTextBox_MouseWheel);
             tbCriteria.MouseWheel += new MouseEventHandler(richTextBox_MouseWheel);
+
+            // Mono never raises RichTextBox.ContentsResized, so the row follows its content from
+            // TextChanged, with the measured content height. Like ContentsResized, this starts once
+            // the box has its window.
+            foreach (RichTextBox box in new RichTextBox[] { tbTitle, tbPackageCount, tbCriteria })
+            {
+                box.TextChanged += richTextBox_TextChanged;
+                box.HandleCreated += richTextBox_TextChanged;
+            }
+        }
+
+        private void richTextBox_TextChanged(object sender, EventArgs e)
+        {
+            RichTextBox box = (RichTextBox)sender;
+            if (!box.IsHandleCreated)
+                return;
+            richTextBox_ContentsResized(box, new ContentsResizedEventArgs(new System.Drawing.Rectangle(0, 0, box.Width, MacroStringUtils.GetRichTextBoxHeight(box))));
         }
 
         public MacroString( CertificateItem item, Certificate certificate ) : this()
@@ -465,8 +482,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             try
             {
                 // Clipboard access throws while another process holds the clipboard. The error is
-                // shown and the cut still goes ahead.
-                if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
+                // shown and the cut still goes ahead. An empty clipboard has no data object under Mono.
+                if (Clipboard.GetDataObject() != null && Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
                     clipboard = (string)Clipboard.GetDataObject().GetData(DataFormats.Text);
             }
             catch (Exception ex)
@@ -522,7 +539,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             int char_index = sender.GetCharIndexFromPosition(new System.Drawing.Point(0, freeSpace <= 0 ? sender.Height : freeSpace));
 
-            if (string.IsNullOrEmpty(sender.Text) || char_index == 0)
+            // On the empty line after a final line break the index is the text length (Mono):
+            // there is nothing below the point to move.
+            if (string.IsNullOrEmpty(sender.Text) || char_index == 0 || char_index >= sender.TextLength)
                 return string.Empty;
 
             string res = string.Empty;
@@ -1066,7 +1085,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         /// </summary>
         private void pasteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
+            if (Clipboard.GetDataObject() != null && Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
             {
                 var origin = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
                 var ctrl = origin.SourceControl;
@@ -1127,6 +1146,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
 
             if( ci == null )
                 return true;
+
+            // A row's sub-item is not in the certificate's Items and has no certificate of its
+            // own, while the INN check reads the certificate's country.
+            ci.Certificate = (Certificate)bsCertificate.DataSource;
 
             if (ci.Parent.SubItems.IndexOf(ci) == 0)
             {

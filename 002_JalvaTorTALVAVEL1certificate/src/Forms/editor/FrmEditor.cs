@@ -869,7 +869,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
         {
             // Nothing happens unless the clipboard holds text. A RichTextBox receives it as plain
             // Unicode text, so no formatting is pasted in.
-            if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
+            if (Clipboard.GetDataObject() != null && Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
             {
                 Control control = (((sender as ToolStripMenuItem).Owner as ContextMenuStrip).SourceControl);
                 if (control is TextBoxBase)
