@@ -301,7 +301,7 @@ namespace JalvaTor.Tests
 			Select(spoiled);
 			Dialogs(() => Press("btnCorrupt"));
 			Select(cancelled);
-			Dialogs(() => Call("contextMenucancelToolStripMenuItem_Click", null, null));
+			Dialogs(() => Ui.Get<ToolStripMenuItem>(list, "contextMenucancelToolStripMenuItem").PerformClick());
 			Select(project);
 			Press("btnDelete");
 			Assert.Equal(Ids(cancelled, spoiled, signed), Rows);

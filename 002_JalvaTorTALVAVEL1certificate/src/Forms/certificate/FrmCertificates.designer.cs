@@ -79,6 +79,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             this.cm_preissue = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuduplicateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenucorruptToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextMenucancelToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenudeleteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuoriginalCertificateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuhasDuplicateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -394,6 +395,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             this.cm_preissue,
             this.contextMenuduplicateToolStripMenuItem,
             this.contextMenucorruptToolStripMenuItem,
+            this.contextMenucancelToolStripMenuItem,
             this.contextMenudeleteToolStripMenuItem,
             this.contextMenuoriginalCertificateToolStripMenuItem,
             this.contextMenuhasDuplicateToolStripMenuItem,
@@ -526,6 +528,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             this.contextMenucorruptToolStripMenuItem.Name = "contextMenucorruptToolStripMenuItem";
             resources.ApplyResources(this.contextMenucorruptToolStripMenuItem, "contextMenucorruptToolStripMenuItem");
             this.contextMenucorruptToolStripMenuItem.Click += new System.EventHandler(this.contextMenucorruptToolStripMenuItem_Click);
+            this.contextMenucancelToolStripMenuItem.Name = "contextMenucancelToolStripMenuItem";
+            resources.ApplyResources(this.contextMenucancelToolStripMenuItem, "contextMenucancelToolStripMenuItem");
+            this.contextMenucancelToolStripMenuItem.Click += new System.EventHandler(this.contextMenucancelToolStripMenuItem_Click);
             // 
             // contextMenudeleteToolStripMenuItem
             // 
@@ -1016,6 +1021,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
         private System.Windows.Forms.ToolStripMenuItem contextMenuissueToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem contextMenuduplicateToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem contextMenucorruptToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem contextMenucancelToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem contextMenudeleteToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem contextMenuoriginalCertificateToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem contextMenuhasDuplicateToolStripMenuItem;
