@@ -32,8 +32,9 @@ namespace JalvaTor.Tests
 		Arm arm;
 		FrmMainForm main;
 		FrmCertificates list;
+		readonly List<int> synced = new List<int>();
 
-		/// <summary>A workstation after its first start (expired key, settings); the main window opens the list.</summary>
+		/// <summary>A workstation after its first start (expired key, settings); the main window opens the list; posting is recorded instead of sent.</summary>
 		void Start()
 		{
 			arm = Database.NewArm(nextIdx++);
@@ -44,6 +45,8 @@ namespace JalvaTor.Tests
 			main = new FrmMainForm();
 			main.Show();
 			list = main.MdiChildren.OfType<FrmCertificates>().Single();
+			typeof(FrmCertificates).GetField("SyncCertificate", BindingFlags.Instance | BindingFlags.NonPublic)
+				.SetValue(list, (FrmCertificates.SyncCertificateEventHandler)((s, e) => synced.AddRange(e.Ids)));
 		}
 
 		public void Dispose() => main?.Dispose();
@@ -282,6 +285,7 @@ namespace JalvaTor.Tests
 			Assert.Equal(issued.ReferenceNo, duplicate.DuplicateFor);
 			Assert.Equal((int)CertificateStatus.DUPLICATE, duplicate.Status);
 			Assert.Equal(duplicate.ReferenceNo, Saved().Single(c => c.Id == issued.Id).HasDuplicate);
+			Assert.Equal(new[] { duplicate.Id }, synced);
 		}
 
 		[Fact]

@@ -195,6 +195,27 @@ namespace JalvaTor.Tests
 		}
 
 		[Fact]
+		public void APostTheServerDoesNotTakeWarnsOfTheUnsyncedCertificates()
+		{
+			Arm arm = server.NewArm(1009, 1);
+			Certificate issued = NewCertificate(arm, 901);
+			var main = new FrmMainForm();
+			IntPtr shown = main.Handle;
+			var list = new FrmCertificates();
+			typeof(FrmMainForm).GetMethod("InitCertificateListForm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(main, new object[] { list });
+
+			var dialogs = Ui.AnswerDialogs(() =>
+			{
+				list.OnSyncCertificate(new[] { issued.Id });
+				for (int i = 0; i < 500 && main.IsSyncWorkerBusy(); i++) Ui.Pump(1);
+			});
+
+			Assert.Contains(dialogs, d => d.Contains("Существуют несинхронизированные сертификаты: 1 шт.") && d.Contains("901"));
+			Assert.Equal(0, Scalar("select sync from CERTIFICATE where id = ?", issued.Id));
+			main.Dispose();
+		}
+
+		[Fact]
 		public void TheVersionCheckOffersANewerVersionAndSynchronizationFetchesItsInstaller()
 		{
 			Arm arm = server.NewArm(1003);

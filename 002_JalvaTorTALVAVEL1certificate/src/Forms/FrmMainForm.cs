@@ -1174,8 +1174,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
             if (cerManager.IsExistsUnsync(currentArm))
             {
                 int? countUnsync = cerManager.GetUnsyncCount(currentArm);
-                ErrorMessage.ShowAndLog("message_warning", String.Format(GlobalContextService.GetGlobalResourseManager().GetString("warning_exists_unsync"),
-                    countUnsync) + " \n" + cerManager.GetUnsyncCertificatesToString(currentArm), ex);
+                string warning = String.Format(GlobalContextService.GetGlobalResourseManager().GetString("warning_exists_unsync"),
+                    countUnsync) + " \n" + cerManager.GetUnsyncCertificatesToString(currentArm);
+                // Shown by the window's own thread: a dialog of the worker thread hangs Mono's X11 driver
+                // while this thread draws (seen when the list refreshes after a save).
+                Invoke((MethodInvoker)(() => ErrorMessage.ShowAndLog("message_warning", warning, ex)));
             }
         }
         #endregion synchronization
