@@ -75,8 +75,7 @@ namespace JalvaTor.Tests
 			main.Show();
 			Ui.Pump();
 			list = main.MdiChildren.OfType<FrmCertificates>().Single();
-			typeof(FrmCertificates).GetField("SyncCertificate", BindingFlags.Instance | BindingFlags.NonPublic)
-				.SetValue(list, (FrmCertificates.SyncCertificateEventHandler)((s, e) => synced.AddRange(e.Ids)));
+			Ui.RecordPosting(list, synced);
 		}
 
 		DataGridView Grid => Ui.Get<DataGridView>(list, "dgvCertificates");

@@ -45,8 +45,7 @@ namespace JalvaTor.Tests
 			main = new FrmMainForm();
 			main.Show();
 			list = main.MdiChildren.OfType<FrmCertificates>().Single();
-			typeof(FrmCertificates).GetField("SyncCertificate", BindingFlags.Instance | BindingFlags.NonPublic)
-				.SetValue(list, (FrmCertificates.SyncCertificateEventHandler)((s, e) => synced.AddRange(e.Ids)));
+			Ui.RecordPosting(list, synced);
 		}
 
 		public void Dispose() => main?.Dispose();

@@ -176,6 +176,15 @@ namespace JalvaTor.Tests
 			form.Dispose();
 		}
 
+		/// <summary>The list, joined to the main window as the program joins it, asks to post a certificate; returns when the background post has ended.</summary>
+		static void PostInTheBackground(FrmMainForm main, Certificate certificate)
+		{
+			var list = new FrmCertificates();
+			typeof(FrmMainForm).GetMethod("InitCertificateListForm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(main, new object[] { list });
+			list.OnSyncCertificate(new[] { certificate.Id });
+			for (int i = 0; i < 500 && main.IsSyncWorkerBusy(); i++) Ui.Pump(1);
+		}
+
 		[Fact]
 		public void AnIssuedCertificateIsPostedInTheBackground()
 		{
@@ -183,11 +192,8 @@ namespace JalvaTor.Tests
 			Certificate issued = NewCertificate(arm, 201);
 			UserSettingsHelper.InitDefaultUserSettings(GlobalContextService.GetCurrentUser().UserSettings, GlobalContextService.GetCurrentUser());
 			var main = new FrmMainForm();
-			var list = new FrmCertificates();
-			typeof(FrmMainForm).GetMethod("InitCertificateListForm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(main, new object[] { list });
 
-			list.OnSyncCertificate(new[] { issued.Id });
-			for (int i = 0; i < 500 && main.IsSyncWorkerBusy(); i++) Ui.Pump(1);
+			PostInTheBackground(main, issued);
 
 			Assert.Equal(1, Scalar("select sync from CERTIFICATE where id = ?", issued.Id));
 			Assert.True(File.Exists(Path.Combine(server.ArmData(1002), "certificates", "201.xml")));
@@ -200,15 +206,9 @@ namespace JalvaTor.Tests
 			Arm arm = server.NewArm(1009, 1);
 			Certificate issued = NewCertificate(arm, 901);
 			var main = new FrmMainForm();
-			IntPtr shown = main.Handle;
-			var list = new FrmCertificates();
-			typeof(FrmMainForm).GetMethod("InitCertificateListForm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(main, new object[] { list });
+			IntPtr shown = main.Handle; // the warning is shown through the window's thread
 
-			var dialogs = Ui.AnswerDialogs(() =>
-			{
-				list.OnSyncCertificate(new[] { issued.Id });
-				for (int i = 0; i < 500 && main.IsSyncWorkerBusy(); i++) Ui.Pump(1);
-			});
+			var dialogs = Ui.AnswerDialogs(() => PostInTheBackground(main, issued));
 
 			Assert.Contains(dialogs, d => d.Contains("Существуют несинхронизированные сертификаты: 1 шт.") && d.Contains("901"));
 			Assert.Equal(0, Scalar("select sync from CERTIFICATE where id = ?", issued.Id));

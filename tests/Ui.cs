@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using JalvaTor.TALVAVEL1_certificate.Forms.certificate;
 
 namespace JalvaTor.Tests
 {
@@ -43,6 +44,13 @@ namespace JalvaTor.Tests
 		{
 			owner.GetType().GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
 				.Invoke(owner, new object[] { owner, EventArgs.Empty });
+		}
+
+		/// <summary>The list's posting requests are recorded in ids instead of being sent (the main window's handler is replaced).</summary>
+		public static void RecordPosting(FrmCertificates list, List<int> ids)
+		{
+			typeof(FrmCertificates).GetField("SyncCertificate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.SetValue(list, (FrmCertificates.SyncCertificateEventHandler)((s, e) => ids.AddRange(e.Ids)));
 		}
 
 		static string Texts(Control control)
