@@ -72,23 +72,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             // размер минимальной высоты элемента
             DEFAULT_MIN_HEIGHT = this.MinimumSize.Height ;
 
-            // Mono never raises RichTextBox.ContentsResized, so the row follows its content from
-            // TextChanged and from a new width (wrapping), with the measured content height. Like
-            // ContentsResized, this starts once the box has its window, when it is laid out.
+            // Here a new width (wrapping) resizes the row too.
             foreach (RichTextBox box in new RichTextBox[] { tbTitle, tbPackageCount, tbCriteria })
-            {
-                box.TextChanged += richTextBox_TextChanged;
-                box.ClientSizeChanged += richTextBox_TextChanged;
-                box.HandleCreated += richTextBox_TextChanged;
-            }
-        }
-
-        private void richTextBox_TextChanged(object sender, EventArgs e)
-        {
-            RichTextBox box = (RichTextBox)sender;
-            if (!box.IsHandleCreated)
-                return;
-            richTextBox_ContentsResized(box, new ContentsResizedEventArgs(new Rectangle(0, 0, box.Width, MacroStringUtils.GetRichTextBoxHeight(box))));
+                box.ClientSizeChanged += MacroStringUtils.ContentsResizedOnTextChanged(box, richTextBox_ContentsResized);
         }
 
         /// <summary>

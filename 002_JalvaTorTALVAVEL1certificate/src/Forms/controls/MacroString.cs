@@ -41,22 +41,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             tbTitle.MouseWheel += new MouseEventHandler(richTextBox_MouseWheel);
             tbCriteria.MouseWheel += new MouseEventHandler(richTextBox_MouseWheel);
 
-            // Mono never raises RichTextBox.ContentsResized, so the row follows its content from
-            // TextChanged, with the measured content height. Like ContentsResized, this starts once
-            // the box has its window.
             foreach (RichTextBox box in new RichTextBox[] { tbTitle, tbPackageCount, tbCriteria })
-            {
-                box.TextChanged += richTextBox_TextChanged;
-                box.HandleCreated += richTextBox_TextChanged;
-            }
-        }
-
-        private void richTextBox_TextChanged(object sender, EventArgs e)
-        {
-            RichTextBox box = (RichTextBox)sender;
-            if (!box.IsHandleCreated)
-                return;
-            richTextBox_ContentsResized(box, new ContentsResizedEventArgs(new System.Drawing.Rectangle(0, 0, box.Width, MacroStringUtils.GetRichTextBoxHeight(box))));
+                MacroStringUtils.ContentsResizedOnTextChanged(box, richTextBox_ContentsResized);
         }
 
         public MacroString( CertificateItem item, Certificate certificate ) : this()
