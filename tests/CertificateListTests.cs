@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -64,7 +65,8 @@ namespace JalvaTor.Tests
 			return c;
 		}
 
-		/// <summary>The main window after login opens the list; posting changes is recorded instead of sent.</summary>
+		/// <summary>The main window after login opens the list, which the user brings over the synchronization form (Список);
+		/// posting changes is recorded instead of sent.</summary>
 		void Open(int pageSize = 50)
 		{
 			UserProfile user = GlobalContextService.GetCurrentUser();
@@ -73,6 +75,8 @@ namespace JalvaTor.Tests
 			UserProfileManager.Instance.SaveUserSettings(user);
 			main = new FrmMainForm();
 			main.Show();
+			Ui.Pump();
+			Ui.Click(main, "btnList_Click");
 			Ui.Pump();
 			list = main.MdiChildren.OfType<FrmCertificates>().Single();
 			Ui.RecordPosting(list, synced);
@@ -148,6 +152,13 @@ namespace JalvaTor.Tests
 			foreach (DataGridViewRow row in Grid.Rows) { var v = row.Cells["ColumnReferenceNo"].FormattedValue; }
 			Assert.Equal(System.Drawing.Color.LightPink, Grid.Rows[1].Cells["ColumnReferenceNo"].Style.BackColor);
 			Assert.Equal(System.Drawing.Color.White, Grid.Rows[0].Cells["ColumnReferenceNo"].Style.BackColor);
+			// The list is drawn: the grid's background shows on the screen below its rows.
+			using (var shot = new Bitmap(1, 1))
+			{
+				using (var screen = Graphics.FromImage(shot))
+					screen.CopyFromScreen(Grid.PointToScreen(new Point(Grid.Width / 2, Grid.Height - 30)), Point.Empty, new Size(1, 1));
+				Assert.Equal(Grid.BackgroundColor.ToArgb(), shot.GetPixel(0, 0).ToArgb());
+			}
 		}
 
 		[Fact]

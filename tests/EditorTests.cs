@@ -214,6 +214,8 @@ namespace JalvaTor.Tests
 			Assert.Equal(DateUtilImpl.GetLastNumOfYear(DateTime.Now) + arm.Belmevel.Idx.ToString("000") + "000777", saved.ReferenceNo);
 			Assert.Equal(arm.Id, saved.BlankNo);
 			Assert.Equal(new[] { "Товар 1", "Товар 2" }, saved.Items.Select(i => i.Title));
+			// The list shows the new certificate's goods.
+			Assert.Equal(new object[] { "Товар 1", "Товар 2" }, Ui.Get<DataGridView>(list, "dgvCertificateItem").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ColumnTitle"].Value));
 		}
 
 		[Fact]

@@ -317,6 +317,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
                 frmSync.MdiParent = this;
                 frmSync.WindowState = FormWindowState.Maximized;
                 frmSync.SavedNewIcod += new FrmSynchronization.SavedNewIcodEventHandler(OnSavedNewIcod);
+                // Mono: the list's queued window events run first; handled after the list shrinks behind this form,
+                // they restore the grid's old size while its X window stays unmapped, and the grid is not drawn again.
+                Application.DoEvents();
                 frmSync.Show();
                 return;
             }

@@ -175,7 +175,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                 pagerStrategy = new PagerStrategy(scroller.SelectPos, (int)Math.Round((float)(scroller.AllRowCount / (float)scroller.RowCount)), 3, 3, 3);
             }
 
-            bsCertificateItems.DataSource = currentAction.getModel()?.Items;
+            // With no certificate the goods are bound by their type: under Mono the grid maps its columns to the
+            // properties only when it is first bound, and goods bound later would show empty cells.
+            bsCertificateItems.DataSource = currentAction.getModel()?.Items ?? (object)typeof(CertificateItem);
 
             // InitMainGrid must run before LoadSettings, and LoadSettings before
             // InitColumnVisible. Otherwise the chooser would show designer order instead of the
