@@ -226,7 +226,9 @@ namespace JalvaTor.Tests
 			var b = Add(2, CertificateStatus.PROJECT, c => { c.Recipient = "Бета ГмбХ"; c.Issued = c.Declaration = DateTime.Today.AddDays(-10); }, "Шкаф");
 			var c3 = Add(3, CertificateStatus.PROJECT, null, "Стол");
 			Open();
-			Assert.Equal(Ids(b), Search(f => Set(f, "tbRefNoNr", "000002")));
+			var shown = Rectangle.Empty;
+			Assert.Equal(Ids(b), Search(f => { shown = f.Bounds; Set(f, "tbRefNoNr", "000002"); }));
+			Assert.True(Screen.PrimaryScreen.Bounds.Contains(shown), "The search form lies on the screen: " + shown);
 			Assert.Equal(Ids(c3), Search(f => Set(f, "tbBlankNo", c3.BlankNo.ToString())));
 			Assert.Equal(Ids(b), Search(f => { var to = Ui.Get<DateTimePicker>(f, "dtTo"); to.Value = DateTime.Today.AddDays(-5); to.Checked = true; }));
 			Assert.Equal(Ids(a), Search(f => Set(f, "tbSender", "альфа")));
