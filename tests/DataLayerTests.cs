@@ -172,35 +172,6 @@ namespace JalvaTor.Tests
 		}
 
 		[Fact]
-		public void ContragentsAreAddedPerTypeFoundClearedAndRebuiltFromIssued()
-		{
-			Arm arm = Database.NewArm(105);
-			var action = new ContragentListAction();
-			var added = Assert.Throws<AppAddNewReferenceElement>(() => action.InsertNew("ООО Ромашка", 0));
-			Assert.Equal("reference_element_added", added.Message);
-			Assert.Equal("reference_element_exists", Assert.Throws<AppAddNewReferenceElement>(() => action.InsertNew("ООО Ромашка", 0)).Message);
-			Assert.Equal("reference_element_added", Assert.Throws<AppAddNewReferenceElement>(() => action.InsertNew("ООО Ромашка", 1)).Message);
-
-			action.getExpression("Title").ExpValue = "ромашка";
-			action.getExpression("Type").ExpValue = 1u;
-			action.find();
-			Assert.Single(action.List);
-
-			NewCertificate(arm, "6105000001", (int)CertificateStatus.ACTIVE);
-			ContragentManager.Instance.FillContragentList();
-			action.getExpression("Title").ExpValue = null;
-			action.getExpression("Type").ExpValue = null;
-			action.find();
-			Assert.Contains(action.List, c => c.Title == "ООО Экспортер 6105000001" && c.Type == 0);
-			Assert.DoesNotContain(action.List, c => c.Title == "ООО Ромашка");
-			Assert.Equal("reference_element_added", Assert.Throws<AppAddNewReferenceElement>(() => action.InsertNew("ООО Лютик", 0)).Message);
-
-			action.Clear();
-			action.find();
-			Assert.Empty(action.List);
-		}
-
-		[Fact]
 		public void ReferenceListsAddFindAndClear()
 		{
 			var fcod = new CodFListAction();

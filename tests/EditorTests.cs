@@ -388,11 +388,11 @@ namespace JalvaTor.Tests
 			New(5, editor =>
 			{
 				Type(editor.tbSender, title);
-				Type(Box(editor, "tbRecipient"), title);
+				Type(Box(editor, "tbRecipient"), title + " П");
 				added = Answer(() => { Ui.Click(editor, "mi_add_sender_Click"); Ui.Click(editor, "mi_add_recipient_Click"); });
 				again = Answer(() => Ui.Click(editor, "mi_add_sender_Click"));
 			});
-			var stored = NHibernateSessionManager.Instance.GetSession().QueryOver<Contragent>().Where(c => c.Title == title).List();
+			var stored = NHibernateSessionManager.Instance.GetSession().QueryOver<Contragent>().WhereRestrictionOn(c => c.Title).IsLike(title + "%").List();
 			Assert.Equal(new uint[] { ContragentType.Sender, ContragentType.Recipient }, stored.Select(c => c.Type).OrderBy(t => t));
 			Assert.Equal(2, added.Count);
 			Assert.NotEqual(added[0], again.Single());

@@ -105,9 +105,9 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             try
             {
                 ISession session = SessionManager.GetSession();
-                // The title is compared within the given type.
-                long count = session.CreateQuery("select count(o) from Contragent o where o.Title=:title and o.Type=:type")
-                        .SetParameter("title", title).SetParameter("type", type).UniqueResult<long>();
+                // Only the title is compared, so the type argument does not affect the result.
+                long count = session.CreateQuery("select count(o) from Contragent o where o.Title=:title")
+                        .SetParameter("title", title).UniqueResult<long>();
                 return count > 0;
             }
             catch (AppException ex)

@@ -41,10 +41,6 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls {
         }
 
         /// <summary>
-        /// The needed height is the line height times the number of lines, plus the border. For
-        /// example, with a 16 px line height, 3 lines and a 4 px border, the result is 52.
-        /// </summary>
-        /// <summary>
         /// Mono never raises RichTextBox.ContentsResized, so the handler gets it from TextChanged,
         /// with the measured content height. Like ContentsResized, this starts once the box has its
         /// window. Returns the raising handler, for other events that should raise it too.
@@ -59,6 +55,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls {
             return raise;
         }
 
+        /// <summary>
+        /// The needed height is the line height times the number of lines, plus the border. For
+        /// example, with a 16 px line height, 3 lines and a 4 px border, the result is 52.
+        /// </summary>
         public static int GetRichTextBoxHeight(RichTextBox ctrl) {
             Font f = ctrl.Font;              //Get font
             int textLength = ctrl.Text.Length;     //Get Text len
