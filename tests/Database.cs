@@ -9,6 +9,7 @@ using JalvaTor.Framework.service;
 using System.Globalization;
 using JalvaTor.Framework.settings;
 using JalvaTor.TALVAVEL1_certificate;
+using JalvaTor.TALVAVEL1_certificate.Forms;
 using JalvaTor.TALVAVEL1_certificate.models;
 using JalvaTor.TALVAVEL1_certificate.util;
 using JalvaTor.TALVAVEL1_certificate.util.xml;
@@ -38,6 +39,7 @@ namespace JalvaTor.Tests
 			Program.appSettings = AppSettings.Instance;
 			GlobalContextService.SetGlobalResourseManager(new GlobalResourceManager(new CultureInfo(AppSettings.Instance.Culture)));
 			XmlParser.Init();
+			FrmStarter.AddSeedUser();
 		}
 
 		/// <summary>A new workstation of a new chamber, made current, with the seed user current.</summary>

@@ -176,9 +176,4 @@ CREATE SEQUENCE GEN_CONTRAGENT_ID;
 CREATE SEQUENCE GEN_GOODS_ID;
 CREATE SEQUENCE GEN_COD_OK_TOTAL_ID;
 
-/* The administrator of a first start: login admin, password admin (SHA-256), every permission. */
-INSERT INTO USERPROFILE (ID, LOGIN, PASSWORD, ROLES, PERMISSIONS) VALUES (1, 'admin',
-  '8C6976E5B5410415BDE908BD4DEE15DFB167A9C873FC4BB8A81F6F2AB448A918', 'Administrator,Expert',
-  'change_password,ldb_create_archive,ldb_restore_from_archive,cdb_import,sender_exporter,recipient_importer,goods_list,packages_list,fill_contragent_list,fill_goods_list,frm_search,certificate_update,certificate_view,certificate_print,frm_certificates,admin_users,admin_settings,admin_sync,admin_statistics,admin_columns_settings');
-
 COMMIT;

@@ -8,6 +8,8 @@ using JalvaTor.Framework.exception;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.security;
+using JalvaTor.Framework.util.enumeration;
+using JalvaTor.TALVAVEL1_certificate.Forms.admin;
 using JalvaTor.TALVAVEL1_certificate.Forms.events;
 using JalvaTor.TALVAVEL1_certificate.Forms.messages;
 using static JalvaTor.Framework.util.xml.PojoClasses;
@@ -42,6 +44,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
                 if (arms.Count == 0)
                 {
                     RegisterArm(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "i.cod"));
+                    AddSeedUser();
                     arms = ArmManager.Instance.getList(null, null, null).RetList;
                 }
                 foreach (Arm arm in arms)
@@ -90,6 +93,21 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
             return arm;
         }
 
+        /// <summary>Администратор первого запуска (логин admin, пароль admin, все права), если пользователей нет.</summary>
+        internal static void AddSeedUser()
+        {
+            if (UserProfileManager.Instance.getList(null, null, null).RetList.Count == 0)
+            {
+                UserProfileManager.Instance.createModel(new UserProfile
+                {
+                    Login = "admin",
+                    Password = Authenticator.HashPassword("admin"),
+                    Roles = UserRoleTitle.Administrator + "," + UserRoleTitle.Expert,
+                    Permissions = string.Join(",", FrmUser.PermissionKeys)
+                });
+            }
+        }
+
         private void cbArm_Format(object sender, ListControlConvertEventArgs e)
         {
             Arm arm = (Arm)e.ListItem;
@@ -114,6 +132,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
                 tbPassword.Text = "";
                 tbPassword.Focus();
                 return;
+            }
+            if (arm.Version != Program.GetArmVersion())
+            {
+                arm.Version = Program.GetArmVersion();
+                ArmManager.Instance.updateModel(arm);
             }
             if (SetCurrentArm != null)
             {

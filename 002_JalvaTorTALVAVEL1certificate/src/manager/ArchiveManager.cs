@@ -66,7 +66,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 {
                     throw new AppException("error_restore_archive");
                 }
-                NHibernateSessionManager.Instance.CloseSession();
+                NHibernateSessionManager.Instance.CloseSessionFactory();
                 FbConnection.ClearAllPools();
                 using (FileStream database = new FileStream(databasePath, FileMode.Truncate, FileAccess.Write))
                 {

@@ -115,9 +115,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.abstractForm
             {
                 currentAction.updateModel();
             }
-            catch (AppException ex)
+            catch (Exception ex)
             {
                 ErrorMessage.ShowAndLog(ex.Message, ex);
+                // The refused row is read again; the grid can't be refilled while its edit ends.
+                BeginInvoke(new Action(RefreshList));
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
+using JalvaTor.Framework.exception;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.service;
@@ -63,6 +64,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
             {
                 byte[] content = File.ReadAllBytes(fileDialog.FileName);
                 IcodInfo info = new ArmIcod(content).IcodInfo;
+                if (info == null)
+                {
+                    throw new AppParseException("error_load_arm");
+                }
                 tbNew.Text = Describe(info);
                 icod = content;
                 btnSave.Enabled = true;

@@ -27,6 +27,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
             this.nudReferenceNrEnd = new System.Windows.Forms.NumericUpDown();
             this.lbGrafa12FontSize = new System.Windows.Forms.Label();
             this.nudGrafa12FontSize = new System.Windows.Forms.NumericUpDown();
+            this.lbBelmevelInfo = new System.Windows.Forms.Label();
+            this.tbBelmevelInfo = new System.Windows.Forms.TextBox();
+            this.lbExpert = new System.Windows.Forms.Label();
+            this.tbExpert = new System.Windows.Forms.TextBox();
+            this.cbReferBlankNr = new System.Windows.Forms.CheckBox();
             this.gbUser = new System.Windows.Forms.GroupBox();
             this.lbItemCountOnPage = new System.Windows.Forms.Label();
             this.nudItemCountOnPage = new System.Windows.Forms.NumericUpDown();
@@ -55,9 +60,14 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
             this.gbArm.Controls.Add(this.nudReferenceNrEnd);
             this.gbArm.Controls.Add(this.lbGrafa12FontSize);
             this.gbArm.Controls.Add(this.nudGrafa12FontSize);
+            this.gbArm.Controls.Add(this.lbBelmevelInfo);
+            this.gbArm.Controls.Add(this.tbBelmevelInfo);
+            this.gbArm.Controls.Add(this.lbExpert);
+            this.gbArm.Controls.Add(this.tbExpert);
+            this.gbArm.Controls.Add(this.cbReferBlankNr);
             this.gbArm.Location = new System.Drawing.Point(12, 12);
             this.gbArm.Name = "gbArm";
-            this.gbArm.Size = new System.Drawing.Size(560, 120);
+            this.gbArm.Size = new System.Drawing.Size(560, 200);
             this.gbArm.TabIndex = 0;
             this.gbArm.TabStop = false;
             this.gbArm.Text = "Рабочее место";
@@ -140,13 +150,50 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
             this.nudGrafa12FontSize.TabIndex = 4;
             this.nudGrafa12FontSize.Value = new decimal(new int[] { 10, 0, 0, 0 });
             // 
+            // lbBelmevelInfo
+            // 
+            this.lbBelmevelInfo.AutoSize = true;
+            this.lbBelmevelInfo.Location = new System.Drawing.Point(10, 115);
+            this.lbBelmevelInfo.Name = "lbBelmevelInfo";
+            this.lbBelmevelInfo.Text = "Палата в сертификате:";
+            // 
+            // tbBelmevelInfo
+            // 
+            this.tbBelmevelInfo.Location = new System.Drawing.Point(200, 112);
+            this.tbBelmevelInfo.Name = "tbBelmevelInfo";
+            this.tbBelmevelInfo.Size = new System.Drawing.Size(350, 20);
+            this.tbBelmevelInfo.TabIndex = 5;
+            // 
+            // lbExpert
+            // 
+            this.lbExpert.AutoSize = true;
+            this.lbExpert.Location = new System.Drawing.Point(10, 145);
+            this.lbExpert.Name = "lbExpert";
+            this.lbExpert.Text = "Эксперт:";
+            // 
+            // tbExpert
+            // 
+            this.tbExpert.Location = new System.Drawing.Point(200, 142);
+            this.tbExpert.Name = "tbExpert";
+            this.tbExpert.Size = new System.Drawing.Size(350, 20);
+            this.tbExpert.TabIndex = 6;
+            // 
+            // cbReferBlankNr
+            // 
+            this.cbReferBlankNr.AutoSize = true;
+            this.cbReferBlankNr.Location = new System.Drawing.Point(200, 172);
+            this.cbReferBlankNr.Name = "cbReferBlankNr";
+            this.cbReferBlankNr.TabIndex = 7;
+            this.cbReferBlankNr.Text = "Номер бланка нового сертификата - следующий";
+            this.cbReferBlankNr.UseVisualStyleBackColor = true;
+            // 
             // gbUser
             // 
             this.gbUser.Controls.Add(this.lbItemCountOnPage);
             this.gbUser.Controls.Add(this.nudItemCountOnPage);
             this.gbUser.Controls.Add(this.lbGridFontSize);
             this.gbUser.Controls.Add(this.nudGridFontSize);
-            this.gbUser.Location = new System.Drawing.Point(12, 140);
+            this.gbUser.Location = new System.Drawing.Point(12, 220);
             this.gbUser.Name = "gbUser";
             this.gbUser.Size = new System.Drawing.Size(560, 85);
             this.gbUser.TabIndex = 1;
@@ -189,7 +236,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
             // 
             // btnSave
             // 
-            this.btnSave.Location = new System.Drawing.Point(386, 235);
+            this.btnSave.Location = new System.Drawing.Point(386, 315);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new System.Drawing.Size(90, 25);
             this.btnSave.TabIndex = 2;
@@ -199,7 +246,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
             // 
             // btnClose
             // 
-            this.btnClose.Location = new System.Drawing.Point(482, 235);
+            this.btnClose.Location = new System.Drawing.Point(482, 315);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(90, 25);
             this.btnClose.TabIndex = 3;
@@ -210,7 +257,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
             // FrmSettings
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(584, 272);
+            this.ClientSize = new System.Drawing.Size(584, 352);
             this.Controls.Add(this.gbArm);
             this.Controls.Add(this.gbUser);
             this.Controls.Add(this.btnSave);
@@ -242,6 +289,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
         private System.Windows.Forms.NumericUpDown nudReferenceNrEnd;
         private System.Windows.Forms.Label lbGrafa12FontSize;
         private System.Windows.Forms.NumericUpDown nudGrafa12FontSize;
+        private System.Windows.Forms.Label lbBelmevelInfo;
+        private System.Windows.Forms.TextBox tbBelmevelInfo;
+        private System.Windows.Forms.Label lbExpert;
+        private System.Windows.Forms.TextBox tbExpert;
+        private System.Windows.Forms.CheckBox cbReferBlankNr;
         private System.Windows.Forms.GroupBox gbUser;
         private System.Windows.Forms.Label lbItemCountOnPage;
         private System.Windows.Forms.NumericUpDown nudItemCountOnPage;

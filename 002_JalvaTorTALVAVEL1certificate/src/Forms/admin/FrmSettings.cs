@@ -9,7 +9,8 @@ using JalvaTor.TALVAVEL1_certificate.util.helper;
 namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
 {
     /// <summary>
-    /// Настройки: папка архивов, диапазон справочных номеров, шрифт графы 12 (рабочее место) и
+    /// Настройки: папка архивов, диапазон справочных номеров, шрифт графы 12, палата и эксперт новых
+    /// сертификатов, номер бланка по порядку (рабочее место) и
     /// число строк на странице, шрифт таблиц (пользователь).
     /// </summary>
     public partial class FrmSettings : Form
@@ -31,6 +32,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
             nudReferenceNrStart.Value = ArmSettingsHelper.ReferenceNrStart;
             nudReferenceNrEnd.Value = ArmSettingsHelper.ReferenceNrEnd;
             nudGrafa12FontSize.Value = Math.Max(nudGrafa12FontSize.Minimum, ArmSettingsHelper.Grafa12FontSize);
+            tbBelmevelInfo.Text = ArmSettingsHelper.BelmevelInfo;
+            tbExpert.Text = ArmSettingsHelper.Expert;
+            cbReferBlankNr.Checked = ArmSettingsHelper.ReferBlankNr;
             nudItemCountOnPage.Value = Math.Max(nudItemCountOnPage.Minimum, user.UserSettings.ItemCountOnPage);
             nudGridFontSize.Value = Math.Max(nudGridFontSize.Minimum, user.UserSettings.GridFontSize);
         }
@@ -56,6 +60,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
             ArmSettingsHelper.ReferenceNrEnd = (int)nudReferenceNrEnd.Value;
             ArmSettingsHelper.RangeModifyYear = DateTime.Now.Year;
             ArmSettingsHelper.Grafa12FontSize = (int)nudGrafa12FontSize.Value;
+            ArmSettingsHelper.BelmevelInfo = tbBelmevelInfo.Text.Trim();
+            ArmSettingsHelper.Expert = tbExpert.Text.Trim();
+            ArmSettingsHelper.ReferBlankNr = cbReferBlankNr.Checked;
             ArmManager.Instance.SaveArmSettings(GlobalContextService.GetCurrentArm());
 
             UserProfile user = GlobalContextService.GetCurrentUser();

@@ -19,7 +19,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
     public partial class FrmUser : Form
     {
         /// <summary>Ключи прав (Tag пунктов меню) в порядке строк clbPermissions.</summary>
-        private static readonly string[] PermissionKeys = {
+        internal static readonly string[] PermissionKeys = {
             "change_password", "ldb_create_archive", "ldb_restore_from_archive", "cdb_import",
             "sender_exporter", "recipient_importer", "goods_list", "packages_list",
             "fill_contragent_list", "fill_goods_list", "frm_search", "certificate_update",
@@ -105,9 +105,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
             {
                 user.Password = Authenticator.HashPassword(tbPassword.Text);
             }
+            bool isNew = user.Id == 0;
             try
             {
-                if (user.Id == 0)
+                if (isNew)
                 {
                     UserProfileManager.Instance.createModel(user);
                 }
@@ -118,6 +119,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
             }
             catch (Exception ex)
             {
+                if (isNew)
+                {
+                    user.Id = 0;
+                }
                 ErrorMessage.ShowAndLog("message_error", "Не удалось сохранить пользователя", ex);
                 return;
             }

@@ -80,6 +80,23 @@ namespace JalvaTor.Framework.manager
 			}
 		}
 
+		/// <summary>
+		/// Закрывает сессию и фабрику (после замены файла базы): генераторы increment следующей фабрики
+		/// заново читают MAX(ID).
+		/// </summary>
+		public void CloseSessionFactory()
+		{
+			lock (factoryLock)
+			{
+				CloseSession();
+				if (sessionFactory != null)
+				{
+					sessionFactory.Close();
+					sessionFactory = null;
+				}
+			}
+		}
+
 		public void CloseSession()
 		{
 			if (session != null && session.IsOpen)

@@ -205,7 +205,9 @@ namespace JalvaTor.Framework.manager
 			{
 				if (own)
 				{
+					// The failed changes stay queued in the session: the next operation opens a new one.
 					SessionManager.RollbackTransaction();
+					SessionManager.CloseSession();
 				}
 				throw;
 			}
