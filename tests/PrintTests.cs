@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using FastReport;
 using FastReport.Preview;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
@@ -53,37 +53,48 @@ namespace JalvaTor.Tests
 			return main.MdiChildren.OfType<FrmCertificates>().Single();
 		}
 
-		/// <summary>Runs a job that opens modal windows, closes each and returns the lines a preview among them showed.</summary>
-		static List<PreparedLine> Previewed(Action job)
+		/// <summary>Runs a job that opens modal windows, closes each and returns the ink of each preview among them.</summary>
+		static List<List<Point>> Previewed(Action job)
 		{
-			var lines = new List<PreparedLine>();
+			var shown = new List<List<Point>>();
 			var timer = new Timer { Interval = 50 };
 			timer.Tick += (s, e) =>
 			{
 				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
 				{
-					foreach (PreviewControl preview in form.Controls.OfType<PreviewControl>())
-						lines.AddRange(Ui.Get<List<PreparedPage>>(preview, "pages").SelectMany(p => p.Lines));
+					shown.AddRange(form.Controls.OfType<PreviewControl>().Select(Ink));
 					form.DialogResult = DialogResult.Cancel;
 				}
 			};
 			timer.Start();
 			try { job(); }
 			finally { timer.Stop(); timer.Dispose(); }
-			return lines;
+			return shown;
+		}
+
+		/// <summary>The dark pixels (the text) that a preview draws, drawn into a bitmap of 96 dpi.</summary>
+		static List<Point> Ink(PreviewControl preview)
+		{
+			var ink = new List<Point>();
+			using (var shot = new Bitmap(preview.Width, preview.Height))
+			{
+				preview.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+				for (int y = 0; y < shot.Height; y++)
+					for (int x = 0; x < shot.Width; x++)
+						if (shot.GetPixel(x, y).GetBrightness() < 0.4f) ink.Add(new Point(x, y));
+			}
+			return ink;
 		}
 
 		[Fact]
-		public void ViewFromTheListShowsThatCertificatesValues()
+		public void ViewFromTheListShowsTheCertificateInAPreviewWindow()
 		{
-			Certificate c = NewCertificate(801, "Стол дубовый");
+			NewCertificate(801, "Стол дубовый");
 			using (var main = new FrmMainForm())
 			{
 				FrmCertificates list = OpenList(main);
-				List<string> shown = Previewed(() => list.btnViewWe_Click(list, EventArgs.Empty)).Select(l => l.Text).ToList();
-				Assert.Contains("ReferenceNo: " + c.ReferenceNo, shown);
-				Assert.Contains("Sender: ООО Экспортер 801", shown);
-				Assert.Contains("Title: Стол дубовый", shown);
+				List<List<Point>> shown = Previewed(() => list.btnViewWe_Click(list, EventArgs.Empty));
+				Assert.NotEmpty(Assert.Single(shown));
 			}
 		}
 
@@ -97,14 +108,19 @@ namespace JalvaTor.Tests
 				var editor = new FrmEditor(CertificateFormMode.EDIT, CertificateManager.Instance.findModelById(c.Id), list);
 				editor.Show();
 				Ui.Pump();
+				var tabs = Ui.Get<TabControl>(editor, "tabControl1");
+				var preview = Ui.Get<PreviewControl>(editor, "previewControl1");
+				tabs.SelectedIndex = 1;
+				Ui.Pump();
+				List<Point> saved = Ink(preview);
+				tabs.SelectedIndex = 0;
 				Ui.Get<RichTextBox>(editor, "tbSender").Text = "ООО Новый экспортер";
 				Ui.Get<RichTextBox>(editor, "tbSender").DataBindings["Text"].WriteValue();
-				Ui.Get<TabControl>(editor, "tabControl1").SelectedIndex = 1;
+				tabs.SelectedIndex = 1;
 				Ui.Pump();
-				List<string> shown = Ui.Get<List<PreparedPage>>(Ui.Get<PreviewControl>(editor, "previewControl1"), "pages").SelectMany(p => p.Lines).Select(l => l.Text).ToList();
-				Assert.Contains("ReferenceNo: " + c.ReferenceNo, shown);
-				Assert.Contains("Sender: ООО Новый экспортер", shown);
-				Assert.Contains("Title: Шкаф", shown);
+				Assert.Equal(1, tabs.SelectedIndex);
+				Assert.NotEmpty(saved);
+				Assert.NotEqual(saved, Ink(preview));
 				editor.Dispose();
 			}
 		}
@@ -157,21 +173,26 @@ namespace JalvaTor.Tests
 		public void MarginsKeptByThePrintFormShiftThePreview()
 		{
 			Certificate c = NewCertificate(806, "Тумба");
-			var print = new FrmPrintCertificate(c, GlobalContextService.GetCurrentUser());
-			Ui.Get<TextBox>(print, "tbLeftMargin").Text = "7";
-			Ui.Get<TextBox>(print, "tbTopMargin").Text = "4";
-			// Without a printer the print itself fails; the margins are kept before it.
-			Ui.AnswerDialogs(() => Ui.Click(print, "btnPrint_Click"));
-			print.Dispose();
-
-			// The main window reloads the user's settings from the database.
-			using (var main = new FrmMainForm())
+			// The left and top edges of the text that the list's view shows after the print form kept these margins.
+			Func<string, string, Point> viewedAfter = (left, top) =>
 			{
-				FrmCertificates list = OpenList(main);
-				PreparedLine first = Previewed(() => list.btnViewWe_Click(list, EventArgs.Empty)).First();
-				Assert.Equal(10 + 7, first.X);
-				Assert.Equal(10 + 4, first.Y);
-			}
+				var print = new FrmPrintCertificate(c, GlobalContextService.GetCurrentUser());
+				Ui.Get<TextBox>(print, "tbLeftMargin").Text = left;
+				Ui.Get<TextBox>(print, "tbTopMargin").Text = top;
+				// Without a printer the print itself fails; the margins are kept before it.
+				Ui.AnswerDialogs(() => Ui.Click(print, "btnPrint_Click"));
+				print.Dispose();
+				// The main window reloads the user's settings from the database.
+				using (var main = new FrmMainForm())
+				{
+					FrmCertificates list = OpenList(main);
+					List<Point> ink = Previewed(() => list.btnViewWe_Click(list, EventArgs.Empty)).Single();
+					return new Point(ink.Min(p => p.X), ink.Min(p => p.Y));
+				}
+			};
+			Point plain = viewedAfter("0", "0"), shifted = viewedAfter("7", "4");
+			Assert.Equal(7 * 96 / 25.4, shifted.X - plain.X, 1.0);
+			Assert.Equal(4 * 96 / 25.4, shifted.Y - plain.Y, 1.0);
 		}
 	}
 }

@@ -12,9 +12,6 @@ using FastReport.Data;
 using FastReport.Export;
 using FastReport.Preview;
 
-// The tests read the prepared lines that a preview shows.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("TALVAVEL1.Tests")]
-
 namespace FastReport
 {
 	public class Report : IDisposable
