@@ -328,6 +328,7 @@ namespace JalvaTor.Tests
 		{
 			var source = CertificateManager.Instance.UpdateSyncCertificate(Add(1, CertificateStatus.ACTIVE));
 			var format1 = CertificateManager.Instance.UpdateSyncCertificate(Add(2, CertificateStatus.ACTIVE, c => c.CertificateFormat = (byte)CertificateFormat.Format1));
+			var linked = CertificateManager.Instance.UpdateSyncCertificate(Add(3, CertificateStatus.EXPIRED, c => { c.HasDuplicate = c.DuplicateFor = "6000000001"; c.IssuedExpert = c.ModifierExpert = "admin"; }));
 			Open();
 			Select(source);
 			FrmEditor editor = null;
@@ -336,11 +337,13 @@ namespace JalvaTor.Tests
 			Assert.Equal(source.ReferenceNo, editor.currentCertificate.DuplicateFor);
 			Assert.Equal((int)CertificateStatus.DUPLICATE, editor.currentCertificate.Status);
 
-			Select(source);
+			Select(linked);
 			Dialogs(() => Press("btnTemplate"), f => editor = (FrmEditor)f);
 			Assert.Equal(0u, editor.Tag);
-			Assert.Equal((int)CertificateStatus.PROJECT, editor.currentCertificate.Status);
-			Assert.Equal(source.Sender, editor.currentCertificate.Sender);
+			Certificate copy = editor.currentCertificate;
+			Assert.Equal((int)CertificateStatus.PROJECT, copy.Status);
+			Assert.Equal(linked.Sender, copy.Sender);
+			Assert.Equal(new string[4], new[] { copy.HasDuplicate, copy.DuplicateFor, copy.IssuedExpert, copy.ModifierExpert });
 			Select(format1);
 			Assert.Contains("Формат №1", Dialogs(() => Call("contextMenutemplateToolStripMenuItem_Click", null, null))[0]);
 		}
