@@ -9,4 +9,4 @@ out=tests/bin/Release/net48
 cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* "$out/"
 export MONO_IOMAP=all
 # A run that hangs prints every thread's stack (SIGQUIT) and is ended, so CI reports it instead of waiting.
-xvfb-run -a -s "-screen 0 1280x1024x24" timeout -k 20 -s QUIT 600 mono "$out/xunit.console.exe" "$out/TALVAVEL1.Tests.dll" -parallel none "$@"
+xvfb-run -a -s "-screen 0 1280x1024x24" timeout -k 20 -s QUIT 600 mono "$out/xunit.console.exe" "$out/TALVAVEL1.Tests.exe" -parallel none "$@"

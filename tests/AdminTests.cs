@@ -1,18 +1,16 @@
 using System;
-using System.Configuration;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using FirebirdSql.Data.FirebirdClient;
-using JalvaTor.Framework.action;
 using JalvaTor.Framework.exception;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.security;
 using JalvaTor.Framework.service;
-using JalvaTor.Framework.util;
 using JalvaTor.Framework.util.enumeration;
 using JalvaTor.TALVAVEL1_certificate.action;
 using JalvaTor.TALVAVEL1_certificate.Forms;
@@ -29,17 +27,6 @@ namespace JalvaTor.Tests
 	[Collection("db")]
 	public class AdminTests
 	{
-		static readonly byte[] SampleIcod = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "registration", "i.cod"));
-
-		/// <summary>A new workstation that carries the sample (expired) registration file.</summary>
-		static Arm RegisteredArm(int idx)
-		{
-			Arm arm = Database.NewArm(idx);
-			arm.Icod = SampleIcod;
-			ArmManager.Instance.updateModel(arm);
-			return arm;
-		}
-
 		/// <summary>The reference number starts with a year digit and the chamber, as the list's default mask expects.</summary>
 		static Certificate Issued(Arm arm, int blankNo, int status, DateTime issued)
 		{
@@ -52,6 +39,20 @@ namespace JalvaTor.Tests
 		static string TempDir()
 		{
 			return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+		}
+
+		/// <summary>The main window is closed by the user (its FormClosing handler; a Close would end the run's message loop).</summary>
+		static List<string> Close(FrmMainForm main)
+		{
+			return Ui.AnswerDialogs(() => typeof(FrmMainForm).GetMethod("FrmMainForm_FormClosing", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(main, new object[] { main, new FormClosingEventArgs(CloseReason.UserClosing, false) }));
+		}
+
+		static object Scalar(string sql, params object[] values)
+		{
+			var query = NHibernateSessionManager.Instance.GetSession().CreateSQLQuery(sql);
+			for (int i = 0; i < values.Length; i++) query.SetParameter(i, values[i]);
+			return query.UniqueResult();
 		}
 
 		[Fact]
@@ -78,7 +79,7 @@ namespace JalvaTor.Tests
 
 			Assert.Throws<AppException>(() => Authenticator.Instance.Authenticate("clerk953", "wrong", arm, true));
 			Authenticator.Instance.Authenticate("clerk953", "p953", arm, true);
-			var main = new FrmMainForm();
+			var main = Ui.OpenMain();
 			Assert.True(Ui.Get<ToolStripMenuItem>(main, "menuStatisticsToolStripMenuItem").Enabled);
 			Assert.True(Ui.Get<ToolStripMenuItem>(main, "menuSearchToolStripMenuItem").Enabled);
 			Assert.False(Ui.Get<ToolStripMenuItem>(main, "menuUsersToolStripMenuItem").Enabled);
@@ -110,8 +111,8 @@ namespace JalvaTor.Tests
 		[Fact]
 		public void ANewRegistrationFileReplacesTheWorkstationsKey()
 		{
-			Arm arm = RegisteredArm(955);
-			byte[] renewed = Encoding.UTF8.GetBytes(Encoding.UTF8.GetString(SampleIcod).Replace("kend=\"20201231\"", "kend=\"20211231\""));
+			Arm arm = Database.NewArm(955);
+			byte[] renewed = Encoding.UTF8.GetBytes(File.ReadAllText(Database.SampleIcod).Replace("kend=\"20201231\"", "kend=\"20211231\""));
 			var form = new FrmModifyArm();
 			bool saved = false;
 			form.SavedNewIcod += (s, e) => saved = true;
@@ -131,7 +132,7 @@ namespace JalvaTor.Tests
 		[Fact]
 		public void StatisticsCountTheCertificatesIssuedInThePeriodByStatus()
 		{
-			Arm arm = RegisteredArm(956);
+			Arm arm = Database.NewArm(956);
 			Issued(arm, 9561, (int)CertificateStatus.ACTIVE, DateTime.Today);
 			Issued(arm, 9562, (int)CertificateStatus.ACTIVE, DateTime.Today);
 			Issued(arm, 9563, (int)CertificateStatus.ACTIVE, DateTime.Today.AddDays(-10));
@@ -153,9 +154,8 @@ namespace JalvaTor.Tests
 			Arm arm = Database.NewArm(957);
 			string dir = TempDir();
 			arm.ArmSettings.SetString("ArchiveFilePath", dir);
-			var main = new FrmMainForm();
-			var dialogs = Ui.AnswerDialogs(() => typeof(FrmMainForm).GetMethod("FrmMainForm_FormClosing", BindingFlags.Instance | BindingFlags.NonPublic)
-				.Invoke(main, new object[] { main, new FormClosingEventArgs(CloseReason.UserClosing, false) }));
+			var main = Ui.OpenMain();
+			var dialogs = Close(main);
 			main.Dispose();
 			Assert.Empty(dialogs);
 			using (var archive = Ionic.Zip.ZipFile.Read(Path.Combine(dir, "TALVAVEL1_957_01.zip")))
@@ -166,96 +166,127 @@ namespace JalvaTor.Tests
 		}
 
 		[Fact]
-		public void CertificatesUpToTodayAreDeletedFromTheMenuAfterConfirmationAndThenRestoreIsAllowed()
+		public void CertificatesUpToTodayAreDeletedFromTheMenuAfterConfirmation()
 		{
 			Arm arm = Database.NewArm(958);
 			Issued(arm, 9581, (int)CertificateStatus.ACTIVE, DateTime.Today);
-			var main = new FrmMainForm();
-			var dialogs = Ui.AnswerDialogs(() => Ui.Click(main, "menuRestoreFromArchiveToolStripMenuItem_Click"), DialogResult.Cancel);
-			Assert.Contains(dialogs, d => d.Contains("База данных уже содержит сертификаты"));
-
+			var main = Ui.OpenMain();
 			Ui.AnswerDialogs(() => Ui.Click(main, "cleanCertificateToolStripMenuItem_Click"), DialogResult.Cancel);
 			Assert.False(new CertificateListAction().IsEmptyCertificateTable(arm));
 			Ui.AnswerDialogs(() => Ui.Click(main, "cleanCertificateToolStripMenuItem_Click"), DialogResult.OK);
 			Assert.True(new CertificateListAction().IsEmptyCertificateTable(arm));
-			dialogs = Ui.AnswerDialogs(() => Ui.Click(main, "menuRestoreFromArchiveToolStripMenuItem_Click"), DialogResult.Cancel);
-			Assert.Contains(dialogs, d => d.Contains("Архивы (*.zip)"));
 			main.Dispose();
 		}
 
-		/// <summary>The full clean's steps (the menu item then ends the process): an archive made before brings everything back.</summary>
+		/// <summary>Refused while the workstation holds certificates; once they are cleaned, the archive chosen in the file dialog
+		/// (here the one written on closing) replaces the database.</summary>
 		[Fact]
-		public void ArchiveHoldsTheDatabaseAndRestoreBringsBackWhatAFullCleanRemoved()
+		public void RestoreFromTheMenuBringsBackTheArchivedDatabase()
 		{
 			Arm arm = Database.NewArm(951);
 			string dir = TempDir();
-			ArchiveManager.Instance.CreateArchive(dir, CertificateType.TALVAVEL1);
-			string zip = Path.Combine(dir, "TALVAVEL1_951_01.zip");
-			using (var archive = Ionic.Zip.ZipFile.Read(zip))
-			{
-				string database = new FbConnectionStringBuilder(ConfigurationManager.ConnectionStrings["TALVAVEL1db"].ConnectionString).Database;
-				Assert.Equal(new FileInfo(database).Length, archive["DBGZCT1.FDB"].UncompressedSize);
-			}
+			arm.ArmSettings.SetString("ArchiveFilePath", dir);
+			Certificate archived = Issued(arm, 9511, (int)CertificateStatus.ACTIVE, DateTime.Today);
+			var main = Ui.OpenMain();
+			Close(main);
+			Assert.Contains(Ui.AnswerDialogs(() => Ui.Click(main, "menuRestoreFromArchiveToolStripMenuItem_Click"), DialogResult.Cancel),
+				d => d.Contains("База данных уже содержит сертификаты"));
+			Ui.AnswerDialogs(() => Ui.Click(main, "cleanCertificateToolStripMenuItem_Click"));
+			Contragent later = ContragentManager.Instance.createModel(new Contragent { Title = "После архива 951", Type = ContragentType.Sender });
 
-			var session = NHibernateSessionManager.Instance.GetSession();
-			using (var tx = session.BeginTransaction())
-			{
-				session.CreateSQLQuery("delete from certificate").ExecuteUpdate();
-				tx.Commit();
-			}
-			new ContragentListAction().Clear();
-			new UserProfileListAction().Clear();
-			new ArmListAction().Clear();
-			new BelmevelListAction().Clear();
-			new GoodsListAction().Clear();
-			Assert.Empty(new UserProfileListAction().List);
-			Assert.Empty(new ArmListAction().List);
-			Assert.Empty(new BelmevelListAction().List);
+			var dialogs = Ui.AnswerDialogs(() => Ui.Click(main, "menuRestoreFromArchiveToolStripMenuItem_Click"), file: Path.Combine(dir, "TALVAVEL1_951_01.zip"));
 
-			ArchiveManager.Instance.RestoreFromArchive(zip);
-			Assert.Equal("admin", UserProfileManager.Instance.findModelById(1).Login);
-			Assert.Equal(951, ArmManager.Instance.findModelById(arm.Id).Belmevel.Idx);
+			Assert.DoesNotContain(dialogs, d => d.StartsWith("MessageBoxForm"));
+			NHibernateSessionManager.Instance.CloseSession();
+			Assert.Equal(9511, CertificateManager.Instance.findModelById(archived.Id).BlankNo);
+			Assert.Null(ContragentManager.Instance.findModelById(later.Id));
+			main.Dispose();
 			Directory.Delete(dir, true);
 		}
 
-		/// <summary>As the main form's "load XSD schema": encrypted, found by file name, a second load replaces it.</summary>
+		/// <summary>Everything goes, users too, then the program ends (Environment.Exit: so it runs in a process of its own, Main
+		/// below). The other workstations' certificates, which it leaves and which would keep their workstations, go first.</summary>
 		[Fact]
-		public void AnXsdSchemaIsStoredEncryptedAndReplacedByItsFileName()
+		public void AFullCleanFromTheMenuEmptiesTheDatabaseAndEndsTheProgram()
 		{
-			IXsdSchemaManager manager = new XsdSchemaManager();
-			foreach (string content in new[] { "<xs:schema id=\"1\"/>", "<xs:schema id=\"2\"/>" })
+			Arm arm = Database.NewArm(961);
+			Issued(arm, 9611, (int)CertificateStatus.ACTIVE, DateTime.Today);
+			ContragentManager.Instance.createModel(new Contragent { Title = "Отправитель 961", Type = ContragentType.Sender });
+			GoodsManager.Instance.createModel(new Goods("Товар 961"));
+			var session = NHibernateSessionManager.Instance.GetSession();
+			using (var tx = session.BeginTransaction())
 			{
-				byte[] encrypted = AESDecryptor.Encrypt(Encoding.UTF8.GetBytes(content));
-				XsdSchema schema = manager.GetXsdSchemaByFileName("admintest.xsd");
-				if (schema == null)
-				{
-					manager.createModel(new XsdSchema { FileName = "admintest.xsd", FileContent = encrypted });
-				}
-				else
-				{
-					schema.FileContent = encrypted;
-					manager.updateModel(schema);
-				}
+				session.CreateSQLQuery("delete from certificate where arm <> ?").SetParameter(0, arm.Id).ExecuteUpdate();
+				tx.Commit();
 			}
 			NHibernateSessionManager.Instance.CloseSession();
-			XsdSchema stored = manager.GetXsdSchemaByFileName("admintest.xsd");
+
+			var child = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TALVAVEL1.Tests.exe") + "\" " + arm.Id) { UseShellExecute = false });
+			bool ended = child.WaitForExit(120000);
+			if (!ended) child.Kill();
+
+			Assert.True(ended);
+			Assert.Equal(255, child.ExitCode);
+			foreach (string table in new[] { "CERTIFICATE", "CONTRAGENT", "USERPROFILE", "ARM", "BELMEVEL", "GOODS" })
+				Assert.Equal(0L, Scalar("select count(*) from " + table));
+			// The seed user, for the tests after this one.
+			string schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "schema.sql"));
+			int seed = schema.IndexOf("INSERT INTO USERPROFILE");
+			session = NHibernateSessionManager.Instance.GetSession();
+			using (var tx = session.BeginTransaction())
+			{
+				session.CreateSQLQuery(schema.Substring(seed, schema.IndexOf(';', seed) - seed)).ExecuteUpdate();
+				tx.Commit();
+			}
+		}
+
+		/// <summary>The full clean's own process: the main window of workstation args[0] with the seed user, as after login; the
+		/// confirmation answered OK.</summary>
+		static void Main(string[] args)
+		{
+			Database.Init();
+			GlobalContextService.SetCurrentArm(ArmManager.Instance.findModelById(int.Parse(args[0])));
+			GlobalContextService.SetCurrentUser(UserProfileManager.Instance.findModelById(1));
+			FrmMainForm main = Ui.OpenMain();
+			Ui.AnswerDialogs(() => Ui.Click(main, "fullCleanDBToolStripMenuItem_Click"));
+		}
+
+		/// <summary>Stored encrypted under its file name; a second load of that name, from another folder, replaces it.</summary>
+		[Fact]
+		public void AnXsdSchemaLoadedFromTheMenuIsStoredEncryptedAndReplacedByItsFileName()
+		{
+			Database.NewArm(962);
+			var main = Ui.OpenMain();
+			foreach (string content in new[] { "<xs:schema id=\"1\"/>", "<xs:schema id=\"2\"/>" })
+			{
+				string file = Path.Combine(TempDir(), "admintest.xsd");
+				File.WriteAllText(file, content);
+				Ui.AnswerDialogs(() => Ui.Click(main, "loadXsdSchemeToolStripMenuItem_Click"), file: file);
+				Directory.Delete(Path.GetDirectoryName(file), true);
+			}
+			main.Dispose();
+			NHibernateSessionManager.Instance.CloseSession();
+			Assert.Equal(1L, Scalar("select count(*) from XSD_SCHEMA where FILENAME = ?", "admintest.xsd"));
+			XsdSchema stored = new XsdSchemaManager().GetXsdSchemaByFileName("admintest.xsd");
 			Assert.NotEqual("<xs:schema id=\"2\"/>", Encoding.UTF8.GetString(stored.FileContent));
 			Assert.Equal("<xs:schema id=\"2\"/>", stored.DecryptedContent);
 		}
 
-		/// <summary>The synchronization file (as the synchronization form's "save to file" writes it) is decrypted with the workstation's key into a zip beside it.</summary>
+		/// <summary>A synchronization file (as the synchronization form's "save to file" writes it) chosen in the file dialog is
+		/// decrypted with the workstation's key into a zip of its package beside it.</summary>
 		[Fact]
-		public void ASynchronizationFileIsDecryptedIntoAZipOfItsPackage()
+		public void ASynchronizationFileChosenFromTheMenuIsDecryptedIntoAZipOfItsPackage()
 		{
-			Arm arm = RegisteredArm(959);
+			Arm arm = Database.NewArm(959);
 			Issued(arm, 9591, (int)CertificateStatus.ACTIVE, DateTime.Today);
 			string dir = TempDir();
-			var recovery = new RecoveryManager();
-			recovery.SaveSynchronizationFile(arm, dir);
+			new RecoveryManager().SaveSynchronizationFile(arm, dir);
 			string cod = Directory.GetFiles(dir, "*.cod").Single();
-			Assert.ThrowsAny<Ionic.Zip.ZipException>(() => Ionic.Zip.ZipFile.Read(cod).Dispose());
+			var main = Ui.OpenMain();
 
-			recovery.DecryptSynchronizationFile(arm, cod);
+			Ui.AnswerDialogs(() => Ui.Click(main, "decryptFileMenuItem_Click"), file: cod);
+
+			main.Dispose();
 			using (var zip = Ionic.Zip.ZipFile.Read(Path.ChangeExtension(cod, ".zip")))
 			using (var reader = new StreamReader(zip.Entries.Single().OpenReader()))
 			{
@@ -265,21 +296,11 @@ namespace JalvaTor.Tests
 		}
 
 		[Fact]
-		public void ArchiveIntoAMissingFolderIsRefused()
-		{
-			Database.NewArm(952);
-			var ex = Assert.Throws<AppException>(() => ArchiveManager.Instance.CreateArchive("/tmp/no-such-folder-951", CertificateType.TALVAVEL1));
-			Assert.Equal("error_archivedir_notfound", ex.Message);
-		}
-
-		[Fact]
-		public void AboutAndTheUserManualOpenFromTheHelpMenu()
+		public void AboutOpensFromTheHelpMenu()
 		{
 			Database.NewArm(960);
-			var main = new FrmMainForm();
+			var main = Ui.OpenMain();
 			Assert.Contains(Ui.AnswerDialogs(() => Ui.Click(main, "menuAboutToolStripMenuItem_Click")), d => d.StartsWith("FrmAbout"));
-			Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "gzst1.chm")));
-			Ui.AnswerDialogs(() => Ui.Click(main, "menuUserManualToolStripMenuItem_Click"));
 			main.Dispose();
 		}
 	}

@@ -26,7 +26,6 @@ namespace JalvaTor.Tests
 	[Collection("db")]
 	public class CertificateListTests : IDisposable
 	{
-		static readonly string SampleIcod = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "registration", "i.cod"));
 		static int nextIdx = 600;
 		readonly Arm arm;
 		FrmMainForm main;
@@ -36,7 +35,6 @@ namespace JalvaTor.Tests
 		public CertificateListTests()
 		{
 			arm = Database.NewArm(nextIdx++);
-			arm.Icod = File.ReadAllBytes(SampleIcod);
 			arm.ArmSettings.SetString("ArchiveFilePath", "/tmp");
 			arm.ArmSettings.SetInt("ReferenceNrStart", 1);
 			arm.ArmSettings.SetInt("ReferenceNrEnd", 999);
@@ -73,9 +71,7 @@ namespace JalvaTor.Tests
 			user.UserSettings.ItemCountOnPage = pageSize;
 			user.UserSettings.GridFontSize = 8;
 			UserProfileManager.Instance.SaveUserSettings(user);
-			main = new FrmMainForm();
-			main.Show();
-			Ui.Pump();
+			main = Ui.OpenMain();
 			Ui.Click(main, "btnList_Click");
 			Ui.Pump();
 			list = main.MdiChildren.OfType<FrmCertificates>().Single();

@@ -33,19 +33,26 @@ namespace JalvaTor.Tests
 				batch.AppendSqlStatements(script);
 				batch.Execute(true);
 			}
-			// What Program.Main and FrmStarter set up before any form opens.
+			Init();
+		}
+
+		/// <summary>What Program.Main and FrmStarter set up before any form opens.</summary>
+		public static void Init()
+		{
 			GlobalContextService.SetAssembly(typeof(Certificate).Assembly);
 			Program.appSettings = AppSettings.Instance;
 			GlobalContextService.SetGlobalResourseManager(new GlobalResourceManager(new CultureInfo(AppSettings.Instance.Culture)));
 			XmlParser.Init();
 		}
 
-		/// <summary>A new workstation of a new chamber, made current, with the seed user current.</summary>
+		public static readonly string SampleIcod = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "registration", "i.cod"));
+
+		/// <summary>A new workstation of a new chamber with the sample's expired key, made current, with the seed user current.</summary>
 		public static Arm NewArm(int belmevelIdx)
 		{
 			var session = NHibernateSessionManager.Instance.GetSession();
 			var belmevel = new Belmevel { Idx = belmevelIdx, Title = "ТПП " + belmevelIdx };
-			var arm = new Arm { Idx = 1, Belmevel = belmevel, Version = "1.0" };
+			var arm = new Arm { Idx = 1, Belmevel = belmevel, Version = "1.0", Icod = File.ReadAllBytes(SampleIcod) };
 			using (var tx = session.BeginTransaction())
 			{
 				session.Save(belmevel);

@@ -27,7 +27,6 @@ namespace JalvaTor.Tests
 	[Collection("db")]
 	public class EditorTests : IDisposable
 	{
-		static readonly string SampleIcod = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "registration", "i.cod"));
 		static int nextIdx = 700;
 		Arm arm;
 		FrmMainForm main;
@@ -38,12 +37,10 @@ namespace JalvaTor.Tests
 		void Start()
 		{
 			arm = Database.NewArm(nextIdx++);
-			arm.Icod = File.ReadAllBytes(SampleIcod);
 			arm.ArmSettings.SetString("ArchiveFilePath", "/tmp");
 			arm.ArmSettings.SetInt("ReferenceNrStart", 1);
 			arm.ArmSettings.SetInt("ReferenceNrEnd", 999);
-			main = new FrmMainForm();
-			main.Show();
+			main = Ui.OpenMain();
 			list = main.MdiChildren.OfType<FrmCertificates>().Single();
 			Ui.RecordPosting(list, synced);
 		}

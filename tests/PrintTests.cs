@@ -41,13 +41,9 @@ namespace JalvaTor.Tests
 			return CertificateManager.Instance.createModel(c);
 		}
 
-		static readonly string SampleIcod = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "registration", "i.cod"));
-
-		/// <summary>The main window as after login (the sample's expired key, first-start settings closed), then its certificate list, newest first.</summary>
+		/// <summary>The certificate list of the main window, newest first.</summary>
 		static FrmCertificates OpenList(FrmMainForm main)
 		{
-			GlobalContextService.GetCurrentArm().Icod = File.ReadAllBytes(SampleIcod);
-			Ui.AnswerDialogs(() => { main.Show(); Ui.Pump(); });
 			Ui.Click(main, "btnList_Click");
 			Ui.Pump();
 			return main.MdiChildren.OfType<FrmCertificates>().Single();
@@ -77,7 +73,7 @@ namespace JalvaTor.Tests
 		public void ViewFromTheListShowsThatCertificatesValues()
 		{
 			Certificate c = NewCertificate(801, "Стол дубовый");
-			using (var main = new FrmMainForm())
+			using (var main = Ui.OpenMain())
 			{
 				FrmCertificates list = OpenList(main);
 				List<string> shown = Previewed(() => list.btnViewWe_Click(list, EventArgs.Empty)).Select(l => l.Text).ToList();
@@ -91,7 +87,7 @@ namespace JalvaTor.Tests
 		public void EditorPreviewTabShowsTheValuesBeingEdited()
 		{
 			Certificate c = NewCertificate(802, "Шкаф");
-			using (var main = new FrmMainForm())
+			using (var main = Ui.OpenMain())
 			{
 				FrmCertificates list = OpenList(main);
 				var editor = new FrmEditor(CertificateFormMode.EDIT, CertificateManager.Instance.findModelById(c.Id), list);
@@ -113,7 +109,7 @@ namespace JalvaTor.Tests
 		public void IssueOffersToPrintThatCertificateOnItsBlank()
 		{
 			Certificate c = NewCertificate(803, "Кресло");
-			using (var main = new FrmMainForm())
+			using (var main = Ui.OpenMain())
 			{
 				FrmCertificates list = OpenList(main);
 				List<string> dialogs = Ui.AnswerDialogs(() => Ui.Click(list, "contextMenuissueToolStripMenuItem_Click"));
@@ -127,7 +123,7 @@ namespace JalvaTor.Tests
 		public void MainWindowPrintButtonOpensThePrintFormOfTheCurrentCertificate()
 		{
 			Certificate c = NewCertificate(804, "Диван");
-			using (var main = new FrmMainForm())
+			using (var main = Ui.OpenMain())
 			{
 				OpenList(main);
 				List<string> dialogs = Ui.AnswerDialogs(() => Ui.Click(main, "btnPrint_Click"), DialogResult.Cancel);
@@ -141,7 +137,7 @@ namespace JalvaTor.Tests
 			Certificate c = NewCertificate(805, "Комод");
 			string pdf = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, c.ReferenceNo + ".pdf");
 			File.Delete(pdf);
-			using (var main = new FrmMainForm())
+			using (var main = Ui.OpenMain())
 			{
 				FrmCertificates list = OpenList(main);
 				// The folder dialog is answered OK: it keeps the folder it starts in, the program's own.
@@ -165,7 +161,7 @@ namespace JalvaTor.Tests
 			print.Dispose();
 
 			// The main window reloads the user's settings from the database.
-			using (var main = new FrmMainForm())
+			using (var main = Ui.OpenMain())
 			{
 				FrmCertificates list = OpenList(main);
 				PreparedLine first = Previewed(() => list.btnViewWe_Click(list, EventArgs.Empty)).First();

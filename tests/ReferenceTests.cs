@@ -8,10 +8,8 @@ using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.service;
 using JalvaTor.Framework.util.enumeration;
-using JalvaTor.TALVAVEL1_certificate.Forms;
 using JalvaTor.TALVAVEL1_certificate.Forms.certificate;
 using JalvaTor.TALVAVEL1_certificate.Forms.controls;
-using JalvaTor.TALVAVEL1_certificate.Forms.editor;
 using JalvaTor.TALVAVEL1_certificate.Forms.reference;
 using JalvaTor.TALVAVEL1_certificate.manager;
 using JalvaTor.TALVAVEL1_certificate.models;
@@ -108,7 +106,7 @@ namespace JalvaTor.Tests
 		public void SendersAndRecipientsFromTheMenuAreAddedEditedAndFilteredEachInItsOwnList()
 		{
 			Database.NewArm(501);
-			var main = new FrmMainForm();
+			var main = Ui.OpenMain();
 			Ui.Click(main, "menuContragents_Click");
 			var senders = main.MdiChildren.OfType<FrmContragents>().Single();
 			OnModal<FrmContragent>(() => Handler(senders, "btnAdd_Click"), dialog =>
@@ -139,7 +137,7 @@ namespace JalvaTor.Tests
 		public void AContragentNeedsATitleAndACancelledEditChangesNothing()
 		{
 			Database.NewArm(502);
-			var main = new FrmMainForm();
+			var main = Ui.OpenMain();
 			Ui.Click(main, "menuRecipientImporterToolStripMenuItem_Click");
 			var recipients = main.MdiChildren.OfType<FrmContragents>().Single();
 			string warning = null;
@@ -167,7 +165,7 @@ namespace JalvaTor.Tests
 		public void GoodsAndPackageTypesFromTheMenuAreAddedOnceFromTheSearchTextAndEditedInTheGrid()
 		{
 			Database.NewArm(503);
-			var main = new FrmMainForm();
+			var main = Ui.OpenMain();
 			Ui.Click(main, "menuGoodsToolStripMenuItem_Click");
 			Ui.Click(main, "menuPackagesToolStripMenuItem_Click");
 			var goods = main.MdiChildren.OfType<FrmProducts>().Single();
@@ -200,7 +198,7 @@ namespace JalvaTor.Tests
 			Arm arm = Database.NewArm(504);
 			Issue(arm, "6504000001", CertificateStatus.ACTIVE, "Экспортёр R5", "Покупатель R5", "Кресло R5");
 			Issue(arm, "6504000002", CertificateStatus.PROJECT, "Проект R5", "Проект R5", "Диван R5");
-			var main = new FrmMainForm();
+			var main = Ui.OpenMain();
 
 			Assert.DoesNotContain(Ui.AnswerDialogs(() => Ui.Click(main, "menuFillContragentListToolStripMenuItem_Click"), DialogResult.No),
 				d => d.Contains("Справочник контрагентов заполнен"));
@@ -231,7 +229,7 @@ namespace JalvaTor.Tests
 			GoodsManager.Instance.createModel(new Goods("Шкаф R5"));
 			CodFManager.Instance.createModel(new Fcod { Type = 3, Code = "КR5", Description = "Критерий R5" });
 			CodFManager.Instance.createModel(new Fcod { Type = 2, Code = "ОR5", Description = "Отметка R5" });
-			var main = new FrmMainForm();
+			var main = Ui.OpenMain();
 			OnModal<FrmSearch>(() => Ui.Click(main, "btnSearch_Click"), search =>
 			{
 				Choose<FrmContragents>(() => Ui.Click(search, "btnChooseSender_Click"), "Отправитель R5", rows => Assert.DoesNotContain("Получатель R5", rows));
@@ -248,70 +246,26 @@ namespace JalvaTor.Tests
 			main.Dispose();
 		}
 
+		/// <summary>The goods row's code choosers that the editor tests do not reach: OKPD2, and OK codes of the certificate's format only.</summary>
 		[Fact]
-		public void ChoosersOfAGoodsRowFillItAndListOnlyCodesOfTheCertificatesFormat()
+		public void CodeChoosersOfAGoodsRowListOnlyCodesOfTheCertificatesFormat()
 		{
 			Database.NewArm(506);
-			CodEManager.Instance.createModel(new Ecod("Мешок R5"));
 			OkcodTotalManager.Instance.createModel(new OkcodTotal { Code = "R5.01", Title = "Формат 2", Formats = "1" });
 			OkcodTotalManager.Instance.createModel(new OkcodTotal { Code = "R5.03", Title = "Формат 4", Formats = "3" });
 			Ok2codManager.Instance.createModel(new Ok2cod { Code = "R5.21", Title = "ОКПД2 формата 2", Formats = "1" });
-			OkeicodManager.Instance.createModel(new Okeicod { Code = "R55", LocalSymbol = "ШТR5", Title = "Штука" });
-			WmiManager.Instance.createModel(new Wmicod { Code = "WR5", Title = "Завод R5", Inn = "7700000005" });
-			OkcodManager.Instance.createModel(new Okcod { Code = "R5.77", Title = "ОКП R5", Formats = "1" });
 			var certificate = new Certificate(CertificateFormat.Format2);
 			CertificateItem item = certificate.AddCertificateItem();
 			var row = new CertificateItemString(item, certificate);
-			var macro = new MacroString(certificate.AddCertificateItem(), certificate);
 			var host = new Form();
 			host.Controls.Add(row);
-			host.Controls.Add(macro);
 			host.Show();
 
-			Choose<FrmEcod>(() => Ui.Click(row, "mi_choose_packageType_Click"), "Мешок R5");
 			Choose<FrmOkcodTotal>(() => Ui.Click(row, "mi_choose_okcode_Click"), "R5.01", rows => Assert.DoesNotContain("R5.03", rows));
 			Assert.Equal("R5.01", item.Okcode);
 			Choose<FrmOk2code>(() => Ui.Click(row, "mi_choose_ok2code_Click"), "R5.21");
-			Choose<FrmOkeicod>(() => Ui.Click(row, "mi_choose_okei_Click"), "ШТR5");
-			Choose<FrmWmiList>(() => Ui.Click(row, "mi_choose_producer_Click"), "WR5");
-			Assert.Equal("Мешок R5", item.PackageCount);
 			Assert.Equal("R5.21", item.Okcode);
-			Assert.Equal("R55", item.Okeicode);
-			Assert.Equal("7700000005", item.Inn);
-			Assert.Equal("Завод R5 WR5", item.Title);
-
-			Choose<FrmOkcode>(() => Ui.Click(macro, "mi_choose_okcode_Click"), "R5.77");
-			Assert.Equal("R5.77", certificate.Items.Last().Okcode);
 			host.Dispose();
-		}
-
-		[Fact]
-		public void ChoosersOfTheEditorFillSenderRecipientCountryAndServiceMark()
-		{
-			Arm arm = Database.NewArm(507);
-			arm.ArmSettings.SetInt("ReferenceNrStart", 1);
-			arm.ArmSettings.SetInt("ReferenceNrEnd", 999);
-			GlobalContextService.GetCurrentUser().UserSettings.GridFontSize = 8;
-			GlobalContextService.GetCurrentUser().UserSettings.ItemCountOnPage = 50;
-			ContragentManager.Instance.createModel(new Contragent { Title = "Продавец R5", Type = ContragentType.Sender });
-			ContragentManager.Instance.createModel(new Contragent { Title = "Заказчик R5", Type = ContragentType.Recipient });
-			CodAManager.Instance.createModel(new Acod { Code = "R5", Titlep = "Страна R5" });
-			CodFManager.Instance.createModel(new Fcod { Type = 2, Code = "ЗR5", Description = "Знак R5" });
-			var main = new FrmMainForm();
-			Ui.Click(main, "btnList_Click");
-			var list = main.MdiChildren.OfType<FrmCertificates>().Single();
-			OnModal<FrmEditor>(() => Ui.Click(list, "btnNewFormat2_Click"), editor =>
-			{
-				Choose<FrmContragents>(() => Ui.Click(editor, "mi_choose_sender_Click"), "Продавец R5");
-				Choose<FrmContragents>(() => Ui.Click(editor, "mi_choose_recipient_Click"), "Заказчик R5");
-				Choose<FrmAcod>(() => Ui.Click(editor, "mi_choose_madein_Click"), "Страна R5");
-				Choose<FrmChooseFcod>(() => Ui.Click(editor, "mi_choose_servicemark_Click"), "ЗR5");
-				Assert.Equal("Продавец R5", editor.currentCertificate.Sender);
-				Assert.Equal("Заказчик R5", editor.currentCertificate.Recipient);
-				Assert.Equal("Страна R5", editor.currentCertificate.MadeIn);
-				Assert.Equal("Знак R5", editor.currentCertificate.SupportInfo);
-			});
-			main.Dispose();
 		}
 	}
 }

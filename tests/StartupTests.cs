@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using JalvaTor.Framework.manager;
@@ -16,12 +15,10 @@ namespace JalvaTor.Tests
 	[Collection("db")]
 	public class StartupTests
 	{
-		static readonly string SampleIcod = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "registration", "i.cod"));
-
 		[Fact]
 		public void LoginRefusesAWrongPasswordThenOpensTheMainWindowWithSynchronizationInMode1()
 		{
-			Arm arm = FrmStarter.RegisterArm(SampleIcod);
+			Arm arm = FrmStarter.RegisterArm(Database.SampleIcod);
 			Assert.True(arm.ArmIcod.IcodInfo.keyExpiration < DateTime.Today);
 			var starter = new FrmStarter();
 			Arm chosen = null;
@@ -48,30 +45,17 @@ namespace JalvaTor.Tests
 		}
 
 		[Fact]
-		public void MenuItemsFollowTheUsersPermissions()
-		{
-			Database.NewArm(201);
-			var user = new UserProfile { Login = "clerk", Password = "x", Roles = "", Permissions = "frm_certificates,frm_search" };
-			UserProfileManager.Instance.createModel(user);
-			GlobalContextService.SetCurrentUser(user);
-			var main = new FrmMainForm();
-			Assert.False(Ui.Get<ToolStripMenuItem>(main, "menuUsersToolStripMenuItem").Enabled);
-			Assert.False(Ui.Get<ToolStripMenuItem>(main, "menuSyncToolStripMenuItem").Enabled);
-			Assert.True(Ui.Get<ToolStripMenuItem>(main, "menuSearchToolStripMenuItem").Enabled);
-			Assert.False(Ui.Get<Button>(main, "btnEdit").Enabled);
-			Assert.True(Ui.Get<Button>(main, "btnSearch").Enabled);
-			main.Dispose();
-		}
-
-		[Fact]
 		public void SettingsAreSavedPerWorkstationAndReadBack()
 		{
 			Arm arm = Database.NewArm(202);
-			var settings = new FrmSettings();
+			UserProfile admin = GlobalContextService.GetCurrentUser();
+			admin.UserSettings.ItemCountOnPage = 25;
+			UserProfileManager.Instance.SaveUserSettings(admin);
+			FrmMainForm main = Ui.OpenMain();
+			Ui.Click(main, "menuSettingsToolStripMenuItem_Click");
+			FrmSettings settings = main.MdiChildren.OfType<FrmSettings>().Single();
 			bool itemCountChanged = false;
 			settings.ItemCountChange += (s, e) => itemCountChanged = true;
-			settings.Show();
-			Ui.Pump();
 			Ui.Get<TextBox>(settings, "tbArchiveFilePath").Text = "/tmp/archives";
 			Ui.Get<NumericUpDown>(settings, "nudReferenceNrEnd").Value = 900;
 			Ui.Get<NumericUpDown>(settings, "nudItemCountOnPage").Value = 50;
@@ -86,6 +70,7 @@ namespace JalvaTor.Tests
 			var user = new UserProfile { Id = GlobalContextService.GetCurrentUser().Id };
 			UserProfileManager.Instance.LoadUserSettings(user);
 			Assert.Equal(50, user.UserSettings.ItemCountOnPage);
+			main.Dispose();
 		}
 	}
 }

@@ -20,7 +20,6 @@ using JalvaTor.TALVAVEL1_certificate.Forms.messages;
 using JalvaTor.TALVAVEL1_certificate.manager;
 using JalvaTor.TALVAVEL1_certificate.models;
 using JalvaTor.TALVAVEL1_certificate.util;
-using JalvaTor.TALVAVEL1_certificate.util.helper;
 using Xunit;
 
 namespace JalvaTor.Tests
@@ -140,13 +139,17 @@ namespace JalvaTor.Tests
 			return path;
 		}
 
-		static FrmSynchronization OpenSyncForm(uint mode)
+		/// <summary>The synchronization form of mode 0, which the main window opens only while the key is in force.</summary>
+		static FrmSynchronization OpenSyncForm()
 		{
-			var form = new FrmSynchronization(mode);
+			var form = new FrmSynchronization(0);
 			form.Show();
 			Ui.Pump();
 			return form;
 		}
+
+		/// <summary>The synchronization form the main window opens in mode 1 behind the expired key.</summary>
+		static FrmSynchronization Behind(FrmMainForm main) => main.MdiChildren.OfType<FrmSynchronization>().Single();
 
 		[Fact]
 		public void SynchronizationUpdatesReferencesPostsCertificatesAndAppliesTheServersChanges()
@@ -158,7 +161,8 @@ namespace JalvaTor.Tests
 			File.WriteAllText(Path.Combine(server.ArmData(1001), "changes.xml"), "<changes date=\"2000-01-01T00:00:00\"><change id=\"5\" oldBlankNo=\"102\""
 				+ " oldReferenceNo=\"RU102\" oldStatus=\"7\" newBlankNo=\"103\" newReferenceNo=\"RU103\" newStatus=\"9\"/></changes>");
 
-			FrmSynchronization form = OpenSyncForm(1); // the key has expired
+			FrmMainForm main = Ui.OpenMain();
+			FrmSynchronization form = Behind(main);
 			var dialogs = Ui.AnswerDialogs(() => Ui.Click(form, "btnStart_Click"));
 
 			Assert.DoesNotContain(dialogs, d => !d.StartsWith("FrmProgress"));
@@ -173,14 +177,14 @@ namespace JalvaTor.Tests
 			Assert.Contains("status=\"9\"", File.ReadAllText(Path.Combine(server.ArmData(1001), "certificates", "103.xml")));
 			Assert.Equal(9, Scalar("select status from CERTIFICATE where id = ? and blankno = 103", changed.Id));
 			Assert.Equal(5, Scalar("select max(lastchangeid) from ARM_SYNC_INFO where arm = ?", arm.Id));
-			form.Dispose();
+			main.Dispose();
 		}
 
-		/// <summary>The list, joined to the main window as the program joins it, asks to post a certificate; returns when the background post has ended.</summary>
+		/// <summary>The main window's list asks to post a certificate; returns when the background post has ended.</summary>
 		static void PostInTheBackground(FrmMainForm main, Certificate certificate)
 		{
-			var list = new FrmCertificates();
-			typeof(FrmMainForm).GetMethod("InitCertificateListForm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(main, new object[] { list });
+			Ui.Click(main, "btnList_Click");
+			var list = main.MdiChildren.OfType<FrmCertificates>().Single();
 			list.OnSyncCertificate(new[] { certificate.Id });
 			for (int i = 0; i < 500 && main.IsSyncWorkerBusy(); i++) Ui.Pump(1);
 		}
@@ -190,8 +194,7 @@ namespace JalvaTor.Tests
 		{
 			Arm arm = server.NewArm(1002);
 			Certificate issued = NewCertificate(arm, 201);
-			UserSettingsHelper.InitDefaultUserSettings(GlobalContextService.GetCurrentUser().UserSettings, GlobalContextService.GetCurrentUser());
-			var main = new FrmMainForm();
+			var main = Ui.OpenMain();
 
 			PostInTheBackground(main, issued);
 
@@ -205,8 +208,7 @@ namespace JalvaTor.Tests
 		{
 			Arm arm = server.NewArm(1009, 1);
 			Certificate issued = NewCertificate(arm, 901);
-			var main = new FrmMainForm();
-			IntPtr shown = main.Handle; // the warning is shown through the window's thread
+			var main = Ui.OpenMain();
 
 			var dialogs = Ui.AnswerDialogs(() => PostInTheBackground(main, issued));
 
@@ -219,7 +221,7 @@ namespace JalvaTor.Tests
 		public void TheVersionCheckOffersANewerVersionAndSynchronizationFetchesItsInstaller()
 		{
 			Arm arm = server.NewArm(1003);
-			var main = new FrmMainForm();
+			var main = Ui.OpenMain();
 			var check = typeof(FrmMainForm).GetMethod("bwCheckVersion_DoWork", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 			var noUpdate = new DoWorkEventArgs(null);
 			Assert.Empty(Ui.AnswerDialogs(() => check.Invoke(main, new object[] { main, noUpdate })));
@@ -254,7 +256,7 @@ namespace JalvaTor.Tests
 			Arm arm = server.NewArm(1004);
 			NewCertificate(arm, 401);
 			string send = EmptyFolder(AppDomain.CurrentDomain.BaseDirectory + "send"); // where the code puts it
-			FrmSynchronization form = OpenSyncForm(0);
+			FrmSynchronization form = OpenSyncForm();
 
 			Ui.AnswerDialogs(() => Ui.Click(form, "btnInFile_Click"));
 
@@ -272,14 +274,13 @@ namespace JalvaTor.Tests
 			NewCertificate(arm, 502, false);
 			new SynchronizationManager(arm).DoSync();
 			CertificateManager.Instance.DeleteCertificates(arm, DateTime.Now.AddMinutes(1));
-			FrmSynchronization form = OpenSyncForm(0);
+			FrmSynchronization form = OpenSyncForm();
 
 			string file = Path.Combine(EmptyFolder(AppDomain.CurrentDomain.BaseDirectory + "download"), "DataFromServer.cod");
 			Accept(() => Ui.Click(form, "btnFromCdb_Click"));
 			Assert.Contains("blankNo=\"502\"", Unzip(file, arm));
 
-			var main = new FrmMainForm();
-			Ui.AnswerDialogs(() => { main.Show(); Ui.Pump(); }); // the settings dialog of a first start
+			var main = Ui.OpenMain();
 			var dialogs = new List<string>();
 			bool started = false;
 			var timer = new Timer { Interval = 50 };
@@ -319,13 +320,14 @@ namespace JalvaTor.Tests
 			listener.Stop();
 			Arm arm = server.NewArm(1006, closedPort);
 			Certificate certificate = NewCertificate(arm, 601);
-			FrmSynchronization form = OpenSyncForm(1);
+			FrmMainForm main = Ui.OpenMain();
+			FrmSynchronization form = Behind(main);
 
 			var dialogs = Ui.AnswerDialogs(() => Ui.Click(form, "btnStart_Click"));
 
 			Assert.Contains(dialogs, d => d.Contains("Ошибка соединения с сервером"));
 			Assert.Equal(0, Scalar("select sync from CERTIFICATE where id = ?", certificate.Id));
-			form.Dispose();
+			main.Dispose();
 		}
 
 		[Fact]
@@ -350,14 +352,15 @@ namespace JalvaTor.Tests
 			File.WriteAllText(Path.Combine(server.ArmData(1008), "changes.xml"), "<changes date=\"2000-01-01T00:00:00\">"
 				+ "<change id=\"1\" oldBlankNo=\"801\" oldReferenceNo=\"RU801\" oldStatus=\"7\" newBlankNo=\"802\" newReferenceNo=\"RU802\" newStatus=\"9\"/>"
 				+ "<change id=\"2\" oldBlankNo=\"899\" oldReferenceNo=\"RU899\" oldStatus=\"7\" newBlankNo=\"898\" newReferenceNo=\"RU898\" newStatus=\"9\"/></changes>");
-			FrmSynchronization form = OpenSyncForm(1);
+			FrmMainForm main = Ui.OpenMain();
+			FrmSynchronization form = Behind(main);
 
 			var dialogs = Ui.AnswerDialogs(() => Ui.Click(form, "btnStart_Click"));
 
 			Assert.Contains(dialogs, d => d.Contains("Не удалось обновить сертификаты при синхронизации"));
 			Assert.Contains("899", Ui.Get<RichTextBox>(form, "rtbLog").Text);
 			Assert.Equal(801, Scalar("select blankno from CERTIFICATE where id = ?", held.Id));
-			form.Dispose();
+			main.Dispose();
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using JalvaTor.TALVAVEL1_certificate.Forms;
 using JalvaTor.TALVAVEL1_certificate.Forms.certificate;
 
 namespace JalvaTor.Tests
@@ -9,7 +10,8 @@ namespace JalvaTor.Tests
 	/// <summary>Runs program code that opens modal dialogs: each dialog's texts are recorded and it is closed.</summary>
 	public static class Ui
 	{
-		public static List<string> AnswerDialogs(Action action, DialogResult answer = DialogResult.OK)
+		/// <summary>A file dialog among them is answered with file, typed in and opened as the user does.</summary>
+		public static List<string> AnswerDialogs(Action action, DialogResult answer = DialogResult.OK, string file = null)
 		{
 			var seen = new List<string>();
 			var timer = new Timer { Interval = 50 };
@@ -18,13 +20,29 @@ namespace JalvaTor.Tests
 				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
 				{
 					seen.Add(form.GetType().Name + ": " + Texts(form));
-					form.DialogResult = answer;
+					Button open = All(form).OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+					Control name = All(form).FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.Text == "");
+					if (file != null && open != null && name != null)
+					{
+						name.Text = file;
+						open.PerformClick();
+					}
+					else form.DialogResult = answer;
 				}
 			};
 			timer.Start();
 			try { action(); }
 			finally { timer.Stop(); timer.Dispose(); }
 			return seen;
+		}
+
+		/// <summary>The main window as the program opens it after login: shown, so its Load opens the list (or the settings of a
+		/// first start, closed here) and, the workstation's key having expired, the synchronization form in mode 1 over it.</summary>
+		public static FrmMainForm OpenMain()
+		{
+			var main = new FrmMainForm();
+			AnswerDialogs(() => { main.Show(); Pump(); });
+			return main;
 		}
 
 		/// <summary>Lets the form's queued events (Load, Shown, timers) run.</summary>
@@ -52,6 +70,8 @@ namespace JalvaTor.Tests
 			typeof(FrmCertificates).GetField("SyncCertificate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 				.SetValue(list, (FrmCertificates.SyncCertificateEventHandler)((s, e) => ids.AddRange(e.Ids)));
 		}
+
+		static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
 
 		static string Texts(Control control)
 		{
