@@ -41,13 +41,9 @@ namespace JalvaTor.Tests
 			return CertificateManager.Instance.createModel(c);
 		}
 
-		static readonly string SampleIcod = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "registration", "i.cod"));
-
-		/// <summary>The main window as after login (the sample's expired key, first-start settings closed), then its certificate list, newest first.</summary>
+		/// <summary>The certificate list of the main window, newest first.</summary>
 		static FrmCertificates OpenList(FrmMainForm main)
 		{
-			GlobalContextService.GetCurrentArm().Icod = File.ReadAllBytes(SampleIcod);
-			Ui.AnswerDialogs(() => { main.Show(); Ui.Pump(); });
 			Ui.Click(main, "btnList_Click");
 			Ui.Pump();
 			return main.MdiChildren.OfType<FrmCertificates>().Single();
@@ -90,7 +86,7 @@ namespace JalvaTor.Tests
 		public void ViewFromTheListShowsTheCertificateInAPreviewWindow()
 		{
 			NewCertificate(801, "Стол дубовый");
-			using (var main = new FrmMainForm())
+			using (var main = Ui.OpenMain())
 			{
 				FrmCertificates list = OpenList(main);
 				List<List<Point>> shown = Previewed(() => list.btnViewWe_Click(list, EventArgs.Empty));
@@ -102,7 +98,7 @@ namespace JalvaTor.Tests
 		public void EditorPreviewTabShowsTheValuesBeingEdited()
 		{
 			Certificate c = NewCertificate(802, "Шкаф");
-			using (var main = new FrmMainForm())
+			using (var main = Ui.OpenMain())
 			{
 				FrmCertificates list = OpenList(main);
 				var editor = new FrmEditor(CertificateFormMode.EDIT, CertificateManager.Instance.findModelById(c.Id), list);
@@ -129,7 +125,7 @@ namespace JalvaTor.Tests
 		public void IssueOffersToPrintThatCertificateOnItsBlank()
 		{
 			Certificate c = NewCertificate(803, "Кресло");
-			using (var main = new FrmMainForm())
+			using (var main = Ui.OpenMain())
 			{
 				FrmCertificates list = OpenList(main);
 				List<string> dialogs = Ui.AnswerDialogs(() => Ui.Click(list, "contextMenuissueToolStripMenuItem_Click"));
@@ -143,7 +139,7 @@ namespace JalvaTor.Tests
 		public void MainWindowPrintButtonOpensThePrintFormOfTheCurrentCertificate()
 		{
 			Certificate c = NewCertificate(804, "Диван");
-			using (var main = new FrmMainForm())
+			using (var main = Ui.OpenMain())
 			{
 				OpenList(main);
 				List<string> dialogs = Ui.AnswerDialogs(() => Ui.Click(main, "btnPrint_Click"), DialogResult.Cancel);
@@ -157,7 +153,7 @@ namespace JalvaTor.Tests
 			Certificate c = NewCertificate(805, "Комод");
 			string pdf = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, c.ReferenceNo + ".pdf");
 			File.Delete(pdf);
-			using (var main = new FrmMainForm())
+			using (var main = Ui.OpenMain())
 			{
 				FrmCertificates list = OpenList(main);
 				// The folder dialog is answered OK: it keeps the folder it starts in, the program's own.
@@ -183,7 +179,7 @@ namespace JalvaTor.Tests
 				Ui.AnswerDialogs(() => Ui.Click(print, "btnPrint_Click"));
 				print.Dispose();
 				// The main window reloads the user's settings from the database.
-				using (var main = new FrmMainForm())
+				using (var main = Ui.OpenMain())
 				{
 					FrmCertificates list = OpenList(main);
 					List<Point> ink = Previewed(() => list.btnViewWe_Click(list, EventArgs.Empty)).Single();
