@@ -48,13 +48,6 @@ namespace JalvaTor.Tests
 				.Invoke(main, new object[] { main, new FormClosingEventArgs(CloseReason.UserClosing, false) }));
 		}
 
-		static object Scalar(string sql, params object[] values)
-		{
-			var query = NHibernateSessionManager.Instance.GetSession().CreateSQLQuery(sql);
-			for (int i = 0; i < values.Length; i++) query.SetParameter(i, values[i]);
-			return query.UniqueResult();
-		}
-
 		[Fact]
 		public void AUserAddedWithSomePermissionsLogsInAndSeesOnlyTheirMenus()
 		{
@@ -226,7 +219,7 @@ namespace JalvaTor.Tests
 			string file = Path.Combine(dir, "d951.xsd");
 			File.WriteAllText(file, "<xs:schema/>");
 			Assert.DoesNotContain(Ui.AnswerDialogs(() => Ui.Click(main, "loadXsdSchemeToolStripMenuItem_Click"), file: file), d => d.StartsWith("FrmErrorMessage"));
-			Assert.Equal(3L, Scalar("select count(*) from XSD_SCHEMA where FILENAME in ('a951.xsd', 'b951.xsd', 'd951.xsd')"));
+			Assert.Equal(3L, Database.Scalar("select count(*) from XSD_SCHEMA where FILENAME in ('a951.xsd', 'b951.xsd', 'd951.xsd')"));
 			main.Dispose();
 			Directory.Delete(dir, true);
 		}
@@ -256,7 +249,7 @@ namespace JalvaTor.Tests
 			Assert.True(ended);
 			Assert.Equal(255, child.ExitCode);
 			foreach (string table in new[] { "CERTIFICATE", "CONTRAGENT", "USERPROFILE", "ARM", "BELMEVEL", "GOODS" })
-				Assert.Equal(0L, Scalar("select count(*) from " + table));
+				Assert.Equal(0L, Database.Scalar("select count(*) from " + table));
 			// The next start (a new process: a new session factory) is a first start: the workstation is registered from
 			// Data\i.cod and the seed user logs in.
 			NHibernateSessionManager.Instance.CloseSessionFactory();
@@ -301,7 +294,7 @@ namespace JalvaTor.Tests
 			}
 			main.Dispose();
 			NHibernateSessionManager.Instance.CloseSession();
-			Assert.Equal(1L, Scalar("select count(*) from XSD_SCHEMA where FILENAME = ?", "admintest.xsd"));
+			Assert.Equal(1L, Database.Scalar("select count(*) from XSD_SCHEMA where FILENAME = ?", "admintest.xsd"));
 			XsdSchema stored = new XsdSchemaManager().GetXsdSchemaByFileName("admintest.xsd");
 			Assert.NotEqual("<xs:schema id=\"2\"/>", Encoding.UTF8.GetString(stored.FileContent));
 			Assert.Equal("<xs:schema id=\"2\"/>", stored.DecryptedContent);

@@ -95,7 +95,6 @@ namespace JalvaTor.Tests
 			return CertificateManager.Instance.findModelById(c.Id);
 		}
 
-		static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
 
 		/// <summary>Runs action; each dialog it opens is recorded and handed to answer (an action form is confirmed), then closed.</summary>
 		static List<string> Dialogs(Action action, Action<Form> answer = null, DialogResult result = DialogResult.No)
@@ -108,7 +107,7 @@ namespace JalvaTor.Tests
 				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !before.Contains(f)).ToList())
 				{
 					timer.Stop();
-					seen.Add(form.GetType().Name + ": " + string.Join(" | ", new[] { form }.Concat(All(form)).Select(c => c.Text).Where(t => t != "")));
+					seen.Add(form.GetType().Name + ": " + string.Join(" | ", new[] { form }.Concat(Ui.All(form)).Select(c => c.Text).Where(t => t != "")));
 					if (answer != null) answer(form);
 					else if (form is ActionForm) Ui.Click(form, "btnOk_Click");
 					else form.DialogResult = result;
@@ -135,7 +134,7 @@ namespace JalvaTor.Tests
 			Open(pageSize: 2);
 			Assert.Equal("1 .. 2 из 5", Pages);
 			Assert.Equal(Ids(cs[4], cs[3]), Rows);
-			LinkLabel page3 = All(list).OfType<LinkLabel>().Single(l => "003".Equals(l.Text));
+			LinkLabel page3 = Ui.All(list).OfType<LinkLabel>().Single(l => "003".Equals(l.Text));
 			Select(cs[3]);
 			Call("linkPageNumber_LinkClicked", page3, null);
 			Assert.Equal(Ids(cs[0]), Rows);
@@ -371,7 +370,7 @@ namespace JalvaTor.Tests
 			Search(f => Set(f, "tbSender", "альфа"));
 			string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory + "download", "Результаты поиска.xls");
 			if (File.Exists(file)) File.Delete(file);
-			Dialogs(() => Press("mi_listToExcel"), f => All(f).OfType<Button>().First(k => k.Text == "Save").PerformClick());
+			Dialogs(() => Press("mi_listToExcel"), f => Ui.All(f).OfType<Button>().First(k => k.Text == "Save").PerformClick());
 
 			using (var stream = File.OpenRead(file))
 			{

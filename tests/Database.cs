@@ -47,6 +47,14 @@ namespace JalvaTor.Tests
 			FrmStarter.AddSeedUser();
 		}
 
+		/// <summary>The one value of an SQL query with positional parameters, read through the program's session.</summary>
+		public static object Scalar(string sql, params object[] values)
+		{
+			var query = NHibernateSessionManager.Instance.GetSession().CreateSQLQuery(sql);
+			for (int i = 0; i < values.Length; i++) query.SetParameter(i, values[i]);
+			return query.UniqueResult();
+		}
+
 		public static readonly string SampleIcod = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "registration", "i.cod"));
 
 		/// <summary>A new workstation of a new chamber with the sample's expired key, made current, with the seed user current.</summary>

@@ -47,9 +47,8 @@ namespace JalvaTor.Tests
 
 		public void Dispose() => main?.Dispose();
 
-		static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
 
-		static string Texts(Form form) => form.GetType().Name + ": " + string.Join(" | ", new[] { form }.Concat(All(form)).Select(c => c.Text).Where(t => t != ""));
+		static string Texts(Form form) => form.GetType().Name + ": " + string.Join(" | ", new[] { form }.Concat(Ui.All(form)).Select(c => c.Text).Where(t => t != ""));
 
 		/// <summary>Runs action; each dialog it opens (not one open before) is handed to answer, then closed if still open.</summary>
 		static void Dialogs(Action action, Action<Form> answer)
@@ -98,10 +97,10 @@ namespace JalvaTor.Tests
 			Func<object, object> id = m => m?.GetType().GetProperty("Id").GetValue(m);
 			OnModal<Form>(open, chooser =>
 			{
-				DataGridView grid = All(chooser).OfType<DataGridView>().First();
+				DataGridView grid = Ui.All(chooser).OfType<DataGridView>().First();
 				grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.DataBoundItem?.GetType() == model.GetType() && id(r.DataBoundItem).Equals(id(model)))
 					.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-				All(chooser).OfType<Button>().Single(b => b.Text == "Выбрать").PerformClick();
+				Ui.All(chooser).OfType<Button>().Single(b => b.Text == "Выбрать").PerformClick();
 			});
 		}
 
@@ -419,8 +418,7 @@ namespace JalvaTor.Tests
 			{
 				OnModal<Form>(() => Ui.Click(editor, "btnExcel_Click"), dialog =>
 				{
-					All(dialog).Single(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = file;
-					All(dialog).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+					Assert.True(Ui.OpenFile(dialog, file));
 				});
 				Assert.Equal(new[] { "Т 1", "Т 2" }, Rows(editor).Select(r => Box(r, "tbTitle").Text));
 				Assert.Equal("Из Excel", editor.tbSender.Text);

@@ -106,11 +106,6 @@ namespace JalvaTor.Tests
 			return CertificateManager.Instance.createModel(c);
 		}
 
-		static object Scalar(string sql, object value)
-		{
-			return NHibernateSessionManager.Instance.GetSession().CreateSQLQuery(sql).SetParameter(0, value).UniqueResult();
-		}
-
 		static string Unzip(string codFile, Arm arm)
 		{
 			new RecoveryManager().DecryptSynchronizationFile(arm, codFile);
@@ -169,14 +164,14 @@ namespace JalvaTor.Tests
 			Assert.Contains("Сертификатов рабочего места 1001_01 в центральной базе: 0", Ui.Get<RichTextBox>(form, "rtbLog").Text);
 			foreach (string file in new[] { "a.cod", "e.cod", "f.cod", "ok.cod", "ok2.cod", "okei.cod", "wmi.cod" })
 				Assert.True(ArmFileVersionManager.Instance.GetArmFileVersion(arm, file).Version > 0, file);
-			Assert.Equal(1L, Scalar("select count(*) from COD_OK_TOTAL where CODE = ?", "10.11.11.110"));
+			Assert.Equal(1L, Database.Scalar("select count(*) from COD_OK_TOTAL where CODE = ?", "10.11.11.110"));
 			Assert.Equal(File.ReadAllText(Path.Combine(server.Home, "files", "certificatePackage.xsd")),
 				new XsdSchemaManager().GetXsdSchemaByFileName("certificatePackage.xsd").DecryptedContent);
-			Assert.Equal(1, Scalar("select sync from CERTIFICATE where id = ?", posted.Id));
+			Assert.Equal(1, Database.Scalar("select sync from CERTIFICATE where id = ?", posted.Id));
 			Assert.Contains("referenceNo=\"RU101\"", File.ReadAllText(Path.Combine(server.ArmData(1001), "certificates", "101.xml")));
 			Assert.Contains("status=\"9\"", File.ReadAllText(Path.Combine(server.ArmData(1001), "certificates", "103.xml")));
-			Assert.Equal(9, Scalar("select status from CERTIFICATE where id = ? and blankno = 103", changed.Id));
-			Assert.Equal(5, Scalar("select max(lastchangeid) from ARM_SYNC_INFO where arm = ?", arm.Id));
+			Assert.Equal(9, Database.Scalar("select status from CERTIFICATE where id = ? and blankno = 103", changed.Id));
+			Assert.Equal(5, Database.Scalar("select max(lastchangeid) from ARM_SYNC_INFO where arm = ?", arm.Id));
 			main.Dispose();
 		}
 
@@ -198,7 +193,7 @@ namespace JalvaTor.Tests
 
 			PostInTheBackground(main, issued);
 
-			Assert.Equal(1, Scalar("select sync from CERTIFICATE where id = ?", issued.Id));
+			Assert.Equal(1, Database.Scalar("select sync from CERTIFICATE where id = ?", issued.Id));
 			Assert.True(File.Exists(Path.Combine(server.ArmData(1002), "certificates", "201.xml")));
 			main.Dispose();
 		}
@@ -213,7 +208,7 @@ namespace JalvaTor.Tests
 			var dialogs = Ui.AnswerDialogs(() => PostInTheBackground(main, issued));
 
 			Assert.Contains(dialogs, d => d.Contains("Существуют несинхронизированные сертификаты: 1 шт.") && d.Contains("901"));
-			Assert.Equal(0, Scalar("select sync from CERTIFICATE where id = ?", issued.Id));
+			Assert.Equal(0, Database.Scalar("select sync from CERTIFICATE where id = ?", issued.Id));
 			main.Dispose();
 		}
 
@@ -304,7 +299,7 @@ namespace JalvaTor.Tests
 
 			Assert.Empty(dialogs);
 			Assert.True(main.Enabled);
-			Assert.Equal(2L, Scalar("select count(*) from CERTIFICATE where sync = 1 and blankno in (501, 502) and arm = ?", arm.Id));
+			Assert.Equal(2L, Database.Scalar("select count(*) from CERTIFICATE where sync = 1 and blankno in (501, 502) and arm = ?", arm.Id));
 			var fill = Ui.Get<BackgroundWorker>(main, "backgroundWorker");
 			for (int i = 0; i < 500 && fill.IsBusy; i++) Ui.Pump(1);
 			main.Dispose();
@@ -326,7 +321,7 @@ namespace JalvaTor.Tests
 			var dialogs = Ui.AnswerDialogs(() => Ui.Click(form, "btnStart_Click"));
 
 			Assert.Contains(dialogs, d => d.Contains("Ошибка соединения с сервером"));
-			Assert.Equal(0, Scalar("select sync from CERTIFICATE where id = ?", certificate.Id));
+			Assert.Equal(0, Database.Scalar("select sync from CERTIFICATE where id = ?", certificate.Id));
 			main.Dispose();
 		}
 
@@ -339,8 +334,8 @@ namespace JalvaTor.Tests
 
 			new SynchronizationManager(arm).DoSyncCertificate(new[] { rejected.Id, accepted.Id });
 
-			Assert.Equal(0, Scalar("select sync from CERTIFICATE where id = ?", rejected.Id));
-			Assert.Equal(1, Scalar("select sync from CERTIFICATE where id = ?", accepted.Id));
+			Assert.Equal(0, Database.Scalar("select sync from CERTIFICATE where id = ?", rejected.Id));
+			Assert.Equal(1, Database.Scalar("select sync from CERTIFICATE where id = ?", accepted.Id));
 		}
 
 		[Fact]
@@ -359,7 +354,7 @@ namespace JalvaTor.Tests
 
 			Assert.Contains(dialogs, d => d.Contains("Не удалось обновить сертификаты при синхронизации"));
 			Assert.Contains("899", Ui.Get<RichTextBox>(form, "rtbLog").Text);
-			Assert.Equal(801, Scalar("select blankno from CERTIFICATE where id = ?", held.Id));
+			Assert.Equal(801, Database.Scalar("select blankno from CERTIFICATE where id = ?", held.Id));
 			main.Dispose();
 		}
 	}

@@ -20,14 +20,7 @@ namespace JalvaTor.Tests
 				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
 				{
 					seen.Add(form.GetType().Name + ": " + Texts(form));
-					Button open = All(form).OfType<Button>().FirstOrDefault(b => b.Text == "Open");
-					Control name = All(form).FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.Text == "");
-					if (file != null && open != null && name != null)
-					{
-						name.Text = file;
-						open.PerformClick();
-					}
-					else form.DialogResult = answer;
+					if (file == null || !OpenFile(form, file)) form.DialogResult = answer;
 				}
 			};
 			timer.Start();
@@ -71,7 +64,19 @@ namespace JalvaTor.Tests
 				.SetValue(list, (FrmCertificates.SyncCertificateEventHandler)((s, e) => ids.AddRange(e.Ids)));
 		}
 
-		static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
+		/// <summary>Types file into a file dialog's name box and opens it, as the user does; false if form is no file dialog.</summary>
+		public static bool OpenFile(Form form, string file)
+		{
+			Button open = All(form).OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+			Control name = All(form).FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.Text == "");
+			if (open == null || name == null) return false;
+			name.Text = file;
+			open.PerformClick();
+			return true;
+		}
+
+		/// <summary>A control and every control inside it.</summary>
+		public static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
 
 		static string Texts(Control control)
 		{
