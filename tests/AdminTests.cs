@@ -52,7 +52,8 @@ namespace JalvaTor.Tests
 		public void AUserAddedWithSomePermissionsLogsInAndSeesOnlyTheirMenus()
 		{
 			Arm arm = Database.NewArm(953);
-			var form = new FrmUser(new UserProfile(), 0);
+			var user = new UserProfile();
+			var form = new FrmUser(user, 0);
 			form.Show();
 			Ui.Pump();
 			Ui.Get<TextBox>(form, "tbLogin").Text = "admin";
@@ -66,6 +67,14 @@ namespace JalvaTor.Tests
 			Ui.Get<TextBox>(form, "tbLogin").Text = "clerk953";
 			Assert.Empty(Ui.AnswerDialogs(() => Ui.Click(form, "btnSave_Click")));
 			Assert.Equal(DialogResult.OK, form.DialogResult);
+			// A refused save of the existing user gives it back its old login.
+			var edit = new FrmUser(user, 0);
+			edit.Show();
+			Ui.Pump();
+			Ui.Get<TextBox>(edit, "tbLogin").Text = "admin";
+			Assert.Contains(Ui.AnswerDialogs(() => Ui.Click(edit, "btnSave_Click")), d => d.Contains("Не удалось сохранить пользователя"));
+			Assert.Equal("clerk953", user.Login);
+			edit.Dispose();
 
 			var users = new FrmUsers(arm);
 			users.Show();

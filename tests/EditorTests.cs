@@ -268,7 +268,7 @@ namespace JalvaTor.Tests
 		public void ADuplicateOfAnIssuedCertificateIsSavedAfterConfirmation()
 		{
 			Start();
-			Certificate issued = Project(5, c => c.Status = (int)CertificateStatus.ACTIVE);
+			Certificate issued = Project(5, c => { c.Status = (int)CertificateStatus.ACTIVE; c.IssuedExpert = "admin"; });
 			Select(issued);
 			List<string> dialogs = null;
 			OnModal<FrmEditor>(() => Ui.Click(list, "contextMenuduplicateToolStripMenuItem_Click"), editor =>
@@ -279,7 +279,7 @@ namespace JalvaTor.Tests
 			});
 			Assert.Equal("MessageBoxForm: Предупреждение | Yes | No", dialogs.Single());
 			Certificate duplicate = Saved().Single(c => c.Id != issued.Id);
-			Assert.Equal(issued.ReferenceNo, duplicate.DuplicateFor);
+			Assert.Equal(new[] { issued.ReferenceNo, "admin" }, new[] { duplicate.DuplicateFor, duplicate.IssuedExpert });
 			Assert.Equal((int)CertificateStatus.DUPLICATE, duplicate.Status);
 			Assert.Equal(duplicate.ReferenceNo, Saved().Single(c => c.Id == issued.Id).HasDuplicate);
 			Assert.Equal(new[] { duplicate.Id }, synced);

@@ -181,6 +181,7 @@ namespace JalvaTor.TALVAVEL1_certificate.action
                 return null;
 
             Certificate newCertificate = templateCertificate.Clone();
+            newCertificate.HasDuplicate = newCertificate.DuplicateFor = newCertificate.IssuedExpert = newCertificate.ModifierExpert = null;
             // The template's reference number is kept only when both hold: its year part equals
             // DateUtil.GetLastNumOfYear() and the template has status 8, the status DoAction
             // reaches through DoCorrupt. In every other case a fresh number is drawn from the

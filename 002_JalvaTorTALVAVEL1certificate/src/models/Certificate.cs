@@ -307,13 +307,12 @@ namespace JalvaTor.TALVAVEL1_certificate.models
             return Items.Remove(item);
         }
 
-        /// <summary>Копия сертификата с копиями позиций, ещё не сохранённая, без связей дубликата и экспертов выдачи.</summary>
+        /// <summary>Копия сертификата с копиями позиций, ещё не сохранённая.</summary>
         public new virtual Certificate Clone()
         {
             Certificate cloned = (Certificate)base.Clone();
             cloned.Id = 0;
             cloned.Sync = 0;
-            cloned.HasDuplicate = cloned.DuplicateFor = cloned.IssuedExpert = cloned.ModifierExpert = null;
             cloned.Items = Items.Select(item => { CertificateItem copy = item.Clone(); copy.Certificate = cloned; return copy; }).ToList();
             return cloned;
         }

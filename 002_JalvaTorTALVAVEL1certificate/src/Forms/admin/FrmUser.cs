@@ -60,9 +60,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
 
         /// <summary>
         /// Новому пользователю пароль обязателен, у прежнего пустой пароль оставляет старый.
+        /// Если сохранение отклонено, пользователю возвращаются прежние логин, роли, права и пароль.
         /// </summary>
         private void btnSave_Click(object sender, EventArgs e)
         {
+            string[] before = { user.Login, user.Roles, user.Permissions, user.Password };
             if (tbPassword.Text != tbPasswordRepeat.Text)
             {
                 ErrorMessage.Show("message_warning", "Новый пароль и его повтор не совпадают");
@@ -123,6 +125,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin
                 {
                     user.Id = 0;
                 }
+                user.Login = before[0];
+                user.Roles = before[1];
+                user.Permissions = before[2];
+                user.Password = before[3];
                 ErrorMessage.ShowAndLog("message_error", "Не удалось сохранить пользователя", ex);
                 return;
             }
