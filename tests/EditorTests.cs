@@ -221,6 +221,8 @@ namespace JalvaTor.Tests
 			New(5, editor =>
 			{
 				Fill(editor, "");
+				Type(Box(editor, "tbBlankNr"), "");
+				Assert.Equal(0, ((Certificate)Ui.Get<BindingSource>(editor, "bsCertificate").DataSource).BlankNo);
 				Type(Box(Rows(editor)[0], "tbQuantity"), "много");
 				Assert.Contains(Save(editor), d => d.Contains("Не все данные заполнены правильно"));
 				Assert.True(Ui.Get<ErrorProvider>(editor, "m_ErrorProvider").IsErrorControl(editor.tbSender));

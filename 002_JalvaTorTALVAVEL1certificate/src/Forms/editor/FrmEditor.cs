@@ -327,8 +327,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
         {
             if (cevent.DesiredType != typeof(int)) return;
             // NumberStyles.Integer allows surrounding whitespace and a leading sign. The null
-            // provider means the current culture.
-            cevent.Value = int.Parse(cevent.Value.ToString(), NumberStyles.Integer, null);
+            // provider means the current culture. Text that is not a number (the emptied field)
+            // gives 0, which the save refuses as a missing blank number.
+            int blankNo;
+            int.TryParse(cevent.Value.ToString(), NumberStyles.Integer, null, out blankNo);
+            cevent.Value = blankNo;
         }
 
         private void GetRefNoNr(object sender, System.Windows.Forms.ConvertEventArgs cevent)
