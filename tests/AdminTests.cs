@@ -15,6 +15,7 @@ using JalvaTor.Framework.util.enumeration;
 using JalvaTor.TALVAVEL1_certificate.action;
 using JalvaTor.TALVAVEL1_certificate.Forms;
 using JalvaTor.TALVAVEL1_certificate.Forms.admin;
+using JalvaTor.TALVAVEL1_certificate.Forms.certificate;
 using JalvaTor.TALVAVEL1_certificate.manager;
 using JalvaTor.TALVAVEL1_certificate.models;
 using JalvaTor.TALVAVEL1_certificate.util;
@@ -221,6 +222,7 @@ namespace JalvaTor.Tests
 			var dialogs = Ui.AnswerDialogs(() => Ui.Click(main, "menuRestoreFromArchiveToolStripMenuItem_Click"), file: Path.Combine(dir, "TALVAVEL1_951_01.zip"));
 
 			Assert.DoesNotContain(dialogs, d => d.StartsWith("MessageBoxForm"));
+			Assert.Single(main.MdiChildren.OfType<FrmCertificates>());
 			NHibernateSessionManager.Instance.CloseSession();
 			Assert.Equal(9511, CertificateManager.Instance.findModelById(archived.Id).BlankNo);
 			Assert.Null(ContragentManager.Instance.findModelById(later.Id));

@@ -225,6 +225,7 @@ namespace JalvaTor.Tests
 			Assert.Equal(Ids(b), Search(f => { shown = f.Bounds; Set(f, "tbRefNoNr", "000002"); }));
 			Assert.True(Screen.PrimaryScreen.Bounds.Contains(shown), "The search form lies on the screen: " + shown);
 			Assert.Equal(Ids(c3), Search(f => Set(f, "tbBlankNo", c3.BlankNo.ToString())));
+			Assert.Equal(Ids(c3, b, a), Search(f => Set(f, "tbBlankNo", "1 2")));
 			Assert.Equal(Ids(b), Search(f => { var to = Ui.Get<DateTimePicker>(f, "dtTo"); to.Value = DateTime.Today.AddDays(-5); to.Checked = true; }));
 			Assert.Equal(Ids(a), Search(f => Set(f, "tbSender", "альфа")));
 			Assert.Equal(Ids(b), Search(f => Set(f, "tbRecipient", "бета")));

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.util.enumeration;
+using JalvaTor.TALVAVEL1_certificate.action;
 using JalvaTor.TALVAVEL1_certificate.Forms;
 using JalvaTor.TALVAVEL1_certificate.Forms.certificate;
 using JalvaTor.TALVAVEL1_certificate.Forms.controls;
@@ -228,6 +229,10 @@ namespace JalvaTor.Tests
 				Assert.True(Ui.Get<ErrorProvider>(editor, "m_ErrorProvider").IsErrorControl(editor.tbSender));
 				Assert.True(Ui.Get<ErrorProvider>(Rows(editor)[0], "m_ErrorProvider").IsErrorControl(Box(Rows(editor)[0], "tbQuantity")));
 				Assert.True(editor.Visible);
+				// The quantity alone, not a number, refuses the save too.
+				Fill(editor, "Отправитель Э7");
+				Type(Box(Rows(editor)[0], "tbTitle"), "Товар");
+				Assert.Contains(Save(editor), d => d.Contains("Не все данные заполнены правильно"));
 			});
 			Assert.Empty(Saved());
 		}
@@ -321,8 +326,10 @@ namespace JalvaTor.Tests
 				Assert.Single(Rows(editor));
 				Assert.Equal(new[] { "Всего товаров: 21", "2" }, new[] { Box(editor, "lbTable1Pager1").Text, Box(editor, "tbTable1Total").Text });
 				Type(cell(0, "tbInn"), "7707083893");
+				List<CertificateItemString> left = Rows(editor);
 				page.SelectedValue = 1;
 				Assert.Equal(20, Rows(editor).Count);
+				Assert.True(left.All(r => r.IsDisposed), "the rows of the page left are disposed");
 				Type(cell(2, "tbInn"), "1234567890");
 				Type(cell(1, "tbPackageCount"), "1 коробка");
 				Ui.Click(Rows(editor)[1], "mi_fillupPackageCount_Click");
@@ -396,15 +403,17 @@ namespace JalvaTor.Tests
 			Assert.NotEqual(added[0], again.Single());
 		}
 
-		/// <summary>The layout ExcelProjectParser reads: header cells, goods from row 14, the "Grafa12" marker, graph 13.</summary>
+		/// <summary>The layout ExcelProjectParser reads: header cells, goods from row 14 (a second good with no number, then a blank row),
+		/// the "Grafa12" marker, graph 13 with the declaration date as an Excel date.</summary>
 		static void Workbook(IWorkbook book, string file)
 		{
 			ISheet sheet = book.CreateSheet("Проект");
-			foreach (var (r, c, v) in new[] { (1, 0, "Из Excel"), (5, 0, "Excel П"), (10, 3, ""), (14, 0, "1"), (14, 2, "Т 1"), (15, 0, "2"), (15, 2, "Т 2"), (16, 0, "12."), (22, 3, ""), (23, 3, "Петров П.П."), (24, 3, "") })
+			foreach (var (r, c, v) in new[] { (1, 0, "Из Excel"), (5, 0, "Excel П"), (10, 3, ""), (14, 0, "1"), (14, 2, "Т 1"), (15, 2, "Т 2"), (17, 0, "12."), (23, 3, ""), (24, 3, "Петров П.П.") })
 				(sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(v);
+			sheet.CreateRow(25).CreateCell(3).SetCellValue(new DateTime(2026, 12, 1));
 			IComment marker = sheet.CreateDrawingPatriarch().CreateCellComment(book.GetCreationHelper().CreateClientAnchor());
 			marker.String = book.GetCreationHelper().CreateRichTextString("Grafa12");
-			sheet.GetRow(16).GetCell(0).CellComment = marker;
+			sheet.GetRow(17).GetCell(0).CellComment = marker;
 			using (var stream = File.Create(file)) book.Write(stream);
 		}
 
@@ -431,7 +440,16 @@ namespace JalvaTor.Tests
 			File.Delete(file);
 			Certificate saved = Saved().Single();
 			Assert.Equal(new[] { "Excel П", "Петров П.П." }, new[] { saved.Recipient, saved.DeclaratorFio });
+			Assert.Equal(new DateTime(2026, 12, 1), saved.Declaration);
 			Assert.Equal(new[] { "Т 1", "Т 2" }, saved.Items.Select(i => i.Title));
+
+			// Without the marker the goods run to the sheet's last row, here one with no first cell, under empty header rows.
+			IWorkbook plain = type == "xls" ? (IWorkbook)new HSSFWorkbook() : new XSSFWorkbook();
+			plain.CreateSheet("Проект").CreateRow(15).CreateCell(2).SetCellValue("Т 3");
+			using (var stream = File.Create(file)) plain.Write(stream);
+			Certificate imported = new CertificateListAction().ImportCertificateFromExcel(file, new Certificate(CertificateFormat.Format5));
+			File.Delete(file);
+			Assert.Equal("Т 3", imported.Items.Single().Title);
 		}
 	}
 }

@@ -172,6 +172,19 @@ namespace JalvaTor.Tests
 			Assert.Contains("status=\"9\"", File.ReadAllText(Path.Combine(server.ArmData(1001), "certificates", "103.xml")));
 			Assert.Equal(9, Database.Scalar("select status from CERTIFICATE where id = ? and blankno = 103", changed.Id));
 			Assert.Equal(5, Database.Scalar("select max(lastchangeid) from ARM_SYNC_INFO where arm = ?", arm.Id));
+
+			// A newer unit list with a code longer than its column stops the update with an error; its version stays, so the next
+			// synchronization loads the file again.
+			string okei = Path.Combine(server.Home, "files", "okei.cod"), units = File.ReadAllText(okei);
+			int version = ArmFileVersionManager.Instance.GetArmFileVersion(arm, "okei.cod").Version;
+			File.WriteAllText(okei, units.Replace("code=\"796\"", "code=\"7960000\""));
+			File.SetLastWriteTime(okei, DateTime.Now.AddMinutes(1));
+			try
+			{
+				Assert.Contains(Ui.AnswerDialogs(() => Ui.Click(form, "btnStart_Click")), d => d.StartsWith("FrmErrorMessage"));
+				Assert.Equal(version, ArmFileVersionManager.Instance.GetArmFileVersion(arm, "okei.cod").Version);
+			}
+			finally { File.WriteAllText(okei, units); }
 			main.Dispose();
 		}
 

@@ -51,10 +51,16 @@ namespace JalvaTor.Updater
                 // in must not have one either.
                 if (comparableName.CompareTo(processName.ToLower()) == 0)
                 {
-                    process.Kill();
                     // Waits for the killed process to exit, so it is gone before the next process
-                    // is stopped or the launcher starts.
-                    process.WaitForExit();
+                    // is stopped or the launcher starts. A process that has exited meanwhile, or that
+                    // this account may not stop, is left, and the launcher still starts.
+                    try
+                    {
+                        process.Kill();
+                        process.WaitForExit();
+                    }
+                    catch (InvalidOperationException) { }
+                    catch (System.ComponentModel.Win32Exception) { }
                     break; //Only one instance can exist anyway.
                 }
             }

@@ -71,8 +71,9 @@ namespace JalvaTor.TALVAVEL1_certificate
 			}
 			catch (Exception ex)
 			{
-				// Only the exception message is logged. Startup errors show no dialog.
-				log.Error(ex.Message);
+				// The exception is logged with its stack trace and shown to the user.
+				log.Error(ex.Message, ex);
+				MessageBox.Show(ex.Message, "Ошибка");
 			}
 		}
 
@@ -146,6 +147,7 @@ namespace JalvaTor.TALVAVEL1_certificate
 			{ return; }
 
 			string fbInstallPath = (string)fbrk.GetValue("DefaultInstance");
+			fbrk.Close();
 			if (string.IsNullOrEmpty(fbInstallPath))
 			{
 				return;
@@ -204,6 +206,7 @@ namespace JalvaTor.TALVAVEL1_certificate
 			if (rk != null)
 			{
 				rk.SetValue("Version", GetArmVersion());
+				rk.Close();
 			}
 		}
 

@@ -790,7 +790,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
             {
                 try
                 {
-                    ChildFormsClose();
+                    // The child forms are closed without reopening the list: the load below opens
+                    // it once, over the restored data.
+                    foreach (Form childForm in MdiChildren)
+                        childForm.Close();
                     Application.DoEvents();
                     // The worker only shows the progress dialog on its own thread, while the
                     // restore below runs synchronously on the UI thread. CancelAsync just raises
@@ -1024,9 +1027,12 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
                     XsdSchema xsdSchema = xsdSchemaManager.GetXsdSchemaByFileName(fileInfo.Name);
 
                     // DirectoryName plus Name gives the same path as FullName.
-                    FileStream fileStream = new FileStream(fileInfo.DirectoryName + "\\" + fileInfo.Name, FileMode.Open, FileAccess.Read);
-                    byte[] readByte = new byte[fileStream.Length];
-                    fileStream.Read(readByte, 0, readByte.Length);
+                    byte[] readByte;
+                    using (FileStream fileStream = new FileStream(fileInfo.DirectoryName + "\\" + fileInfo.Name, FileMode.Open, FileAccess.Read))
+                    {
+                        readByte = new byte[fileStream.Length];
+                        fileStream.Read(readByte, 0, readByte.Length);
+                    }
 
                     // шифрование перед сохранением
                     byte[] encrypteByte = AESDecryptor.Encrypt(readByte);
@@ -1146,7 +1152,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
             }
         }
         /// <summary>
-        /// Runs on a worker thread. Only AppException is caught here and turned into the
+        /// Runs on a worker thread. A failed post is caught here and turned into the
         /// unsynchronized-certificates warning.
         /// </summary>
         private void syncWorker_DoWork(object sender, DoWorkEventArgs e)
@@ -1160,7 +1166,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
                 {
                     syncMgr.DoSyncCertificate(CertificateManager.Instance.GetUnsyncCertificates(currentArm));
                 }
-                catch (AppException ex)
+                catch (Exception ex)
                 {
                     UnsyncWarningMessage(ex);
                 }
@@ -1171,7 +1177,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
         /// Checks the count again after the failure, so the warning lists only certificates that
         /// are still unsynchronized.
         /// </summary>
-        private void UnsyncWarningMessage(AppException ex)
+        private void UnsyncWarningMessage(Exception ex)
         {
             ICertificateManager cerManager = new CertificateManager();
             if (cerManager.IsExistsUnsync(currentArm))

@@ -130,6 +130,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             }
             catch (Exception ex)
             {
+                SessionManager.RollbackTransaction();
+                SessionManager.CloseSession();
                 throw new AppException("system_error", ex);
             }
         }
@@ -139,7 +141,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         {
             string HQL_SELECT = "SELECT c From Certificate c, CertificateSearch cs, Arm a";
             string HQL_COUNT = "SELECT count(*) From Certificate c, CertificateSearch cs, Arm a";
-            string HQL_WHERE = " WHERE c.Id = cs.Id ";
+            string HQL_WHERE = " WHERE c.Id = cs.Id and c.Arm = a ";
 
             try
             {
@@ -240,7 +242,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
 
         /// <summary>
         /// Returns null when there are no sorts, and string concatenation turns that into nothing.
-        /// Several sort fields are joined by spaces only, without commas.
+        /// Several sort fields are joined by commas.
         /// </summary>
         private string GetSortQuery(string alias, ICollection<SortField> sorts)
         {
@@ -252,7 +254,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             String retVal = " ORDER BY ";
             foreach (SortField sortField in sorts)
             {
-                retVal += " " + alias + "." + sortField.FieldName + " " + sortField.Orders;
+                retVal += (retVal == " ORDER BY " ? " " : ", ") + alias + "." + sortField.FieldName + " " + sortField.Orders;
             }
 
             return retVal;

@@ -59,9 +59,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
 
 
         /// <summary>
-        /// The delete and each insert commit separately. A failure partway leaves the table cleared
-        /// and partly filled, and only the current insert is rolled back. The session is closed on
-        /// both success and failure.
+        /// The delete and the inserts commit together. A failure partway is rolled back whole, so
+        /// the old rows stay. The session is closed on both success and failure.
         /// </summary>
         public void InsertNewData(IList<Acod> list)
         {
@@ -74,13 +73,11 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 }
                 SessionManager.BeginTransaction();
                 this.DeleteAllRows(session);
-                SessionManager.CommitTransaction();
                 foreach (Acod acod in list)
                 {
-                    SessionManager.BeginTransaction();
                     this.createModelInTransaction(session, acod);
-                    SessionManager.CommitTransaction();
                 }
+                SessionManager.CommitTransaction();
             }
             catch (Exception e)
             {
@@ -169,17 +166,10 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 this.ClearReference();
                 foreach (Acod acod in acodList)
                 {
-                    try
-                    {
-                        // Each record is created on its own, unlike the single shared transaction
-                        // used for Ok2cod. A failing record is skipped and the version is still
-                        // saved.
-                        this.createModel(acod);
-                    }
-                    catch (Exception)
-                    {
-                        //ignore  
-                    }
+                    // Each record is created on its own, unlike the single shared transaction
+                    // used for Ok2cod. A failing record ends the update, and the version is not
+                    // saved.
+                    this.createModel(acod);
                 }
                 this.SaveReferenceFileVersion(arm, e.FileVersion);
             }
@@ -218,6 +208,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             }
             catch (Exception e)
             {
+                SessionManager.RollbackTransaction();
+                SessionManager.CloseSession();
                 throw new AppException("system_error", e);
             }
         }      

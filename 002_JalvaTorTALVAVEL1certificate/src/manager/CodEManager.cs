@@ -48,18 +48,15 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 }
                 SessionManager.BeginTransaction();
                 DeleteAllRows(session);
-                SessionManager.CommitTransaction();
                 foreach (Ecod aci in list)
                 {
-                    SessionManager.BeginTransaction();
 					createModelInTransaction(session,aci);
-					SessionManager.CommitTransaction();                    
                 }
+                SessionManager.CommitTransaction();
             }
             catch (Exception ex)
             {
-                // The rollback affects only the transaction that was open when the failure
-                // happened. Earlier commits stay in place.
+                // The delete and the inserts are one transaction: a failure leaves the old rows.
                 SessionManager.RollbackTransaction();
                 throw new AppException("error_system", ex);
             }
@@ -108,14 +105,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 ClearReference();
                 foreach (Ecod model in list)
                 {
-                    // Rows that fail to insert are skipped silently, and the version is still
-                    // saved afterwards.
-                    try
-                    {
-                        createModel(model);
-                    }
-                    catch (Exception)
-                    {}
+                    // A row that fails to insert ends the update, and the version is not saved.
+                    createModel(model);
                 }
                 SaveReferenceFileVersion(arm, e.FileVersion);
             }
@@ -178,6 +169,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             }
             catch (Exception ex)
             {
+                SessionManager.RollbackTransaction();
+                SessionManager.CloseSession();
                 throw new AppException("system_error", ex);
             }
         }

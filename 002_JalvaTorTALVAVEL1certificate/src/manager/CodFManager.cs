@@ -36,8 +36,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         }
 
         /// <summary>
-        /// Clears the table in its own transaction before inserting, so a failure partway leaves
-        /// the table empty or partly filled.
+        /// Clears the table and inserts in one transaction, so a failure partway leaves the old
+        /// rows.
         /// </summary>
         public void InsertNewData(IList<Fcod> list) {
             try
@@ -52,16 +52,12 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 //Очищаем таблицу
                 this.SessionManager.BeginTransaction();
                 this.DeleteAllRows(session);
-                this.SessionManager.CommitTransaction();
 
                 foreach (Fcod c in list)
                 {
-                    // Each row is committed on its own. Rows committed before an error stay in the
-                    // table after the rollback.
-                    this.SessionManager.BeginTransaction();
                     this.createModelInTransaction(session, c);
-                    this.SessionManager.CommitTransaction();
                 }
+                this.SessionManager.CommitTransaction();
 
             }
             catch (Exception e)
@@ -103,13 +99,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 //Полное обновление справочника: очищ. таблицы, затем добавление
                 this.ClearReference();
                 foreach (Fcod fcod in list) {
-                    // A row that fails to save is skipped without a message, and the loop carries
-                    // on.
-                    try {
-                        this.createModel(fcod);
-                    }
-                    catch (Exception) {
-                    }
+                    // A row that fails to save ends the update, and the version is not saved.
+                    this.createModel(fcod);
                 }
                 // The version is saved only after the table has been reloaded.
                 this.SaveReferenceFileVersion(arm, e.FileVersion);
@@ -165,6 +156,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             }
             catch (Exception e)
             {
+                this.SessionManager.RollbackTransaction();
+                this.SessionManager.CloseSession();
                 throw new AppException("system_error", e);
             }
         }

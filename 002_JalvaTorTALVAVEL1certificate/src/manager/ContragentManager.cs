@@ -95,6 +95,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             }
             catch (Exception ex)
             {
+                SessionManager.RollbackTransaction();
+                SessionManager.CloseSession();
                 throw new AppException("system_error", ex);
 
             }

@@ -84,7 +84,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager {
         }
 
         /// <summary>
-        /// Deletes every Goods entity through the ORM and closes the session on success.
+        /// Deletes every Goods entity through the ORM and closes the session; a failed delete is
+        /// rolled back first.
         /// </summary>
         public void Clear() {
             try {
@@ -103,6 +104,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager {
             }
             catch (Exception e)
             {
+                this.SessionManager.RollbackTransaction();
+                this.SessionManager.CloseSession();
                 throw new AppException("system_error", e);
             }
         }

@@ -78,18 +78,11 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 NHibernateSessionManager sessionManager = NHibernateSessionManager.Instance;
                 ISession session = sessionManager.GetSession();
                 ITransaction transaction = session.BeginTransaction();
-                // A record that fails to insert is skipped, so a partial load still commits and
-                // still gets its version recorded.
+                // A record that fails to insert ends the load: nothing is committed and the
+                // version is not recorded.
                 foreach (Ok2cod okcod in ok2codList)
                 {
-                    try
-                    {
-                        this.createModelInTransactionQuiet(session, okcod);
-                    }
-                    catch (Exception)
-                    {
-                        //ignore  
-                    }
+                    this.createModelInTransactionQuiet(session, okcod);
                 }
                 session.Flush();
                 transaction.Commit();
@@ -112,6 +105,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             }
             catch (Exception ex)
             {
+                SessionManager.RollbackTransaction();
+                SessionManager.CloseSession();
                 throw new AppException("error_update_reference_okcod", ex);
             }
         }
@@ -163,6 +158,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             }
             catch (Exception e)
             {
+                SessionManager.RollbackTransaction();
+                SessionManager.CloseSession();
                 throw new AppException("system_error", e);
             }
         }

@@ -82,12 +82,13 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 query.SetParameter(0, code);
 
                 long? count = query.UniqueResult<long?>();
-                // A null count compares as false. Any query error is also reported as "not found".
+                // A null count compares as false. A query error is reported as an error, not as
+                // "not found".
                 return count > 0;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return false;
+                throw new AppException("system_error", ex);
             }
         }
 

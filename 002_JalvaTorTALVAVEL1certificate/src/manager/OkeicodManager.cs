@@ -49,17 +49,11 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 // Clearing happens only once a non-empty list has parsed. This way a bad file
                 // cannot wipe the table.
                 ClearReference();
-                // A row that fails to insert is skipped silently. The rest are still added and the
-                // version is still recorded.
+                // A row that fails to insert ends the update with an error, and the version is
+                // not recorded, so the next synchronization loads the file again.
                 foreach (Okeicod item in list)
                 {
-                    try
-                    {
-                        createModel(item);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    createModel(item);
                 }
                 // The version is saved only after the clear and the inserts have run.
                 SaveReferenceFileVersion(arm, e.FileVersion);

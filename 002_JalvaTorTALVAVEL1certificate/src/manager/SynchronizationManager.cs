@@ -67,11 +67,15 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
 
                 if (string.IsNullOrEmpty(xml))
                 {
-                    // This throw happens inside the surrounding try, so the outer catch rewraps it
-                    // as the generic system error.
+                    // Passed on as it is by the catch below; other failures become the generic
+                    // system error.
                     throw new AppSyncException("error_sync_##_simprojectresponseisempty");
                 }
 
+            }
+            catch (AppSyncException)
+            {
+                throw;
             }
             catch (Exception ex)
             {

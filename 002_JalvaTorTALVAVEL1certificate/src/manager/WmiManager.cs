@@ -47,18 +47,14 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
 
             try
             {
-                // Removes every Wmicod row. The session is closed in finally, so the caller cannot
-                // reuse it afterwards.
+                // Removes every Wmicod row in the caller's transaction, which goes on to insert the
+                // new rows in the same session.
                 session.Delete("FROM Wmicod");
                 session.Flush();                
             }
             catch (Exception exception)
             {
                 throw new AppException("error_wmi_deleteallrows", exception);
-            }
-            finally
-            {
-                session.Close();
             }
         }
 
@@ -72,19 +68,15 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                     throw new AppException("error_database_connection");
 
                 SessionManager.BeginTransaction();
-                // DeleteAllRows closes the session it is given, yet the same session is used by
-                // the inserts that follow.
                 DeleteAllRows(session);
-                SessionManager.CommitTransaction();
 
-                // Each row is committed in its own transaction. If the loop fails, the rollback
-                // undoes only the current row, so the delete and earlier inserts stay committed.
+                // The delete and the inserts are one transaction: if the loop fails, the rollback
+                // leaves the old rows.
                 foreach (Wmicod wmi in list)
                 {
-                    SessionManager.BeginTransaction();
                     createModelInTransaction(session, wmi);
-                    SessionManager.CommitTransaction();
                 }
+                SessionManager.CommitTransaction();
             }
             catch (Exception exception)
             {

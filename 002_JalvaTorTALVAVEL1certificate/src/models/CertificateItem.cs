@@ -360,8 +360,9 @@ namespace JalvaTor.TALVAVEL1_certificate.models
                             // The taxpayer number is checked only when both it and the
                             // certificate's producing country are filled. The country title is
                             // turned into a code first, and an unknown title (empty code) skips
-                            // the check rather than failing it.
-                            if (!string.IsNullOrEmpty(inn) && !string.IsNullOrEmpty(certificate.MadeIn))
+                            // the check rather than failing it. A row with no certificate has no
+                            // country and is not checked either.
+                            if (!string.IsNullOrEmpty(inn) && certificate != null && !string.IsNullOrEmpty(certificate.MadeIn))
                             {
                                 CodAListAction codAListAction = new CodAListAction();
                                 string madeIn = codAListAction.GetCodeByTitle(certificate.MadeIn, "Titlep");
@@ -490,6 +491,8 @@ namespace JalvaTor.TALVAVEL1_certificate.models
                 if (!string.IsNullOrEmpty(this["PackageCount"]))
                     return true;
                 if (!string.IsNullOrEmpty(this["Origin"]))
+                    return true;
+                if (!string.IsNullOrEmpty(this["Quantity"]))
                     return true;
                 if (!string.IsNullOrEmpty(this["Okcode"]))
                     return true;

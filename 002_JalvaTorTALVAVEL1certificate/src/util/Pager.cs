@@ -137,8 +137,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util
             if (ErrorPages.ContainsKey(page))
             {
                 ValidationResult result = ErrorPages[page];
-                // A page that has no error set, or a null entry, is removed outright, even if a
-                // warning is set.
+                // A null entry, or one with neither flag, is removed outright; a warning is kept.
                 if (result != null && result.IsError)
                 {
                     if (result.IsWarning)
@@ -150,7 +149,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util
                         ErrorPages.Remove(page);
                     }
                 }
-                else
+                else if (result == null || !result.IsWarning)
                 {
                     ErrorPages.Remove(page);
                 }

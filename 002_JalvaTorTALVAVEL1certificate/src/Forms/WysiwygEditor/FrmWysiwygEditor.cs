@@ -97,6 +97,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
         /// </summary>
         private void InitPages(uint formMode, Certificate certificate)
         {
+            // A reload runs this again: the handlers are taken off first, so each is added once.
+            mainPanel.ScrollMouseWheel -= mainPanel_ScrollMouseWheel;
+            mainPanel.ScrollVertical -= mainPanel_ScrollVertical;
+            mainPanel.ScrollHorizontal -= OnScrollHorizontal;
             mainPanel.ScrollMouseWheel += mainPanel_ScrollMouseWheel;
             mainPanel.ScrollVertical += mainPanel_ScrollVertical;
             mainPanel.ScrollHorizontal += OnScrollHorizontal;
@@ -859,6 +863,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
             frmSimConnection.Owner = this;
             frmSimConnection.SimDownloadDocument += OnSimDownloadDocument;
             frmSimConnection.ShowDialog();
+            frmSimConnection.Dispose();
         }
 
         private void OnSimDownloadDocument(object sender, SimDownloadDocumentEventArgs e)
@@ -873,20 +878,12 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
             }
             catch (AppException appException)
             {
-                MessageBox.Show(
-                    appException.Message,
-                    "message_error",
-                    MessageBoxButtons.OK
-                    );
+                ErrorMessage.Show("message_error", appException.Message);
                 log.Error("error_sim_document_download", appException);
             }
             catch (Exception exception)
             {
-                MessageBox.Show(
-                    "system_error",
-                    "message_error",
-                    MessageBoxButtons.OK
-                    );
+                ErrorMessage.Show("message_error", "system_error");
                 log.Error("error_sim_document_download", exception);
             }
         }

@@ -115,6 +115,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
             {
                 components.Dispose();
             }
+            if (disposing && newGraphics != null)
+            {
+                newGraphics.Dispose();
+            }
             base.Dispose(disposing);
         }
 

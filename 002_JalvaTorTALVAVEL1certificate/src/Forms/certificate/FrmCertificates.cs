@@ -547,6 +547,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                     btnCorrupt.Enabled = false;
                     btnDelete.Enabled = false;
                     btnGoto.Enabled = false;
+                    btnGotoBase.Enabled = false;
+                    btnGotoDuplicate.Enabled = false;
                     break;
                 case CertificateStatus.Duplicated:
                     ((FrmMainForm)this.MdiParent).btnEdit.Enabled = false;
@@ -927,7 +929,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             try  
             {
                 Arm arm = GlobalContextService.GetCurrentArm();
-                currentAction.IsFreeReferenceNrInRange(arm, arm.ArmSettings.GetInt("ReferenceNrStart"), arm.ArmSettings.GetInt("ReferenceNrEnd"));
+                if (!currentAction.IsFreeReferenceNrInRange(arm, arm.ArmSettings.GetInt("ReferenceNrStart"), arm.ArmSettings.GetInt("ReferenceNrEnd")))
+                {
+                    return;
+                }
             }
             catch(ReferenceNrGenerateException ex)
             {
@@ -1116,7 +1121,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                 Certificate certificate = currentAction.getModel();
                 var certificateList = new List<Certificate>() { certificate };
 
-                FastReport.Report fastReport = new FastReport.Report();
+                // Disposed when the block is left, also when preparing or showing fails.
+                using FastReport.Report fastReport = new FastReport.Report();
                 // The template must contain a data band named "Data1" and a page named "Page1";
                 // the casts below rely on them.
                 fastReport.Load(Path.GetDirectoryName(Application.ExecutablePath) + "\\Templates\\TALVAVEL1_Template_Copy.frx");
@@ -1144,7 +1150,6 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                 reportPage.BottomMargin += -1f * printTopMargin;
                 fastReport.Prepare();
                 fastReport.ShowPrepared();
-                fastReport.Dispose();
             }
             catch (Exception ex)
             {
@@ -1590,6 +1595,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             int numberPage = (int)((LinkLabel)sender).Tag;
 
             currentAction.setPage(numberPage);
+            currentAction.getScroller().SelectPos = numberPage;
             this.bsCertificates.Position = 0;
             this.bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
         }

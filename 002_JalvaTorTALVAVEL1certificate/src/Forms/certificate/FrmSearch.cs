@@ -235,20 +235,22 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             owner.CurrentAction.getExpression("RefYear").ExpValue = string.IsNullOrEmpty(tbRefNoYNr.Text) ? null : tbRefNoYNr.Text;
             // Parts are joined with no separator in the order year, province code, number.
             // Reordering these steps changes the searched string.
-            refNoCombiner += tbRefNoYNr.Lines[0];
+            refNoCombiner += tbRefNoYNr.Lines.FirstOrDefault();
             //код провинции
             owner.CurrentAction.getExpression("RefNoBelmevelNr").ExpValue = string.IsNullOrEmpty(tbRefNoBelmevelNr.Text) ? null : tbRefNoBelmevelNr.Text;
-            refNoCombiner += tbRefNoBelmevelNr.Lines[0];
+            refNoCombiner += tbRefNoBelmevelNr.Lines.FirstOrDefault();
             // номер
             owner.CurrentAction.getExpression("RefNoNr").ExpValue = string.IsNullOrEmpty(tbRefNoNr.Text) ? null : tbRefNoNr.Text;
-            refNoCombiner += tbRefNoNr.Lines[0];
+            refNoCombiner += tbRefNoNr.Lines.FirstOrDefault();
             // Соедиительный элиминатор
             refNoCombiner += "%";
             // The "%" is appended whatever the parts hold, so this value is never empty and
             // ReferenceNo is always set, even when all three boxes are blank.
             owner.CurrentAction.getExpression("ReferenceNo").ExpValue = string.IsNullOrEmpty(refNoCombiner) ? null : refNoCombiner;
             //---------- Инит поиска по заначению номера бланка ----------
-            owner.CurrentAction.getExpression("BlankNo").ExpValue = string.IsNullOrEmpty(tbBlankNo.Text.Trim()) ? null : (int?)int.Parse(tbBlankNo.Text.Trim());
+            // Text that is not a number (digits with a gap, "1 2") sets no blank-number filter, as an empty box does.
+            int blankNo;
+            owner.CurrentAction.getExpression("BlankNo").ExpValue = int.TryParse(tbBlankNo.Text.Trim(), out blankNo) ? (int?)blankNo : null;
             //---------- Инит поиска по диапазону дать выдачи ----------
             owner.CurrentAction.getExpression("IssuedFrom").ExpValue = dtFrom.Checked ? Framework.util.DateUtil.BeginOfDay(dtFrom.Value) : (DateTime?)null;
             // The upper bound is moved to the end of its day and the lower one to the start, so
@@ -299,6 +301,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             FrmContragents frmContagents = new FrmContragents(1, 1) { Owner = this };
             frmContagents.ChooseModel += new FrmContragents.ChooseModelEventHandler(OnChooseRecipient);
             frmContagents.ShowDialog();
+            frmContagents.Dispose();
         }
 
         private void OnChooseRecipient(object sender, ChooseEventArgs<Contragent> e)
@@ -315,6 +318,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             FrmContragents frmContagents = new FrmContragents(1, 0) { Owner = this };
             frmContagents.ChooseModel += new FrmContragents.ChooseModelEventHandler(OnChooseSender);
             frmContagents.ShowDialog();
+            frmContagents.Dispose();
         }
 
         private void OnChooseSender(object sender, ChooseEventArgs<Contragent> e)
@@ -343,6 +347,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             FrmChooseFcod frmChooseServiceMark = new FrmChooseFcod(2) { Owner = this };
             frmChooseServiceMark.ChooseModel += new FrmChooseFcod.ChooseModelEventHandler(OnChooseServiceMark);
             frmChooseServiceMark.ShowDialog();
+            frmChooseServiceMark.Dispose();
         }
 
         private void OnChooseServiceMark(object sender, ChooseEventArgs<Fcod> e)
@@ -364,6 +369,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             FrmChooseFcod frmChooseCriteria = new FrmChooseFcod(3) { Owner = this };
             frmChooseCriteria.ChooseModel += new FrmChooseFcod.ChooseModelEventHandler(OnChooseCriteria);
             frmChooseCriteria.ShowDialog();
+            frmChooseCriteria.Dispose();
         }
 
         private void OnChooseCriteria(object sender, ChooseEventArgs<Fcod> e)
@@ -382,6 +388,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             FrmProducts FrmGoodsRef = new FrmProducts(1) { Owner = this };
             FrmGoodsRef.ChooseModel += new FrmProducts.ChooseModelEventHandler(OnChooseGoods);
             FrmGoodsRef.ShowDialog();
+            FrmGoodsRef.Dispose();
         }
 
         private void OnChooseGoods(object sender, ChooseEventArgs<Goods> e)

@@ -164,14 +164,12 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls {
         /// </summary>
         public static string GetColumnNameMaximumHeightFont(MacroString ctrl) {
             string result = string.Empty;
-            int maxHeight = 0;
+            float maxHeight = 0;
             for (int i = 0; ctrl.tlpMain.Controls.Count > i; i++) {
                 if (ctrl.tlpMain.Controls[i].GetType().Equals(typeof(RichTextBox)) || 
                     ctrl.tlpMain.Controls[i].GetType().Equals(typeof(System.Windows.Forms.TextBox))) {
                     if (ctrl.tlpMain.Controls[i].Font.Size > maxHeight) {
-                        // Font.Size is cut to an int, so a 10.5 font stored as 10 lets a later
-                        // 10.5 font replace it.
-                        maxHeight = (int)ctrl.tlpMain.Controls[i].Font.Size;
+                        maxHeight = ctrl.tlpMain.Controls[i].Font.Size;
                         result = (string)ctrl.tlpMain.Controls[i].Tag;
                     }
                 }

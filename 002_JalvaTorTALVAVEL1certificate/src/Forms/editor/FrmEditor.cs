@@ -778,6 +778,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
             frmContragents.Owner = this;
             frmContragents.ChooseModel += OnChooseSender;
             frmContragents.ShowDialog();
+            frmContragents.Dispose();
         }
 
         /// <summary>
@@ -816,6 +817,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
             frmContragents.Owner = this;
             frmContragents.ChooseModel += OnChooseRecipient;
             frmContragents.ShowDialog();
+            frmContragents.Dispose();
         }
 
         private void OnChooseRecipient(object sender, ChooseEventArgs<Contragent> e)
@@ -1483,7 +1485,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
         private void UpdateCertificateItemList(Pager pager)
         {
             // The row list is replaced and holds only the rows of the page shown. The fill-up and
-            // fill-down handlers and ValidateCertificateItemStrings see only this page.
+            // fill-down handlers and ValidateCertificateItemStrings see only this page. The rows
+            // it replaces are disposed once the table holds the new ones.
+            IList<CertificateItemString> oldItemStrings = itemStrings;
             itemStrings = new List<CertificateItemString>();
             int i = 0;
             foreach (CertificateItem item in GetCertificateItems(pager))
@@ -1492,6 +1496,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
                 i++;
             }
             RenderedCertificateItemsTable();
+            foreach (CertificateItemString oldItemString in oldItemStrings)
+                oldItemString.Dispose();
         }
 
 

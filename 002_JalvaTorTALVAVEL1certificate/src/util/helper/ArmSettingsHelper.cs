@@ -58,9 +58,9 @@ namespace JalvaTor.TALVAVEL1_certificate.util.helper
                 arm.ArmSettings.SetBool("CreateArchWhenFinished", false);
             }
 
-            if (arm.ArmSettings.GetBool("ReferBlankNr") == true)
+            if (arm.ArmSettings.GetBool("ReferBlankNr") == false)
             {
-                arm.ArmSettings.SetBool("ReferBlankNr", true);
+                arm.ArmSettings.SetBool("ReferBlankNr", false);
             }
 
             if (arm.ArmSettings.GetInt("LastBlankNr") == 0)

@@ -37,15 +37,15 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
         }
 
         public virtual ICell GetCell(int row, int column) {
-            // Throws NullReferenceException when the row is absent.
-            return GetRow(row).GetCell(column);
+            // An absent row, like an absent cell, gives null.
+            return GetRow(row)?.GetCell(column);
         }
 
         public virtual String GetString(ICell cell) {
-            if (cell != null && cell.CellType == CellType.String) {
+            if (cell != null && (cell.CellType == CellType.String || cell.CellType == CellType.Formula && cell.CachedFormulaResultType == CellType.String)) {
                 return cell.StringCellValue.Trim();
             } else if (cell != null && (cell.CellType == CellType.Numeric || cell.CellType == CellType.Formula)) {
-                // Formula cells are read as numbers; a formula with a text result throws here.
+                // Formula cells with a text result are read above; the others as numbers.
                 return cell.NumericCellValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             return String.Empty;
@@ -102,9 +102,10 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
             if (!file.Exists) {
                 throw new FileNotFoundException(file.FullName);
             }
-            // The stream stays open for the reader's lifetime; FileMode.Open fails if another
+            // The workbook is read whole, then the file is closed; FileMode.Open fails if another
             // process holds the file exclusively.
-            this.book = new XSSFWorkbook(new FileStream(file.FullName, FileMode.Open));
+            using (FileStream stream = new FileStream(file.FullName, FileMode.Open))
+                this.book = new XSSFWorkbook(stream);
             this.sheet = book.GetSheetAt(0);
             this.sheetIndex = 0;
         }

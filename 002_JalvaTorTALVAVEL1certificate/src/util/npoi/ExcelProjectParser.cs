@@ -53,8 +53,10 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
             if (importResult.sheet == 1) {
                 var sVailidTill = reader.GetString(reader.GetCell(12, 3));
                 if (!string.IsNullOrEmpty(sVailidTill)) {
-                    DateTime validTill;
-                    if (DateTime.TryParse(sVailidTill, out validTill)) {
+                    // An Excel date is a numeric cell and is taken as a date; text is parsed.
+                    DateTime? cellValidTill = reader.GetDate(reader.GetCell(12, 3));
+                    DateTime validTill = cellValidTill.GetValueOrDefault();
+                    if (cellValidTill != null || DateTime.TryParse(sVailidTill, out validTill)) {
                         // Moved to the end of the day, so the certificate stays valid for the
                         // whole last date.
                         certificate.ValidTill = Framework.util.DateUtil.EndOfDay(validTill);
@@ -70,7 +72,10 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
             var lastRowNumVahue = 0;
             while (reader.HasNextRow()) {
                 var row = reader.NextRow();
-                comm = row.GetCell(0).CellComment;
+                // A row with no cells at all is blank and is skipped.
+                if (row == null)
+                    continue;
+                comm = row.GetCell(0)?.CellComment;
                 // A first-column cell comment reading exactly "Grafa12" marks the end of the goods
                 // table; rows below it are the declaration block, not items. Without that marker
                 // the loop runs to the last sheet row.
@@ -116,7 +121,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
             // This re-reads the row the loop stopped on. It only matches when the loop ended on
             // the marker, so a template without it leaves grafa12RowIdx unset and skips origin
             // country and declarant fields.
-            comm = reader.GetCell(lastRowIdx, 0).CellComment;
+            comm = reader.GetCell(lastRowIdx, 0)?.CellComment;
             if (comm != null && !string.IsNullOrEmpty(comm.String.String) && comm.String.String.Equals("Grafa12")) {
                 importResult.grafa12RowIdx = lastRowIdx;
                 log.Info("grafa12 row idx " + lastRowIdx);
@@ -135,8 +140,9 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
                 }
                 var sDeclaration = reader.GetString(reader.GetCell(lastRowIdx + 8, 3));
                 if (!string.IsNullOrEmpty(sDeclaration)) {
-                    DateTime declar;
-                    if (DateTime.TryParse(sDeclaration, out declar)) {
+                    DateTime? cellDeclaration = reader.GetDate(reader.GetCell(lastRowIdx + 8, 3));
+                    DateTime declar = cellDeclaration.GetValueOrDefault();
+                    if (cellDeclaration != null || DateTime.TryParse(sDeclaration, out declar)) {
                         certificate.Declaration = declar;
                     } else {
                         importResult.addResultRecord(lastRowIdx + 8, 3, "Не возможно распознать значение поля графы №13, дату декларации", null, sDeclaration);
@@ -182,9 +188,8 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
                     var manager = new Ok2codManager();
                     var ok2cod = manager.FindByCode(item.Okcode);
                     if (ok2cod == null) {
-                        // Column 6 is the code cell in the sheet 0 layout; for sheet 1 rows the
-                        // code was read from column 5.
-                        importResult.addResultRecord(item.rowNumber, 6, "Значение поля код OK-034 отсутсвует в справочнике", null, item.Okcode);
+                        // The code cell is column 6 in the sheet 0 layout and column 5 in sheet 1.
+                        importResult.addResultRecord(item.rowNumber, importResult.sheet == 0 ? 6 : 5, "Значение поля код OK-034 отсутсвует в справочнике", null, item.Okcode);
                         item.Okcode = "";
                     }
                 }

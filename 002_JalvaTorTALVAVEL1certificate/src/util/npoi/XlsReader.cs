@@ -9,7 +9,8 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
             }
 
 			//Загружаем Excel инициализируем переменные и получаем лист
-			book = new HSSFWorkbook(new FileStream(file.FullName, FileMode.Open));
+			using (FileStream stream = new FileStream(file.FullName, FileMode.Open))
+				book = new HSSFWorkbook(stream);
 			// Only the first worksheet is read; sheetIndex is kept at 0 to match the sheet loaded
 			// here.
 			sheet = book.GetSheetAt(0);

@@ -191,6 +191,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml
                     // Subkey names under NDP are joined with spaces and cut to 128 characters.
                     RegistryKey netVersionKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP");
                     string[] netVersionNames = netVersionKey.GetSubKeyNames();
+                    netVersionKey.Close();
                     foreach (string netName in netVersionNames)
                     {
                         netVersion += netName + " ";

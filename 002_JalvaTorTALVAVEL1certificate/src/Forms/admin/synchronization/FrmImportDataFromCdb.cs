@@ -77,6 +77,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization {
 				// Cancelling the dialog clears the path, so Start then does nothing.
 				lbChoosePath.Text = String.Empty;
 			}
+            openFileDialog.Dispose();
         }
 
         /// <summary>
@@ -216,6 +217,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization {
             FrmProgress frmp = new FrmProgress((BackgroundWorker)sender, (string)e.Argument);
             // Runs on the worker thread and blocks DoWork until the progress window closes.
             frmp.ShowDialog();
+            frmp.Dispose();
         
       }
 

@@ -128,6 +128,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization
                 if (arm == null)
                 {
                     ErrorMessage.Show("message_error", "error_current_armundefined");
+                    return;
                 }
 
                 btnStart.Enabled = false;
@@ -271,6 +272,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization
                 if (arm == null)
                 {
                     ErrorMessage.Show("message_error", "error_current_armundefined");
+                    return;
                 }
 
                 DirectoryInfo dirInfo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "send");
@@ -400,11 +402,14 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization
             if (arm == null)
             {
                 ErrorMessage.Show("message_error", "error_current_armundefined");
+                return;
             }
 
-            FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write);
-            fs.Write(arm.ArmIcod.Icod, 0, arm.ArmIcod.Icod.Length);
-            fs.Close();
+            using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
+            {
+                fs.Write(arm.ArmIcod.Icod, 0, arm.ArmIcod.Icod.Length);
+                fs.Close();
+            }
             rtbLog.AppendText(globalRm.GetString("label_saved_icodfile_successfully") + " " + path + Environment.NewLine + Environment.NewLine);
             Application.DoEvents();
             // тут сообщаем, что выполнить запрос еще раз.
