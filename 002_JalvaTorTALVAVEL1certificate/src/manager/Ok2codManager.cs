@@ -78,8 +78,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 NHibernateSessionManager sessionManager = NHibernateSessionManager.Instance;
                 ISession session = sessionManager.GetSession();
                 ITransaction transaction = session.BeginTransaction();
-                // A record that fails to insert ends the load: nothing is committed and the
-                // version is not recorded.
+                // A record that fails to insert ends the load: none of the records is committed
+                // and the version is not recorded.
                 foreach (Ok2cod okcod in ok2codList)
                 {
                     this.createModelInTransactionQuiet(session, okcod);

@@ -51,10 +51,11 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
                 importResult.addResultRecord(10,3, valPatern, null, certificate.SupportInfo);
             }
             if (importResult.sheet == 1) {
-                var sVailidTill = reader.GetString(reader.GetCell(12, 3));
+                var validTillCell = reader.GetCell(12, 3);
+                var sVailidTill = reader.GetString(validTillCell);
                 if (!string.IsNullOrEmpty(sVailidTill)) {
                     // An Excel date is a numeric cell and is taken as a date; text is parsed.
-                    DateTime? cellValidTill = reader.GetDate(reader.GetCell(12, 3));
+                    DateTime? cellValidTill = reader.GetDate(validTillCell);
                     DateTime validTill = cellValidTill.GetValueOrDefault();
                     if (cellValidTill != null || DateTime.TryParse(sVailidTill, out validTill)) {
                         // Moved to the end of the day, so the certificate stays valid for the
@@ -138,9 +139,10 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
                 if (!string.IsNullOrEmpty(valPatern)) {
                     importResult.addResultRecord(lastRowIdx + 7, 3, valPatern, null, certificate.DeclaratorFio);
                 }
-                var sDeclaration = reader.GetString(reader.GetCell(lastRowIdx + 8, 3));
+                var declarationCell = reader.GetCell(lastRowIdx + 8, 3);
+                var sDeclaration = reader.GetString(declarationCell);
                 if (!string.IsNullOrEmpty(sDeclaration)) {
-                    DateTime? cellDeclaration = reader.GetDate(reader.GetCell(lastRowIdx + 8, 3));
+                    DateTime? cellDeclaration = reader.GetDate(declarationCell);
                     DateTime declar = cellDeclaration.GetValueOrDefault();
                     if (cellDeclaration != null || DateTime.TryParse(sDeclaration, out declar)) {
                         certificate.Declaration = declar;

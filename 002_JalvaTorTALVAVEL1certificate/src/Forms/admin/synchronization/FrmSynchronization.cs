@@ -408,7 +408,6 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization
             using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
             {
                 fs.Write(arm.ArmIcod.Icod, 0, arm.ArmIcod.Icod.Length);
-                fs.Close();
             }
             rtbLog.AppendText(globalRm.GetString("label_saved_icodfile_successfully") + " " + path + Environment.NewLine + Environment.NewLine);
             Application.DoEvents();
