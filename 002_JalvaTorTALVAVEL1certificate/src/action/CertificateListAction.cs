@@ -186,11 +186,11 @@ namespace JalvaTor.TALVAVEL1_certificate.action
             // DateUtil.GetLastNumOfYear() and the template has status 8, the status DoAction
             // reaches through DoCorrupt. In every other case a fresh number is drawn from the
             // workplace range, so a copy never reuses a live certificate's number.
-            if (newCertificate.GetRefNoYNr() != DateUtil.GetLastNumOfYear() || templateCertificate.Status != 8)
+            if (newCertificate.GetRefNoYNr() != DateUtil.GetLastNumOfYear() || templateCertificate.Status != (int)CertificateStatus.EXPIRED_CORRECTED)
                 newCertificate.ReferenceNo = manager.GenerateReferenceNr(arm, countryIssued, arm.ArmSettings.GetInt("ReferenceNrStart"), arm.ArmSettings.GetInt("ReferenceNrEnd"));
             // The copy always starts at status 12, whatever status the template had, so issue,
             // cancel and preissue all run again from the start for it.
-            newCertificate.Status = 12;
+            newCertificate.Status = (int)CertificateStatus.PROJECT;
             newCertificate.Arm = arm;
             newCertificate.BlankNo = (arm.ArmSettings.GetBool("ReferBlankNr")) ? manager.GenerateBlankNr(arm) : 0;
             newCertificate.Issued = DateUtil.BeginOfDay(DateTime.Now);
@@ -435,21 +435,21 @@ namespace JalvaTor.TALVAVEL1_certificate.action
         {
             Certificate rValue = null;
             ICertificateManager manager = (ICertificateManager)getModelManager();
-            if (newStatus == 7)
+            if (newStatus == (int)CertificateStatus.ACTIVE)
             {
                 rValue = manager.DoIssue(certificate, expert);
             }
-            if (newStatus == 9)
+            if (newStatus == (int)CertificateStatus.CANCELED)
             {
                 certificate.Modified = DateTime.Now;
                 rValue = manager.DoCancel(certificate, expert);
             }
-            if (newStatus == 8)
+            if (newStatus == (int)CertificateStatus.EXPIRED_CORRECTED)
             {
                 certificate.Modified = DateTime.Now;
                 rValue = manager.DoCorrupt(certificate, expert);
             }
-            if (newStatus == 6)
+            if (newStatus == (int)CertificateStatus.PREISSUED)
             {
                 rValue = manager.DoPreissue(certificate, expert);
             }
@@ -495,7 +495,7 @@ namespace JalvaTor.TALVAVEL1_certificate.action
             certificate.CertificateType = type;
             certificate.BlankNo = blankNo;
             certificate.ReferenceNo = refNo;
-            certificate.Status = 12;
+            certificate.Status = (int)CertificateStatus.PROJECT;
             certificate.BelmevelInfo = arm.ArmSettings.GetString("BelmevelInfo");
             certificate.Expert = arm.ArmSettings.GetString("Expert");
             certificate = InitCertificateForGui(certificate);
@@ -1036,7 +1036,7 @@ namespace JalvaTor.TALVAVEL1_certificate.action
         {
             setDefaultExpressions();
             getExpression("Sync").ExpValue = 0u;
-            getExpression("NonStatus").ExpValue = 12;
+            getExpression("NonStatus").ExpValue = (int)CertificateStatus.PROJECT;
             updateList();
         }
     }

@@ -50,8 +50,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 expressions.Add(new Expression(Condition.EQUAL, "Arm", false, false, null, arm));
                 expressions.Add(new Expression(Condition.EQUAL, "Sync", false, false, null, 0u));
 
-                IList<Certificate> retList = getList(null, expressions, null).RetList;
-                return retList;
+                return getList(null, expressions, null).RetList;
             }
             catch (AppException ex)
             {
@@ -65,8 +64,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             expressions.Add(new Expression(Condition.DATE_FROM, "Created", false, false, null, certLastDate));
             expressions.Add(new Expression(Condition.EQUAL, "Arm", false, false, null, arm));
 
-            IList<Certificate> retList = getList(null, expressions, null).RetList;
-            return retList;
+            return getList(null, expressions, null).RetList;
         }
 
         public IList<Certificate> GetListForUploadInFile(Arm arm)
@@ -75,8 +73,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             expressions.Add(new Expression(Condition.NOTEQUAL, "Status", false, false, null, (int)CertificateStatus.DELETED));
             expressions.Add(new Expression(Condition.EQUAL, "Arm", false, false, null, arm));
 
-            IList<Certificate> retList = getList(null, expressions, null).RetList;
-            return retList;
+            return getList(null, expressions, null).RetList;
         }
 
         /// <summary>
@@ -101,8 +98,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             ICollection<Expression> expressions = new List<Expression>();
             expressions.Add(new Expression(Condition.IN, "Id", false, false, null, list));
 
-            IList<Certificate> retList = getList(null, expressions, null).RetList;
-            return retList;
+            return getList(null, expressions, null).RetList;
         }
 
         /// <summary>
@@ -206,27 +202,27 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 string sortQuery = GetSortQuery("c", sorts);
                 IQuery query = session.CreateQuery(HQL_SELECT + HQL_WHERE + sortQuery);
                 AddQueryParams(query, expressions, goodsList, goodsCriteria);
-                int status = scroller.StartPos;
+                int startPos = scroller.StartPos;
                 int rowCount = scroller.RowCount;
-                int totalCount2 = scroller.AllRowCount;
+                int allRowCount = scroller.AllRowCount;
                 // A RowCount of zero or less means all rows.
                 if (rowCount <= 0)
                 {
-                    rowCount = totalCount2;
+                    rowCount = allRowCount;
                 }
                 // The start is pulled back so that the last page is full. For example, total 25,
                 // page 10 and start 20 become start 15. With fewer rows than a page, the start
                 // goes negative and is then set to 0.
-                if (status > totalCount2 - rowCount)
+                if (startPos > allRowCount - rowCount)
                 {
-                    status = totalCount2 - rowCount;
+                    startPos = allRowCount - rowCount;
                 }
-                if (status < 0)
+                if (startPos < 0)
                 {
-                    status = 0;
+                    startPos = 0;
                 }
-                scroller.StartPos = status;
-                query.SetFirstResult(status);
+                scroller.StartPos = startPos;
+                query.SetFirstResult(startPos);
                 query.SetMaxResults(rowCount);
                 scroller.RetList = query.List<Certificate>();
 
@@ -260,7 +256,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             return retVal;
         }
 
-        private void AddQueryParams(IQuery queryCount, ICollection<Expression> expressions, IList goodsList, string goodsCriteria)
+        private void AddQueryParams(IQuery query, ICollection<Expression> expressions, IList goodsList, string goodsCriteria)
         {
             foreach (Expression exp in expressions)
             {
@@ -270,15 +266,15 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                     {
                         // DATE_FROM and DATE_TO bind to the field name plus "From" or "To". This
                         // must match the names that produceCriterionForNative writes into the HQL.
-                        queryCount.SetParameter(exp.FieldName + "From", exp.ExpValue);
+                        query.SetParameter(exp.FieldName + "From", exp.ExpValue);
                     }
                     else if (exp.FieldCondition == Condition.DATE_TO)
                     {
-                        queryCount.SetParameter(exp.FieldName + "To", exp.ExpValue);
+                        query.SetParameter(exp.FieldName + "To", exp.ExpValue);
                     }
                     else
                     {
-                        queryCount.SetParameter(exp.FieldName, exp.ExpValue);
+                        query.SetParameter(exp.FieldName, exp.ExpValue);
                     }
                 }
             }
@@ -290,13 +286,13 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                     // Each term is trimmed, lowercased and wrapped in % for a substring match
                     // against lower(cs.GoodTitle). Every element must be a string, or the cast
                     // throws.
-                    queryCount.SetParameter("Good" + k, '%' + ((string)goodsList[k]).Trim().ToLower() + '%');
+                    query.SetParameter("Good" + k, '%' + ((string)goodsList[k]).Trim().ToLower() + '%');
                 }
             }
 
             if (!string.IsNullOrEmpty(goodsCriteria))
             {
-                queryCount.SetParameter("Criteria", '%' + (goodsCriteria).Trim().ToLower() + '%');
+                query.SetParameter("Criteria", '%' + (goodsCriteria).Trim().ToLower() + '%');
             }
         }
       
@@ -711,15 +707,13 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         {
             try
             {
-                IList<Certificate> result = null;
                 NHibernateSessionManager sessMan = NHibernateSessionManager.Instance;
                 ISession session = sessMan.GetSession();
 
                 IQuery query = session.CreateQuery("FROM Certificate AS certificate WHERE certificate.ReferenceNo = :refNr OR  \r\n" +
                     "                    certificate.HasDuplicate = :refNr OR certificate.DuplicateFor = :refNr")
                                       .SetParameter("refNr", certificate.ReferenceNo);
-                result = query.List<Certificate>();
-                return result;
+                return query.List<Certificate>();
 
             }
             catch (AppException ex)
@@ -933,9 +927,8 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         
         public IList<Certificate> GetUnsyncCertificates(Arm arm)
         {
-            var cps = SessionManager.GetSession().CreateQuery("from Certificate c where c.Arm=:arm and c.Sync=0 and c.Status <> 12")
+            return SessionManager.GetSession().CreateQuery("from Certificate c where c.Arm=:arm and c.Sync=0 and c.Status <> 12")
                 .SetParameter("arm", arm).List<Certificate>();
-            return cps;
         }
 
         private Certificate CreateSyncCertificate(Certificate model)
@@ -1517,22 +1510,22 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
 
             // Setting the count projection changes this criteria, so a fresh criteria is built for
             // the page query below.
-            var rowCount = criteria.SetProjection(Projections.Count(Projections.Id())).UniqueResult<int>();
+            var allRowCount = criteria.SetProjection(Projections.Count(Projections.Id())).UniqueResult<int>();
             if (scroller.GetAllRowCount)
             {
-                scroller.AllRowCount = rowCount;
+                scroller.AllRowCount = allRowCount;
             }
 
             int startPos = scroller.StartPos;
-            int rowCount2 = scroller.RowCount;
+            int rowCount = scroller.RowCount;
             int totalCount = scroller.AllRowCount;
-            if (rowCount2 <= 0)
+            if (rowCount <= 0)
             {
-                rowCount2 = totalCount;
+                rowCount = totalCount;
             }
-            if (startPos > totalCount - rowCount2)
+            if (startPos > totalCount - rowCount)
             {
-                startPos = totalCount - rowCount2;
+                startPos = totalCount - rowCount;
             }
             if (startPos < 0)
             {
@@ -1547,7 +1540,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 criteria.AddOrder(sortField.Orders == SortField.Order.ASC ? Order.Asc(sortField.FieldName) : Order.Desc(sortField.FieldName));
             }
             criteria.SetFirstResult(startPos);
-            criteria.SetMaxResults(rowCount2);
+            criteria.SetMaxResults(rowCount);
 
             scroller.RetList = criteria.List<Certificate>();
             return scroller;

@@ -21,10 +21,9 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             // The caller's id may arrive as another type, such as a string or long, so it is
             // converted to the Id property's type first. Convert.ChangeType throws when the value
             // cannot be converted.
-            object Id = Convert.ChangeType(id, typeof(CertificateSearch).GetProperty("Id").PropertyType);
+            object key = Convert.ChangeType(id, typeof(CertificateSearch).GetProperty("Id").PropertyType);
             // Returns null when no record has this key.
-            CertificateSearch model = session.Get<CertificateSearch>(Id);
-            return model; 
+            return session.Get<CertificateSearch>(key);
         }
 
         /// <summary>

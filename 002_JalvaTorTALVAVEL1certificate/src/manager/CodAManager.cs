@@ -117,8 +117,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         {
             ICollection<Expression> queryExpressions = new List<Expression>();
             queryExpressions.Add(new Expression(JalvaTor.Framework.util.enumeration.Condition.ILIKE, caseField, false, false, null, title));
-            IList<Acod> result = this.getList(null, queryExpressions, null).RetList; 
-            return result;
+            return this.getList(null, queryExpressions, null).RetList;
         }
 
         /// <summary>

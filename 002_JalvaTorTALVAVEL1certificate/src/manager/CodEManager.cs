@@ -48,9 +48,9 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 }
                 SessionManager.BeginTransaction();
                 DeleteAllRows(session);
-                foreach (Ecod aci in list)
+                foreach (Ecod ecod in list)
                 {
-					createModelInTransaction(session,aci);
+					createModelInTransaction(session,ecod);
                 }
                 SessionManager.CommitTransaction();
             }
@@ -88,14 +88,14 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         public void UpdateReference(Arm arm, JalvaTor.Framework.events.InternetSyncEventArgs.ReferenceFileRecieveEventArgs e)
         {
             System.IO.StreamReader sr = new System.IO.StreamReader(e.Content, System.Text.Encoding.UTF8);
-            String inhalt = sr.ReadToEnd();
-            if (String.IsNullOrEmpty(inhalt))
+            String content = sr.ReadToEnd();
+            if (String.IsNullOrEmpty(content))
             {
                 return;
             }
             try
             {
-                IList<Ecod> list = JalvaTor.TALVAVEL1_certificate.util.xml.XmlParser.ParseEcod(inhalt, "ecod.xsd");
+                IList<Ecod> list = JalvaTor.TALVAVEL1_certificate.util.xml.XmlParser.ParseEcod(content, "ecod.xsd");
                 if (list == null || 0 == list.Count)
                 {
                     return;

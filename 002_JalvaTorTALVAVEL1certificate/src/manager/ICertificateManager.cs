@@ -254,7 +254,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         void ValidateBeforePreissueFormat3(Certificate certificate);
 
         /// <summary>
-        /// Pre-issue check for the producer variant.
+        /// Issue check for the producer variant.
         /// </summary>
         void ValidateBeforeIssueFormatForProducer(Certificate certificate);
 

@@ -116,7 +116,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             {
                 // A non-numeric version string is wrapped with a key ending in the file name.
                 armFileVersion.Version = int.Parse(fileVersion.version);
-                ((IModelManager<ArmFileVersion>)manager).updateModel(armFileVersion);
+                manager.updateModel(armFileVersion);
             }
             catch (AppException exception)
             {
@@ -158,11 +158,11 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
         public Okcod FindByCode(string code)
         {
             ICollection<Expression> expressionList = new List<Expression> { new Expression(Condition.EQ, "Code", false, false, null, code) };
-            IList<Okcod> listWmi = getList(null, expressionList, null).RetList;
-            if (listWmi != null && listWmi.Count > 0)
+            IList<Okcod> listOkcod = getList(null, expressionList, null).RetList;
+            if (listOkcod != null && listOkcod.Count > 0)
             {
                 // With duplicate codes, the first row returned wins.
-                return listWmi[0];
+                return listOkcod[0];
             }
             return null;
         }

@@ -86,7 +86,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             try
             {
                 modelFileVersion.Version = int.Parse(fileVersion.version);
-               ((IModelManager<JalvaTor.Framework.model.ArmFileVersion>)manager).updateModel(modelFileVersion);
+               manager.updateModel(modelFileVersion);
             }
             catch (AppException ex)
             {

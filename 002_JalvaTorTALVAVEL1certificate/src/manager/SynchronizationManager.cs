@@ -177,16 +177,16 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                     throw new AppSyncCertificateChangeException("error_sync_##_cantupdatecert_certificate_null",
                         updateErrorCertificates);
                 }
-                foreach (KeyValuePair<int, Certificate> foundCertificate1 in certificatesByChanges)
+                foreach (KeyValuePair<int, Certificate> certificateByChange in certificatesByChanges)
                 {
                     // Single throws when the id is not unique, so each change id must appear
                     // exactly once in the list.
-                    CertificateChange certChange = changes.certificateList.Single(p => p.id == foundCertificate1.Key);
-                    foundCertificate1.Value.BlankNo = certChange.newBlankNo;
-                    foundCertificate1.Value.ReferenceNo = certChange.newReferenceNo;
-                    foundCertificate1.Value.Status = certChange.newStatus;
+                    CertificateChange certChange = changes.certificateList.Single(p => p.id == certificateByChange.Key);
+                    certificateByChange.Value.BlankNo = certChange.newBlankNo;
+                    certificateByChange.Value.ReferenceNo = certChange.newReferenceNo;
+                    certificateByChange.Value.Status = certChange.newStatus;
 
-                    certificateManager.UpdateSyncCertificate(foundCertificate1.Value);
+                    certificateManager.UpdateSyncCertificate(certificateByChange.Value);
                 }
 
                 SaveNewArmSyncInfo(certificateChanges);
@@ -223,7 +223,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
             // as accepted.
             if (saveCertificate.status > 1u)
             {
-                throw new AppSyncException(saveCertificate.statusText);;
+                throw new AppSyncException(saveCertificate.statusText);
             }
 
             ICertificateManager certificateManager = new CertificateManager();
@@ -299,12 +299,12 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
 
             int currentTry = 0;
             // If the endpoint list is empty, nothing is posted and no error is raised.
-            foreach (ProtoCfgInfo _protoCfgInfo in helloResponse.cdbCfg)
+            foreach (ProtoCfgInfo protoCfgInfo in helloResponse.cdbCfg)
             {
                 try
                 {
                     currentTry++;
-                    urlConstructor.Update(_protoCfgInfo);
+                    urlConstructor.Update(protoCfgInfo);
 
 
 
@@ -361,12 +361,12 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 HelloStepHandler(urlConstructor, securityCertificate);
 
                 int currentTry = 0;
-                foreach (ProtoCfgInfo _protoCfgInfo in helloResponse.cdbCfg)
+                foreach (ProtoCfgInfo protoCfgInfo in helloResponse.cdbCfg)
                 {
                     try
                     {
                         currentTry++;
-                        urlConstructor.Update(_protoCfgInfo);
+                        urlConstructor.Update(protoCfgInfo);
                         VersionStepHandler(urlConstructor, securityCertificate);
 
                         FileVersion armFileVersion = versionResponse.GetArmFileVersion();

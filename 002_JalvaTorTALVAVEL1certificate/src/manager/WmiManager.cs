@@ -191,7 +191,7 @@ namespace JalvaTor.TALVAVEL1_certificate.manager
                 // The version string must be an integer; a FormatException is wrapped with a key
                 // built from the file name.
                 armFileVersion.Version = int.Parse(fileVersion.version);
-                ((Framework.manager.IModelManager<ArmFileVersion>)manager).updateModel(armFileVersion);
+                manager.updateModel(armFileVersion);
             }
             catch (AppException exception)
             {
