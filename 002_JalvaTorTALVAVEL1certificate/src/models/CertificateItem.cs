@@ -365,8 +365,8 @@ namespace JalvaTor.TALVAVEL1_certificate.models
                             if (!string.IsNullOrEmpty(inn) && certificate != null && !string.IsNullOrEmpty(certificate.MadeIn))
                             {
                                 CodAListAction codAListAction = new CodAListAction();
-                                string madeIn = codAListAction.GetCodeByTitle(certificate.MadeIn, "Titlep");
-                                if (!string.IsNullOrEmpty(madeIn) && !InnValidator.Validate(Inn, madeIn))
+                                string countryCode = codAListAction.GetCodeByTitle(certificate.MadeIn, "Titlep");
+                                if (!string.IsNullOrEmpty(countryCode) && !InnValidator.Validate(Inn, countryCode))
                                     _lastError = "Код не прошел формульную проверку. Убедитесь что код соотвествует стране производителю в графе №13.";
                             }
                         }; break;

@@ -31,7 +31,7 @@ namespace JalvaTor.TALVAVEL1_certificate.models
         /// Тип ФКМ person,location,physical,chemical,custom
         /// </summary>
         [Property(0, Column = "TYPE")]
-        [CriterionElement(value = default(Condition))]
+        [CriterionElement(value = Condition.EQ)]
         public virtual UInt32 Type
         {
             get { return type; }

@@ -2,8 +2,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util
 {
     /// <summary>
     /// Режимы редактора сертификата (FrmEditor) и режим выбора справочников. Константы uint, а не
-    /// enum: FrmEditor сравнивает с ними uint и пишет их в case, а FrmCertificates передаёт
-    /// те же значения числами (0, 1, 3, 4). Поля, сравниваемые с DUPLICATE, редактируются
+    /// enum: FrmEditor сравнивает с ними uint и пишет их в case. Поля, сравниваемые с DUPLICATE, редактируются
     /// в режимах меньше 3, с PREISSUEDSEARCH — меньше 4.
     /// </summary>
     public static class CertificateFormMode
@@ -13,7 +12,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util
         public const uint DUPLICATE = 3;
         public const uint PREISSUEDSEARCH = 4;
         /// <summary>
-        /// Режим выбора формы справочника (FrmSearch передаёт 1).
+        /// Режим выбора формы справочника.
         /// </summary>
         public const uint CHOOSE = 1;
     }

@@ -28,10 +28,10 @@ namespace JalvaTor.TALVAVEL1_certificate.util
             Calendar providerCalendar = CultureInfo.InvariantCulture.Calendar;
             DateTime endOfDate1 = providerCalendar.AddMonths(date1, 3);
             // date2 must not be null; .Value throws InvalidOperationException otherwise.
-            var date2_NotNull = date2.Value;
+            var date2Value = date2.Value;
 
             // A second date before date1 is never inside the period.
-            if (date2_NotNull.CompareTo(date1) == -1)
+            if (date2Value.CompareTo(date1) == -1)
             {
                 return false;
             }
@@ -45,9 +45,9 @@ namespace JalvaTor.TALVAVEL1_certificate.util
         {
             Calendar providerCalendar = CultureInfo.InvariantCulture.Calendar;
             DateTime endOfDate1 = providerCalendar.AddMonths(date1, 6);
-            var date2_NotNull = date2.Value;
+            var date2Value = date2.Value;
 
-            if (date2_NotNull.CompareTo(date1) == -1)
+            if (date2Value.CompareTo(date1) == -1)
             {
                 return false;
             }
@@ -62,9 +62,9 @@ namespace JalvaTor.TALVAVEL1_certificate.util
             // EndOfDay is applied here and again at the final comparison; both give the same
             // bound.
             DateTime endOfDate1 = EndOfDay(providerCalendar.AddMonths(date1, 12));
-            var date2_NotNull = date2.Value;
+            var date2Value = date2.Value;
 
-            if (date2_NotNull.CompareTo(date1) == -1)
+            if (date2Value.CompareTo(date1) == -1)
             {
                 return false;
             }

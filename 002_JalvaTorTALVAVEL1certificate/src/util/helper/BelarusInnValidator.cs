@@ -9,7 +9,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.helper
 		const string Pattern = @"^\b(\d{9})\b$";
 
 		// Весовые коэфициенты для определения контрольного числа для ИНН РБ.
-		static readonly int[] Weights1 = new[] {29, 23, 19, 17, 13, 7, 5, 3};
+		static readonly int[] Weights = new[] {29, 23, 19, 17, 13, 7, 5, 3};
 
 
 		public static bool Validate(string innStr)
@@ -35,7 +35,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.helper
 
 			for (var i = 0; i < 8; i++) {
 				var b = chars[i];
-				sum += (b - Convert.ToByte('0')) * Weights1[indWeight++];
+				sum += (b - Convert.ToByte('0')) * Weights[indWeight++];
 			}
 
 			// Remainder mod 11; 10 is rejected because it cannot be one check digit. Example:

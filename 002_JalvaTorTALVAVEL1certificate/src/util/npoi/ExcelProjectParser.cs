@@ -32,37 +32,37 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
             certificate.Sender = reader.GetString(reader.GetCell(1, 0));
             // The certificate indexer returns a non-empty message when the field value fails its
             // check; the record keeps the cell position so the user can find it.
-            string valPatern = certificate["Sender"];
-            if (!string.IsNullOrEmpty(valPatern)) {
-                importResult.addResultRecord(1, 0, valPatern, null, certificate.Sender);
+            string validationError = certificate["Sender"];
+            if (!string.IsNullOrEmpty(validationError)) {
+                importResult.addResultRecord(1, 0, validationError, null, certificate.Sender);
             }
             if (importResult.sheet == 0) {
                 certificate.Recipient = reader.GetString(reader.GetCell(5, 0));
-                valPatern = certificate["Recipient"];
-                if (!string.IsNullOrEmpty(valPatern)) {
-                    importResult.addResultRecord(5, 0, valPatern, null, certificate.Recipient);
+                validationError = certificate["Recipient"];
+                if (!string.IsNullOrEmpty(validationError)) {
+                    importResult.addResultRecord(5, 0, validationError, null, certificate.Recipient);
                 }
             }
             // The cell text is appended after a space to any SupportInfo already set on the
             // certificate, not put in its place.
             certificate.SupportInfo = certificate.SupportInfo + " " +  reader.GetString(reader.GetCell(10,3));
-            valPatern = certificate["SupportInfo"];
-            if (!string.IsNullOrEmpty(valPatern)) {
-                importResult.addResultRecord(10,3, valPatern, null, certificate.SupportInfo);
+            validationError = certificate["SupportInfo"];
+            if (!string.IsNullOrEmpty(validationError)) {
+                importResult.addResultRecord(10,3, validationError, null, certificate.SupportInfo);
             }
             if (importResult.sheet == 1) {
                 var validTillCell = reader.GetCell(12, 3);
-                var sVailidTill = reader.GetString(validTillCell);
-                if (!string.IsNullOrEmpty(sVailidTill)) {
+                var sValidTill = reader.GetString(validTillCell);
+                if (!string.IsNullOrEmpty(sValidTill)) {
                     // An Excel date is a numeric cell and is taken as a date; text is parsed.
                     DateTime? cellValidTill = reader.GetDate(validTillCell);
                     DateTime validTill = cellValidTill.GetValueOrDefault();
-                    if (cellValidTill != null || DateTime.TryParse(sVailidTill, out validTill)) {
+                    if (cellValidTill != null || DateTime.TryParse(sValidTill, out validTill)) {
                         // Moved to the end of the day, so the certificate stays valid for the
                         // whole last date.
                         certificate.ValidTill = Framework.util.DateUtil.EndOfDay(validTill);
                     } else {
-                        importResult.addResultRecord(12, 3, "Не возможно распознать значение поля графы №5, дату действителен до", null, sVailidTill);
+                        importResult.addResultRecord(12, 3, "Не возможно распознать значение поля графы №5, дату действителен до", null, sValidTill);
                     }
                 }
             } 
@@ -70,7 +70,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
             reader.SetCurrentRow(14);
             IComment comm;
             IList<CertificateItem> items = new List<CertificateItem>();
-            var lastRowNumVahue = 0;
+            var lastRowNum = 0;
             while (reader.HasNextRow()) {
                 var row = reader.NextRow();
                 // A row with no cells at all is blank and is skipped.
@@ -109,14 +109,14 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
                     // Blank rows are dropped, but the kept items keep their sheet row number, so
                     // later errors still point at the right cell.
                     if (!item.IsEmptyString()) {
-                        lastRowNumVahue = row.RowNum;
-                        item.rowNumber = lastRowNumVahue;
+                        lastRowNum = row.RowNum;
+                        item.rowNumber = lastRowNum;
                         items.Add(item);
                     }
                 }
             }
             // This logs the row number of the last non-empty item, not how many items were parsed.
-            log.Info("parsed rows count " + lastRowNumVahue);
+            log.Info("parsed rows count " + lastRowNum);
             certificate.Items = items;
             int lastRowIdx = reader.GetCurrentRowNumber() - 1;
             // This re-reads the row the loop stopped on. It only matches when the loop ended on
@@ -130,14 +130,14 @@ namespace JalvaTor.TALVAVEL1_certificate.util.npoi {
                 // row 30, origin country is read from row 36, declarant name from row 37 and
                 // declaration date from row 38, all in column 3.
                 certificate.MadeIn = reader.GetString(reader.GetCell(lastRowIdx + 6, 3));
-                valPatern = certificate["MadeIn"];
-                if (!string.IsNullOrEmpty(valPatern)) {
-                    importResult.addResultRecord(lastRowIdx + 6, 3, valPatern, null, certificate.MadeIn);
+                validationError = certificate["MadeIn"];
+                if (!string.IsNullOrEmpty(validationError)) {
+                    importResult.addResultRecord(lastRowIdx + 6, 3, validationError, null, certificate.MadeIn);
                 }
                 certificate.DeclaratorFio = reader.GetString(reader.GetCell(lastRowIdx + 7, 3));
-                valPatern = certificate["DeclaratorFio"];
-                if (!string.IsNullOrEmpty(valPatern)) {
-                    importResult.addResultRecord(lastRowIdx + 7, 3, valPatern, null, certificate.DeclaratorFio);
+                validationError = certificate["DeclaratorFio"];
+                if (!string.IsNullOrEmpty(validationError)) {
+                    importResult.addResultRecord(lastRowIdx + 7, 3, validationError, null, certificate.DeclaratorFio);
                 }
                 var declarationCell = reader.GetCell(lastRowIdx + 8, 3);
                 var sDeclaration = reader.GetString(declarationCell);

@@ -12,6 +12,7 @@ using JalvaTor.TALVAVEL1_certificate.manager;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.service;
+using JalvaTor.Framework.util.enumeration;
 namespace JalvaTor.TALVAVEL1_certificate.util.xml
 {
     /// <summary>
@@ -116,19 +117,19 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml
                         // fields stay 0.
                         switch ((int)count[0])
                         {
-                            case 7:
+                            case (int)CertificateStatus.ACTIVE:
                                 stat7 = (long)count[1];
                                 break;
-                            case 8:
+                            case (int)CertificateStatus.EXPIRED_CORRECTED:
                                 stat8 = (long)count[1];
                                 break;
-                            case 9:
+                            case (int)CertificateStatus.CANCELED:
                                 stat9 = (long)count[1];
                                 break;
-                            case 10:
+                            case (int)CertificateStatus.DUPLICATE:
                                 stat10 = (long)count[1];
                                 break;
-                            case 11:
+                            case (int)CertificateStatus.EXPIRED:
                                 stat11 = (long)count[1];
                                 break;
                         }
@@ -139,10 +140,10 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml
                 // their values; the rest stay null.
                 try
                 {
-                    WqlObjectQuery wqlObjectQuery1 = new WqlObjectQuery("Select * from Win32_Processor");
-                    ManagementObjectSearcher searcher1 = new ManagementObjectSearcher(wqlObjectQuery1);
+                    WqlObjectQuery processorQuery = new WqlObjectQuery("Select * from Win32_Processor");
+                    ManagementObjectSearcher processorSearcher = new ManagementObjectSearcher(processorQuery);
                     int cpuCount = 0;
-                    foreach (ManagementObject queryObj in searcher1.Get())
+                    foreach (ManagementObject queryObj in processorSearcher.Get())
                     {
                         // cpu starts null, and concatenating with null yields just the text.
                         // Processor names end up space-separated, then are trimmed and cut to 128
@@ -156,9 +157,9 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml
                         cpu = cpu.Substring(0, 128);
                     }
 
-                    WqlObjectQuery wqlObjectQuery2 = new WqlObjectQuery("SELECT * FROM Win32_OperatingSystem");
-                    ManagementObjectSearcher searcher2 = new ManagementObjectSearcher(wqlObjectQuery2);
-                    foreach (ManagementObject queryObj in searcher2.Get())
+                    WqlObjectQuery osQuery = new WqlObjectQuery("SELECT * FROM Win32_OperatingSystem");
+                    ManagementObjectSearcher osSearcher = new ManagementObjectSearcher(osQuery);
+                    foreach (ManagementObject queryObj in osSearcher.Get())
                     {
                         // memory is a string, so this appends digits rather than adding. Dividing
                         // kilobytes by 1024 gives megabytes, e.g. 4194304 becomes "4096".

@@ -33,8 +33,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml {
         #region fcod
         public static IList<Fcod> ParseFcod(string content, string schema) {
             XmlDocument doc = FrameworkXmlParser.Instance.PreParse(content, schema);
-            IList<Fcod> res = GetFcod(doc);
-            return res;
+            return GetFcod(doc);
         }
         /// <summary>
         /// Returns null when the document, its root or the row list is missing; an empty ROWDATA
@@ -75,8 +74,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml {
         #region ecod
         public static IList<Ecod> ParseEcod(string content, string schema) {
             XmlDocument doc = FrameworkXmlParser.Instance.PreParse(content, schema);
-            IList<Ecod> res = GetEcod(doc);
-            return res;
+            return GetEcod(doc);
         }
         /// <summary>
         /// Same null rules as GetFcod: null for missing document, root or rows, empty list for no
@@ -114,8 +112,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml {
         #region acod
         public static IList<Acod> ParseAcod(string content, string schema) {
             XmlDocument doc = FrameworkXmlParser.Instance.PreParse(content, schema);
-            IList<Acod> res = GetAcod(doc);
-            return res;
+            return GetAcod(doc);
         }
         /// <summary>
         /// Every row must carry alpha, IP, PP and VP; a missing one throws NullReferenceException.
@@ -242,11 +239,10 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml {
                 throw new AppParseException("error_schema_validate_" + schema, validator.ValidationError);
             }
             XmlElement root = doc.DocumentElement;
-            XmlNode mainNode = null;
             if (root == null) {
                 throw new AppParseException("error_parsing_certificatePackage_cantfindroot");
             }
-            mainNode = root.SelectSingleNode("descendant::arm");
+            XmlNode mainNode = root.SelectSingleNode("descendant::arm");
             // With no "arm" element lastKnownChange keeps its initial value.
             if (mainNode != null) {
                 // A missing attribute surfaces as NullReferenceException and yields 0; an empty
@@ -263,8 +259,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml {
                 }
             }
 
-            XmlNodeList nodeList = null;
-            nodeList = root.SelectNodes("descendant::row");
+            XmlNodeList nodeList = root.SelectNodes("descendant::row");
             if (nodeList == null) {
                 return pack;
             }
@@ -307,8 +302,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml {
         #region WMI Код 
         public static IList<Wmicod> ParseWmi(string content, string schema) {
             XmlDocument doc = FrameworkXmlParser.Instance.PreParse(content, schema);
-            IList<Wmicod> res = GetWmi(doc);
-            return res;
+            return GetWmi(doc);
         }
         private static IList<Wmicod> GetWmi(XmlDocument doc) {
             if (doc == null) {
@@ -339,8 +333,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml {
         #region OKC Код
         public static IList<Okcod> ParseOkcod(string content, string schema) {
             XmlDocument doc = FrameworkXmlParser.Instance.PreParse(content, schema);
-            IList<Okcod> res = GetOkcod(doc);
-            return res;
+            return GetOkcod(doc);
         }
         private static IList<Okcod> GetOkcod(XmlDocument doc) {
             if (doc == null) {
@@ -372,8 +365,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml {
         #region OKEI Код
         public static IList<Okeicod> ParseOkeicod(string content, string schema) {
             XmlDocument doc = FrameworkXmlParser.Instance.PreParse(content, schema);
-            IList<Okeicod> res = GetOkeicod(doc);
-            return res;
+            return GetOkeicod(doc);
         }
 
         private static IList<Okeicod> GetOkeicod(XmlDocument doc) {
@@ -407,8 +399,7 @@ namespace JalvaTor.TALVAVEL1_certificate.util.xml {
         #region OKM Код
         public static IList<Ok2cod> ParseOk2cod(string content, string schema) {
             XmlDocument doc = FrameworkXmlParser.Instance.PreParse(content, schema);
-            IList<Ok2cod> res = GetOk2cod(doc);
-            return res;
+            return GetOk2cod(doc);
         }
 
         private static IList<Ok2cod> GetOk2cod(XmlDocument doc) {
