@@ -172,7 +172,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             if (scroller != null)
             {
                 scroller.SelectPos = 1;
-                pagerStrategy = new PagerStrategy(scroller.SelectPos, (int)Math.Round((float)(scroller.AllRowCount / (float)scroller.RowCount)), 3, 3, 3);
+                pagerStrategy = new PagerStrategy(scroller.SelectPos, (int)Math.Round(scroller.AllRowCount / (float)scroller.RowCount), 3, 3, 3);
             }
 
             // With no certificate the goods are bound by their type: under Mono the grid maps its columns to the
@@ -784,9 +784,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
 
             try
             {
-                // The first FrmEditor argument is 0 here, as for new certificates. Editing uses 1
-                // and 4, and duplicates use 3.
-                FrmEditor frmEditor = new FrmEditor(0, currentCertificate, this);
+                // The editor opens in NEW mode here, as for new certificates. Editing uses EDIT
+                // and PREISSUEDSEARCH, and duplicates use DUPLICATE.
+                FrmEditor frmEditor = new FrmEditor(CertificateFormMode.NEW, currentCertificate, this);
                 InitShowEditor(frmEditor);
             }
             catch (Exception ex)
@@ -965,7 +965,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                     return;
                 }
 
-                FrmEditor frmDuplicateEditor = new FrmEditor(3, currentCertificate, this);
+                FrmEditor frmDuplicateEditor = new FrmEditor(CertificateFormMode.DUPLICATE, currentCertificate, this);
                 InitShowEditor(frmDuplicateEditor);
             }
             catch (AppException ex)
@@ -1210,7 +1210,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             {
                 try
                 {
-                    FrmEditor frmEditor = new FrmEditor(1, this.currentAction.getModel(), this);
+                    FrmEditor frmEditor = new FrmEditor(CertificateFormMode.EDIT, this.currentAction.getModel(), this);
                     InitShowEditor(frmEditor);
                 }
                 catch (Exception ex)
@@ -1224,8 +1224,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                 {
                     try
                     {
-                        FrmEditor frmEditor_4 = new FrmEditor(4, this.currentAction.getModel(), this);
-                        InitShowEditor(frmEditor_4);
+                        FrmEditor frmEditor = new FrmEditor(CertificateFormMode.PREISSUEDSEARCH, this.currentAction.getModel(), this);
+                        InitShowEditor(frmEditor);
                     }
                     catch (Exception ex)
                     {
@@ -1968,7 +1968,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format1), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format1), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -1985,7 +1985,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format2), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format2), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2002,7 +2002,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModelFormat3(Program.appSettings.CountryIssued), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModelFormat3(Program.appSettings.CountryIssued), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2091,7 +2091,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             {
                 try
                 {
-                    FrmEditor frmEditor = new FrmEditor(1, this.currentAction.getModel(), this, true);
+                    FrmEditor frmEditor = new FrmEditor(CertificateFormMode.EDIT, this.currentAction.getModel(), this, true);
                     InitShowEditor(frmEditor);
                 }
                 catch (Exception ex)
@@ -2105,8 +2105,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                 {
                     try
                     {
-                        FrmEditor frmEditor_4 = new FrmEditor(4, this.currentAction.getModel(), this, true);
-                        InitShowEditor(frmEditor_4);
+                        FrmEditor frmEditor = new FrmEditor(CertificateFormMode.PREISSUEDSEARCH, this.currentAction.getModel(), this, true);
+                        InitShowEditor(frmEditor);
                     }
                     catch (Exception ex)
                     {
@@ -2164,7 +2164,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModelFormat4(Program.appSettings.CountryIssued), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModelFormat4(Program.appSettings.CountryIssued), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2186,7 +2186,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format5), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format5), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2208,7 +2208,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format6), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format6), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2225,7 +2225,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format7), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format7), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2252,7 +2252,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format8), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format8), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2269,7 +2269,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModelFormat9(Program.appSettings.CountryIssued), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModelFormat9(Program.appSettings.CountryIssued), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2286,7 +2286,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format10), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format10), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2318,7 +2318,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format12), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format12), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2335,7 +2335,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModelFormat13(Program.appSettings.CountryIssued), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModelFormat13(Program.appSettings.CountryIssued), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2418,7 +2418,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
 
                     CertificateStatus certStatus = ExtentionCertificateStatus.GetStatusByValue(searchResult.CertStatus);
                     // Status 0 means no status filter, so the cell gets only the label.
-                    sheet.GetRow(17).GetCell(1).SetCellValue("Статус сертификата: " + (searchResult.CertStatus == 0 ? "" : manager.GetString(ExtentionCertificateStatus.GetDescription(certStatus))));
+                    sheet.GetRow(17).GetCell(1).SetCellValue("Статус сертификата: " + (searchResult.CertStatus == (int)CertificateStatus.ALL ? "" : manager.GetString(ExtentionCertificateStatus.GetDescription(certStatus))));
                     sheet.GetRow(18).GetCell(1).SetCellValue("Эксперт: " + searchResult.Expert);
                     // A null ContractExist means the contract filter is off. Zero means "without
                     // contract" and any other value means "with contract".
@@ -2512,10 +2512,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
                     // The workbook is written only when the user confirms. Cancelling discards it.
                     if (saveFile.ShowDialog() == DialogResult.OK)
                     {
-                        using (FileStream fs1 = new FileStream(saveFile.FileName, FileMode.Create, FileAccess.Write))
+                        using (FileStream fs = new FileStream(saveFile.FileName, FileMode.Create, FileAccess.Write))
                         {
-                            workbook.Write(fs1);
-                            fs1.Close();
+                            workbook.Write(fs);
+                            fs.Close();
                         }
                     }
                 }
@@ -2534,7 +2534,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModelFormat14(Program.appSettings.CountryIssued), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModelFormat14(Program.appSettings.CountryIssued), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)
@@ -2551,7 +2551,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             }
             try
             {
-                FrmEditor frmCreateEditor = new FrmEditor(0, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format15), this);
+                FrmEditor frmCreateEditor = new FrmEditor(CertificateFormMode.NEW, currentAction.GetNewModel(Program.appSettings.CountryIssued, CertificateFormat.Format15), this);
                 InitShowEditor(frmCreateEditor);
             }
             catch (Exception ex)

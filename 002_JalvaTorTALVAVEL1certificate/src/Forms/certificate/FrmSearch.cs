@@ -6,6 +6,7 @@ using JalvaTor.TALVAVEL1_certificate.Forms.reference;
 using JalvaTor.TALVAVEL1_certificate.models;
 using System.Resources;
 using JalvaTor.TALVAVEL1_certificate.Forms.events;
+using JalvaTor.TALVAVEL1_certificate.util;
 
 namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
 {
@@ -108,7 +109,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
 
             //---------- Инит поля выбора номера КМ ----------
             // кем зарезервирован
-            string refYear = (string)owner.CurrentAction.getExpression("ReferenceNo").ExpValue;
+            string referenceNo = (string)owner.CurrentAction.getExpression("ReferenceNo").ExpValue;
             tbRefNoYNr.Text = owner.CurrentAction.getExpression("RefYear").ExpValue == null ?
                string.Empty : (string)owner.CurrentAction.getExpression("RefYear").ExpValue;
             // код провинции
@@ -151,7 +152,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             tbSender.Text = (string)owner.CurrentAction.getExpression("Sender").ExpValue;
             //---------- Инит поля статуса документа ----------
             cbStatus.SelectedValue = owner.CurrentAction.getExpression("Status").ExpValue == null ?
-                0 : (int)owner.CurrentAction.getExpression("Status").ExpValue;
+                (int)Framework.util.enumeration.CertificateStatus.ALL : (int)owner.CurrentAction.getExpression("Status").ExpValue;
             //---------- Инит поля служебного знака происхождения ----------
             tbServiceMark.Text = (string)owner.CurrentAction.getExpression("SupportInfo").ExpValue;
             //---------- Инит поля эксперта ----------
@@ -261,7 +262,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             //---------- Инит поиска по полю От кого ----------
             owner.CurrentAction.getExpression("Sender").ExpValue = string.IsNullOrEmpty(tbSender.Text.Trim()) ? null : tbSender.Text.Trim();
             //---------- Инит поиска по Статусу документа ----------
-            owner.CurrentAction.getExpression("Status").ExpValue = (int)cbStatus.SelectedValue == 0 ? null : (int?)(int)cbStatus.SelectedValue;
+            owner.CurrentAction.getExpression("Status").ExpValue = (int)cbStatus.SelectedValue == (int)Framework.util.enumeration.CertificateStatus.ALL ? null : (int?)(int)cbStatus.SelectedValue;
             //---------- Инит поиска по служебному знаку происхождения ----------
             owner.CurrentAction.getExpression("SupportInfo").ExpValue = string.IsNullOrEmpty(tbServiceMark.Text.Trim()) ? null : tbServiceMark.Text.Trim();
             //---------- Инит поиска по полю Эксперт ----------
@@ -298,7 +299,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             // Cleared before the chooser opens, so closing it without a choice leaves the field
             // empty.
             this.tbRecipient.Text = "";
-            FrmContragents frmContagents = new FrmContragents(1, 1) { Owner = this };
+            FrmContragents frmContagents = new FrmContragents(CertificateFormMode.CHOOSE, ContragentType.Recipient) { Owner = this };
             frmContagents.ChooseModel += new FrmContragents.ChooseModelEventHandler(OnChooseRecipient);
             frmContagents.ShowDialog();
             frmContagents.Dispose();
@@ -315,7 +316,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
             // Cleared before the chooser opens, so closing it without a choice leaves the field
             // empty.
             this.tbSender.Text = "";
-            FrmContragents frmContagents = new FrmContragents(1, 0) { Owner = this };
+            FrmContragents frmContagents = new FrmContragents(CertificateFormMode.CHOOSE, ContragentType.Sender) { Owner = this };
             frmContagents.ChooseModel += new FrmContragents.ChooseModelEventHandler(OnChooseSender);
             frmContagents.ShowDialog();
             frmContagents.Dispose();
@@ -344,7 +345,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
         private void btnChooseOrigin_Click(object sender, EventArgs e)
         {
             // Unlike the other choosers, the old text stays if nothing is chosen.
-            FrmChooseFcod frmChooseServiceMark = new FrmChooseFcod(2) { Owner = this };
+            FrmChooseFcod frmChooseServiceMark = new FrmChooseFcod(FormListMode.CHOOSE_FCOD_LIST) { Owner = this };
             frmChooseServiceMark.ChooseModel += new FrmChooseFcod.ChooseModelEventHandler(OnChooseServiceMark);
             frmChooseServiceMark.ShowDialog();
             frmChooseServiceMark.Dispose();
@@ -385,7 +386,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.certificate
 
         private void btnChooseGoods_Click(object sender, EventArgs e)
         {
-            FrmProducts FrmGoodsRef = new FrmProducts(1) { Owner = this };
+            FrmProducts FrmGoodsRef = new FrmProducts(CertificateFormMode.CHOOSE) { Owner = this };
             FrmGoodsRef.ChooseModel += new FrmProducts.ChooseModelEventHandler(OnChooseGoods);
             FrmGoodsRef.ShowDialog();
             FrmGoodsRef.Dispose();

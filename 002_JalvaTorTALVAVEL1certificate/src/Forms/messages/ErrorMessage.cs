@@ -135,8 +135,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.messages
         public static DialogResult ShowSyncWarning(string content, string btnText)
         {
             FrmWarningSync warning = new FrmWarningSync("message_warning", content, btnText);
-            DialogResult result = warning.ShowDialog();
-            return result;
+            return warning.ShowDialog();
         }
     }
 }
