@@ -136,15 +136,15 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             if (owner.Tag == null)
                 return;
 
-            tbItemOrder.Enabled = ((uint)owner.Tag < 3);
-            tbPackageCount.Enabled = ((uint)owner.Tag < 3);
-            tbTitle.Enabled = ((uint)owner.Tag < 3);
-            tbCriteria.Enabled = ((uint)owner.Tag < 3);
-            tbInn.Enabled = ((uint)owner.Tag < 3);
-            tbQuantity.Enabled = ((uint)owner.Tag < 3);
-            tbOkei.Enabled = ((uint)owner.Tag < 3);
-            tbOkcode.Enabled = ((uint)owner.Tag < 3);
-            if ((uint)owner.Tag == 4)
+            tbItemOrder.Enabled = ((uint)owner.Tag < CertificateFormMode.DUPLICATE);
+            tbPackageCount.Enabled = ((uint)owner.Tag < CertificateFormMode.DUPLICATE);
+            tbTitle.Enabled = ((uint)owner.Tag < CertificateFormMode.DUPLICATE);
+            tbCriteria.Enabled = ((uint)owner.Tag < CertificateFormMode.DUPLICATE);
+            tbInn.Enabled = ((uint)owner.Tag < CertificateFormMode.DUPLICATE);
+            tbQuantity.Enabled = ((uint)owner.Tag < CertificateFormMode.DUPLICATE);
+            tbOkei.Enabled = ((uint)owner.Tag < CertificateFormMode.DUPLICATE);
+            tbOkcode.Enabled = ((uint)owner.Tag < CertificateFormMode.DUPLICATE);
+            if ((uint)owner.Tag == CertificateFormMode.PREISSUEDSEARCH)
             {
                 tbOkei.Enabled = true;
                 tbQuantity.Enabled = true;
@@ -154,7 +154,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             // In a producer format, package count, unit and quantity are read-only. Their context
             // menu is removed, so neither the choosers nor the fill-up and fill-down items can
             // reach them.
-            if ((uint)owner.Tag < 3 && ExtentionCertificateFormat.IsFormatForProducer(certificate.CertificateFormatType))
+            if ((uint)owner.Tag < CertificateFormMode.DUPLICATE && ExtentionCertificateFormat.IsFormatForProducer(certificate.CertificateFormatType))
             {
                 // режим для производителя                
                 tbPackageCount.ReadOnly = true;
@@ -590,7 +590,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             {
                 // Unlike SetMacroString, this unboxes owner.Tag with no null check, so a non-null
                 // owner with a uint Tag is needed when the menu opens on the unit or quantity box.
-                if ((uint)owner.Tag == 4)//Редактирование замещаемого сертификата
+                if ((uint)owner.Tag == CertificateFormMode.PREISSUEDSEARCH)//Редактирование замещаемого сертификата
                 {
                     mi_ms_add.Visible = false;
                     mi_ms_insert.Visible = false;
@@ -620,7 +620,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
 
             if (((ContextMenuStrip)sender).SourceControl.Equals(tbQuantity))
             {
-                if ((uint)owner.Tag == 4)//Редактирование замещаемого сертификата
+                if ((uint)owner.Tag == CertificateFormMode.PREISSUEDSEARCH)//Редактирование замещаемого сертификата
                 {
                     mi_ms_add.Visible = false;
                     mi_ms_insert.Visible = false;
@@ -693,9 +693,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
 
         private void mi_font_size_Click(System.Object sender, System.EventArgs e)
         {
-            // This local is the menu strip and hides the form field of the same name.
-            ContextMenuStrip owner = (ContextMenuStrip)((ToolStripMenuItem)sender).Owner;
-            Control sourceControl = owner.SourceControl;
+            ContextMenuStrip menu = (ContextMenuStrip)((ToolStripMenuItem)sender).Owner;
+            Control sourceControl = menu.SourceControl;
 
             // The menu items carry their size as a Tag string ("8" to "12"). A missing Tag falls
             // back to DEFAULT_FONT_SIZE.
@@ -734,7 +733,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             SaveChanges();
 
-            FrmProducts frmFilter = new FrmProducts(1);
+            FrmProducts frmFilter = new FrmProducts(CertificateFormMode.CHOOSE);
 
             frmFilter.ChooseModel += new FrmProducts.ChooseModelEventHandler(OnChooseProducts);
             frmFilter.Owner = owner as Form;
@@ -977,14 +976,13 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
 
             Font ctrlFont = ctrl.Font;
 
-            int lineCount = line_count;
             int ctrlBoundHeight = ctrl.Bounds.Height;
             int ctrlClientHeight = ctrl.ClientSize.Height;
             int height = ctrlBoundHeight - ctrlClientHeight;
             // Height = lines x the height of a measured space in the box's font + the non-client
             // part (Bounds minus ClientSize). With a 16 px line and a borderless box, 3 lines come
             // to 48.
-            float rHeight = TextRenderer.MeasureText(" ", ctrlFont).Height * lineCount + height;
+            float rHeight = TextRenderer.MeasureText(" ", ctrlFont).Height * line_count + height;
 
             return (int)rHeight;
         }
@@ -993,7 +991,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             SaveChanges();
 
-            FrmEcod frmFilter = new FrmEcod(1);
+            FrmEcod frmFilter = new FrmEcod(CertificateFormMode.CHOOSE);
             frmFilter.ChooseModel += new FrmEcod.ChooseModelEventHandler(OnChoosePackage);
             frmFilter.Owner = owner as Form;
             frmFilter.ShowDialog();
@@ -1015,7 +1013,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             SaveChanges();
 
-            FrmOkcodTotal frmFilter = new FrmOkcodTotal(1,ExtentionCertificateFormat.GetCertificateFormat((bsCertificate.DataSource as Certificate).CertificateFormatType ));
+            FrmOkcodTotal frmFilter = new FrmOkcodTotal(CertificateFormMode.CHOOSE,ExtentionCertificateFormat.GetCertificateFormat((bsCertificate.DataSource as Certificate).CertificateFormatType ));
             frmFilter.ChooseModel += new FrmOkcodTotal.ChooseModelEventHandler(OnChooseOkcode);
             frmFilter.Owner = owner as Form;
             frmFilter.ShowDialog();
@@ -1031,7 +1029,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             SaveChanges();
 
-            FrmOk2code frmFilter = new FrmOk2code(1 , (uint)(bsCertificate.DataSource as Certificate).CertificateFormat);
+            FrmOk2code frmFilter = new FrmOk2code(CertificateFormMode.CHOOSE , (bsCertificate.DataSource as Certificate).CertificateFormat);
             frmFilter.ChooseModel += new FrmOk2code.ChooseModelEventHandler(OnChooseOk2code);
             frmFilter.Owner = owner as Form;
             frmFilter.ShowDialog();
@@ -1047,7 +1045,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             SaveChanges();
 
-            FrmOkeicod frmFilter = new FrmOkeicod(1);
+            FrmOkeicod frmFilter = new FrmOkeicod(CertificateFormMode.CHOOSE);
             frmFilter.ChooseModel += new FrmOkeicod.ChooseModelEventHandler(OnChooseOkeicod);
             frmFilter.Owner = owner as Form;
             frmFilter.ShowDialog();
@@ -1067,7 +1065,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             SaveChanges();
 
-            FrmWmiList frmFilter = new FrmWmiList(1);
+            FrmWmiList frmFilter = new FrmWmiList(CertificateFormMode.CHOOSE);
             frmFilter.ChooseModel += new FrmWmiList.ChooseModelEventHandler(OnChooseProducer);
             frmFilter.Owner = owner as Form;
             frmFilter.ShowDialog();
@@ -1339,9 +1337,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
                 // 2.Ища по коду не получилось ищем по локальному символу.
                 if (okei == null)
                 {
-                    Okeicod okei_2 = manager.FindByLocaleSymbol(tbOkei.Text);
-                    if (okei_2 != null)
-                        this.OnFillupOkei(okei_2);
+                    Okeicod okeiBySymbol = manager.FindByLocaleSymbol(tbOkei.Text);
+                    if (okeiBySymbol != null)
+                        this.OnFillupOkei(okeiBySymbol);
                 }
             }
         }
@@ -1379,9 +1377,9 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
                 // 2.Ища по коду не получилось ищем по локальному символу.
                 if (okei == null)
                 {
-                    Okeicod okei_2 = manager.FindByLocaleSymbol(tbOkei.Text);
-                    if (okei_2 != null)
-                        this.OnFilldownOkei(okei_2);
+                    Okeicod okeiBySymbol = manager.FindByLocaleSymbol(tbOkei.Text);
+                    if (okeiBySymbol != null)
+                        this.OnFilldownOkei(okeiBySymbol);
                 }
 
             }

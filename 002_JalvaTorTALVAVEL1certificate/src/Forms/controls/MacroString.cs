@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections;
 using JalvaTor.Framework.exception;
+using JalvaTor.Framework.model;
 using JalvaTor.TALVAVEL1_certificate.command;
 using JalvaTor.TALVAVEL1_certificate.models;
 using JalvaTor.TALVAVEL1_certificate.util.exception;
@@ -141,16 +142,16 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             if (owner.Tag == null)
                 return;
 
-            tbItemOrder.Enabled = (uint) owner.Tag < 3;
-            tbPackageCount.Enabled = (uint) owner.Tag < 3;
-            tbTitle.Enabled = (uint) owner.Tag < 3;
-            tbCriteria.Enabled = (uint) owner.Tag < 3;
-            tbInn.Enabled = (uint) owner.Tag < 3;
-            tbQuantity.Enabled = (uint) owner.Tag < 3;
-            tbOkei.Enabled = (uint) owner.Tag < 3;
-            tbOkcode.Enabled = (uint) owner.Tag < 3;
+            tbItemOrder.Enabled = (uint) owner.Tag < (uint)FormMode.FORM_MODE_DUPLICATE;
+            tbPackageCount.Enabled = (uint) owner.Tag < (uint)FormMode.FORM_MODE_DUPLICATE;
+            tbTitle.Enabled = (uint) owner.Tag < (uint)FormMode.FORM_MODE_DUPLICATE;
+            tbCriteria.Enabled = (uint) owner.Tag < (uint)FormMode.FORM_MODE_DUPLICATE;
+            tbInn.Enabled = (uint) owner.Tag < (uint)FormMode.FORM_MODE_DUPLICATE;
+            tbQuantity.Enabled = (uint) owner.Tag < (uint)FormMode.FORM_MODE_DUPLICATE;
+            tbOkei.Enabled = (uint) owner.Tag < (uint)FormMode.FORM_MODE_DUPLICATE;
+            tbOkcode.Enabled = (uint) owner.Tag < (uint)FormMode.FORM_MODE_DUPLICATE;
             
-            cmsMacroString.Enabled = (uint) owner.Tag < 3;
+            cmsMacroString.Enabled = (uint) owner.Tag < (uint)FormMode.FORM_MODE_DUPLICATE;
         }
 
         /// <summary>
@@ -827,8 +828,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         /// </summary>
         private void mi_font_size_Click(object sender, System.EventArgs e)
         {
-            var owner = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
-            var sourceControl = owner.SourceControl;
+            var origin = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
+            var sourceControl = origin.SourceControl;
 
             // An item without a Tag falls back to DEFAULT_FONT_SIZE.
             float size = ((ToolStripMenuItem)sender).Tag == null ? DEFAULT_FONT_SIZE : float.Parse((string)(((ToolStripMenuItem)sender).Tag));
@@ -840,7 +841,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             SaveChanges();
 
-            FrmWmiList goodsList = new FrmWmiList(1);
+            FrmWmiList goodsList = new FrmWmiList(CertificateFormMode.CHOOSE);
             goodsList.Owner = owner;
             goodsList.ChooseModel += new FrmWmiList.ChooseModelEventHandler(OnChooseGoods);
             goodsList.ShowDialog();
@@ -858,7 +859,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
             // the current text.
             SaveChanges();
 
-            FrmEcod eCodList = new FrmEcod(1);
+            FrmEcod eCodList = new FrmEcod(CertificateFormMode.CHOOSE);
             eCodList.Owner = owner;
             eCodList.ChooseModel += new FrmEcod.ChooseModelEventHandler(OnChoosePackage);
             eCodList.ShowDialog();
@@ -1158,7 +1159,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             SaveChanges();
 
-            FrmOkcode list = new FrmOkcode(1);
+            FrmOkcode list = new FrmOkcode(CertificateFormMode.CHOOSE);
             list.Owner = owner;
             list.ChooseModel +=new FrmOkcode.ChooseModelEventHandler(OnChooseOkcode);
             list.ShowDialog();
@@ -1174,7 +1175,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             SaveChanges();
 
-            FrmOkeicod list = new FrmOkeicod(1);
+            FrmOkeicod list = new FrmOkeicod(CertificateFormMode.CHOOSE);
             list.Owner = owner;
             list.ChooseModel +=new FrmOkeicod.ChooseModelEventHandler(OnChooseOkeicod);
             list.ShowDialog();
@@ -1195,7 +1196,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls
         {
             SaveChanges();
 
-            FrmWmiList goodsList = new FrmWmiList(1);
+            FrmWmiList goodsList = new FrmWmiList(CertificateFormMode.CHOOSE);
             goodsList.Owner = owner;
             goodsList.ChooseModel += new FrmWmiList.ChooseModelEventHandler(OnChooseProducer);
             goodsList.ShowDialog();

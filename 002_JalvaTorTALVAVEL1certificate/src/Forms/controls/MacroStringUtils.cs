@@ -85,14 +85,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.controls {
         public static int GetRichTextBoxHeightLines(TextBoxBase ctrl, int line_count)
         {
             Font f = ctrl.Font;              //Get font
-            int textLength = ctrl.Text.Length;     //Get Text len
-            //Get num. of lines
-            int lineCount;
-            lineCount = line_count;
             //get extra height (height of rich text box - height of client area)
             int rtf_border_height = ctrl.Bounds.Height - ctrl.ClientSize.Height;
             //extra height +line height = total needed height
-            float newHeight = TextRenderer.MeasureText(" ", f).Height * lineCount + rtf_border_height;
+            float newHeight = TextRenderer.MeasureText(" ", f).Height * line_count + rtf_border_height;
             return (int)newHeight;
         }
 

@@ -35,7 +35,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
         /// </summary>
         private const int ITEM_LIMIT = 700;
         private const float DEFAULT_FONT_SIZE = 10f;
-        private const int pageSize1 = 20;
+        private const int pageSize = 20;
 
         public ICertificateManager currentManager;
         public CertificateListAction currentAction;
@@ -1505,7 +1505,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
         {
             // Page numbers start at 1. For example, page 3 takes items 40 to 59 by index, and a
             // last page may hold fewer than 20.
-            return currentCertificate.Items.Skip(((pager.GetPageCurrent() - 1) * pageSize1)).Take(pageSize1);
+            return currentCertificate.Items.Skip(((pager.GetPageCurrent() - 1) * pageSize)).Take(pageSize);
         }
 
         private void linkPrevPager1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -1645,7 +1645,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
             // The page count is the item count divided by 20, rounded up. For example, 41 items
             // give 3 pages and 40 give 2. An empty certificate gives 0 pages, which is why every
             // mode except PREISSUEDSEARCH adds one item first.
-            pagerCertificateItems = new Pager(1, (int)Math.Ceiling(((double)currentCertificate.Items.Count / 20d)));
+            pagerCertificateItems = new Pager(1, (int)Math.Ceiling(((double)currentCertificate.Items.Count / pageSize)));
             CertificateItemsPagesValidate(pagerCertificateItems);
             InitPagerCertificateItemList(pagerCertificateItems);
         }
@@ -1660,7 +1660,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
             pager.ErrorPages.Clear();
             for (int i = 1; i <= pager.GetPageTotal(); i++)
             {
-                IEnumerable<CertificateItem> itemList = currentCertificate.Items.Skip(((i - 1) * pageSize1)).Take(pageSize1);
+                IEnumerable<CertificateItem> itemList = currentCertificate.Items.Skip(((i - 1) * pageSize)).Take(pageSize);
                 foreach (CertificateItem certItem in itemList)
                 {
                     if (certItem.IsEmptyString()) continue;
@@ -1721,7 +1721,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.editor
         {
             if (page > 0 && pager.GetPageTotal() >= page)
             {
-                IEnumerable<CertificateItem> itemList = currentCertificate.Items.Skip(((page - 1) * pageSize1)).Take(pageSize1);
+                IEnumerable<CertificateItem> itemList = currentCertificate.Items.Skip(((page - 1) * pageSize)).Take(pageSize);
                 int i = 0;
                 // The error mark is dropped before the rescan so that a page whose errors were
                 // fixed loses it.
