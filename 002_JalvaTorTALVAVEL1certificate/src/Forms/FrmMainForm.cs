@@ -330,7 +330,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
 
         private void menuContragents_Click(object sender, EventArgs e)
         {
-            FrmContragents form = new FrmContragents(0, 0);
+            FrmContragents form = new FrmContragents(0, ContragentType.Sender);
             form.MdiParent = this;
             form.Show();
         }
@@ -371,7 +371,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
 
         private void menuRecipientImporterToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            FrmContragents form = new FrmContragents(0, 1);
+            FrmContragents form = new FrmContragents(0, ContragentType.Recipient);
             form.MdiParent = this;
             form.Show();
         }
@@ -1211,9 +1211,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms
             }
             catch (AppSyncNewVersion ex)
             {
-                DialogResult dialogResult = ErrorMessage.ShowSyncWarning(String.Format(GlobalContextService.GetGlobalResourseManager().GetString(ex.Message),
+                e.Result = ErrorMessage.ShowSyncWarning(String.Format(GlobalContextService.GetGlobalResourseManager().GetString(ex.Message),
                     ex.NewVerion), "Обновить");
-                e.Result = dialogResult;
             }
             catch (AppException ex)
             {

@@ -326,8 +326,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
             Page activePage = GetPageByNr(pageNr);
             if (activePage != null)
             {
-                bool exists = this.Contains(activePage);
-                if (exists)
+                if (this.Contains(activePage))
                 {
                     Point autoScrollPoint = this.ScrollToControl(activePage);
                     this.SetDisplayRectLocation(autoScrollPoint.X, -autoScrollPoint.Y);
@@ -505,8 +504,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
         /// </summary>
         public void MergeAndTransferMacroStringOnNextPage(Page page, MacroString macroString)
         {
-            CertificateItem curSubItem = page.GetNextSubItem((CertificateItem)macroString.bsCertificateItem.DataSource);
-            if (curSubItem == null)
+            CertificateItem nextSubItem = page.GetNextSubItem((CertificateItem)macroString.bsCertificateItem.DataSource);
+            if (nextSubItem == null)
             {
                 TransferMacroStringOnNextPage(page, macroString);
             }
@@ -516,7 +515,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
 
                 if (nextMacroString != null && ((CertificateItem)nextMacroString.bsCertificateItem.DataSource).Parent.Equals(((CertificateItem)macroString.bsCertificateItem.DataSource).Parent))
                 {
-                    CertificateItem newParentItem = currentAction.MergeSubItems((CertificateItem)macroString.bsCertificateItem.DataSource, (CertificateItem)nextMacroString.bsCertificateItem.DataSource);
+                    CertificateItem mergedItem = currentAction.MergeSubItems((CertificateItem)macroString.bsCertificateItem.DataSource, (CertificateItem)nextMacroString.bsCertificateItem.DataSource);
 
                     page.RemoveContentsResizedHandlerInString();
                     page.msList.Remove(macroString);
@@ -525,7 +524,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
 
                     Page nextPage = GetNextPageByNr(page.pageNr);
                     nextPage.msList.Remove(nextMacroString);
-                    nextPage.InsertMacroString(newParentItem);
+                    nextPage.InsertMacroString(mergedItem);
                     nextPage.Refresh();
                 }
             }
@@ -563,14 +562,14 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
 
                     if (transferPos != -1)
                     {
-                        bool result = true;
+                        bool first = true;
                         // Walks from the last string down to transferPos, so removing strings from
                         // the end leaves the lower indices valid. With heights 300, 250, 100, 80
                         // and transferPos 1: index 3 is merged or moved, index 2 is moved whole,
                         // and index 1 is split or moved.
                         for (int j = pages[i].msList.Count; j > transferPos; j--)
                         {
-                            if ((result) || ((j - 1) == transferPos))
+                            if ((first) || ((j - 1) == transferPos))
                             {
                                 // The string that crosses the limit is split only if the free
                                 // space exceeds one line of its name column. Otherwise it moves to
@@ -601,10 +600,10 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
                                         TransferMacroStringOnNextPage(pages[i], ms);
                                     }
                                 }
-                                else if (result)
+                                else if (first)
                                 {
                                     MergeAndTransferMacroStringOnNextPage(pages[i], pages[i].msList[j - 1]);
-                                    result = false;
+                                    first = false;
                                 }
                             }
                             else

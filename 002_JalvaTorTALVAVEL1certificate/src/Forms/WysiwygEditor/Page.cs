@@ -190,8 +190,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
         {
             // Reading Handle creates the window if needed, so a Graphics exists to read DpiX and
             // DpiY from.
-            IntPtr dc = this.Handle;
-            this.newGraphics = Graphics.FromHwnd(dc);
+            this.newGraphics = Graphics.FromHwnd(this.Handle);
 
             // Convert.ToInt32 rounds to nearest, with exact halves going to the even value. For
             // example, 0.55 * 96 = 52.8 gives 53 px bottom padding.
@@ -315,11 +314,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
         /// </summary>
         public void OnMacroStringMaximize(object sender, MacroStringEventArgs e)
         {
-            int minHeight32 = MacroStringUtils.GetRichTextBoxHeightLines((MacroString)sender, e.FieldName, 1);
-            if (e.Available_size < minHeight32)
+            int minHeight = MacroStringUtils.GetRichTextBoxHeightLines((MacroString)sender, e.FieldName, 1);
+            if (e.Available_size < minHeight)
                 return;
-            string textNew32 = ((MacroString)sender).GetTransferTextForMaximize(e.FieldName, e.Available_size);
-            this.TransferOnNextPage(((MacroString)sender).owner.pageNr, e.FieldName, textNew32, (CertificateItem)((MacroString)sender).bsCertificateItem.DataSource);
+            string textNew = ((MacroString)sender).GetTransferTextForMaximize(e.FieldName, e.Available_size);
+            this.TransferOnNextPage(((MacroString)sender).owner.pageNr, e.FieldName, textNew, (CertificateItem)((MacroString)sender).bsCertificateItem.DataSource);
         }
 
         /// <summary>
@@ -331,8 +330,8 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
             MacroString ms = GetNextMacroString(this.pageNr);
             if (ms != null)
             {
-                CertificateItem cintem = GetNextSubItem((CertificateItem)((MacroString)sender).bsCertificateItem.DataSource);
-                if (cintem != null)
+                CertificateItem nextSubItem = GetNextSubItem((CertificateItem)((MacroString)sender).bsCertificateItem.DataSource);
+                if (nextSubItem != null)
                 {
                     string textNew = ms.GetTransferText(e.FieldName, e.Available_size);
                     if (!String.IsNullOrEmpty(textNew))
@@ -601,8 +600,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
                 .Select(str => str.Height)
                 .Sum();
 
-            int result = this.table_height_px - sum;
-            return result;
+            return this.table_height_px - sum;
         }
 
         public bool IsOverflow()
@@ -669,8 +667,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
                 restSum += MacroStringUtils.GetRichTextBoxHeight(msString, fieldName);                
             }
 
-            int freespace = this.table_height_px - restSum;
-            return freespace;
+            return this.table_height_px - restSum;
         }
 
         public bool IsFreeSpaceForTextOnPage(string fieldName)
@@ -718,8 +715,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.WysiwygEditor
 
         public int GetFreeSpaceOnPage()
         {
-            int freeSpace = this.table_height_px - this.GetWholeTableHeight();
-            return freeSpace;
+            return this.table_height_px - this.GetWholeTableHeight();
         }
 
         /// <summary>

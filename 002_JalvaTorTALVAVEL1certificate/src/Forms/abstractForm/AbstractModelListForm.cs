@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using JalvaTor.Framework.action;
 using JalvaTor.Framework.exception;
 using JalvaTor.TALVAVEL1_certificate.Forms.messages;
+using JalvaTor.TALVAVEL1_certificate.util;
 using JalvaTor.TALVAVEL1_certificate.util.exception;
 
 namespace JalvaTor.TALVAVEL1_certificate.Forms.abstractForm
@@ -60,7 +61,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.abstractForm
         /// <summary>Первая выборка. Отбор формы (тип, формат) задаётся до неё.</summary>
         protected void InitList()
         {
-            btnChoose.Visible = formMode == 1;
+            btnChoose.Visible = formMode == CertificateFormMode.CHOOSE;
             btnAdd.Visible = btnEdit.Visible = formMode == 0 && IsEditable;
             foreach (DataGridViewColumn column in dgvList.Columns)
             {
@@ -127,7 +128,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.abstractForm
         {
             if (e.RowIndex < 0)
                 return;
-            if (formMode == 1)
+            if (formMode == CertificateFormMode.CHOOSE)
                 btnChoose_Click(sender, e);
             else if (btnEdit.Visible)
                 btnEdit_Click(sender, e);
