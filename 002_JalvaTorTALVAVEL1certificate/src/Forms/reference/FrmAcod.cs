@@ -118,7 +118,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.reference
 
             // The filter searches the column of the last selected cell and keeps that column when
             // it jumps, so it does nothing until a cell has been selected.
-            selectedColumn = ((DataGridViewTextBoxColumn)dgvAcod.CurrentCell.OwningColumn).Name;
+            selectedColumn = dgvAcod.CurrentCell.OwningColumn.Name;
             columnIdx = dgvAcod.CurrentCell.ColumnIndex;
             rowIdx = dgvAcod.CurrentCell.RowIndex;
         }

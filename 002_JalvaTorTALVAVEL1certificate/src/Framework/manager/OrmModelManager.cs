@@ -173,7 +173,7 @@ namespace JalvaTor.Framework.manager
 				case Condition.DATE_FROM: criterion = Restrictions.Ge(field, value); break;
 				case Condition.DATE_TO: criterion = Restrictions.Le(field, value); break;
 				case Condition.NOT_NULL_ONLY: criterion = Restrictions.IsNotNull(field); break;
-				default: criterion = e.IgnoreCase ? (ICriterion)Restrictions.Eq(field, value).IgnoreCase() : Restrictions.Eq(field, value); break;
+				default: criterion = e.IgnoreCase ? Restrictions.Eq(field, value).IgnoreCase() : Restrictions.Eq(field, value); break;
 			}
 			return e.Negate ? Restrictions.Not(criterion) : criterion;
 		}

@@ -112,7 +112,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization {
         /// <summary>
         /// 开始恢复事件
         /// </summary>
-        private void btnStart_Click(object sender, EventArgs ee)
+        private void btnStart_Click(object sender, EventArgs e)
         {
 
             // With no file chosen, return before the form is disabled.
@@ -139,11 +139,11 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.admin.synchronization {
                 backgroundWorker.CancelAsync();
 
             }
-            catch (AppParseException appcerex)
+            catch (AppParseException appParseEx)
             {
                 // Application exceptions show their own message, while any other exception shows a
                 // fixed resource key.
-                ErrorMessage.ShowAndLog(appcerex.Message,appcerex);
+                ErrorMessage.ShowAndLog(appParseEx.Message,appParseEx);
             }
             catch (AppException appex)
             {
