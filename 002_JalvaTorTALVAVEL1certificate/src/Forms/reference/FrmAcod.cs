@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Globalization;
 using JalvaTor.TALVAVEL1_certificate.Forms.events;
+using JalvaTor.TALVAVEL1_certificate.util;
 
 namespace JalvaTor.TALVAVEL1_certificate.Forms.reference
 {
@@ -57,7 +58,7 @@ namespace JalvaTor.TALVAVEL1_certificate.Forms.reference
                 strFormMode = "Titlei";
             if ((uint)this.Tag == 2)
                 strFormMode = "Titlev";
-            if ((uint)this.Tag == 3)
+            if ((uint)this.Tag == FormListMode.CHOOSE_ACOD_LIST)
                 strFormMode = "Titlep";
 
             // Binds the list, reloads it, and only then sets the column bindings.
